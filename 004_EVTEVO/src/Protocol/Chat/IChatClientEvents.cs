@@ -1,0 +1,14 @@
+using System;
+using EVTEVO.Core.Utilities;
+
+namespace EVTEVO.Protocol.Chat
+{
+    /// <summary>
+    /// Events raised on a chat client for replies and pushed messages.
+    /// </summary>
+    public interface IChatClientEvents
+    {
+        event EventHandler<ProtocolMessageArgs<PeopleResponseMessage>> PeopleResponseReceived;
+        event EventHandler<ProtocolMessageArgs<MessageMessage>> MessageEventReceived;
+    }
+}

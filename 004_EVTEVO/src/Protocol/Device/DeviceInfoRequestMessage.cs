@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+
+namespace EVTEVO.Protocol.Device
+{
+	/// <summary>
+	/// Request for device details; the header alone says what is wanted, so the payload is empty.
+	/// </summary>
+	public class DeviceInfoRequestMessage : MessageTypeBase
+	{
+		public DeviceInfoRequestMessage(Classes messageClass) :
+			base(messageClass, Service.Number, MessageTypes.DeviceInfoRequest)
+		{
+		}
+
+		public DeviceInfoRequestMessage(IList<byte> data) :
+			base(data)
+		{
+		}
+
+		/// <summary>
+		/// Nothing to write or read, since the message carries no body.
+		/// </summary>
+		protected override void BuildData()
+		{
+		}
+
+		protected override void ParseData()
+		{
+		}
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+using EVTEVO.Core.Utilities;
+
+namespace EVTEVO.Protocol.MixerLevel
+{
+    /// <summary>
+    /// Events raised on the mixer-level server. The enable command turns level reporting on or off.
+    /// </summary>
+    public interface IMixerLevelServerEvents
+    {
+        event EventHandler<ProtocolMessageArgs<LevelsEnableMessage>> LevelsEnableCommandReceived;
+        event EventHandler<ProtocolMessageArgs<LevelsInfoRequestMessage>> LevelsInfoRequestReceived;
+    }
+}

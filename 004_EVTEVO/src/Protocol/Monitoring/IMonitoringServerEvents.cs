@@ -1,0 +1,13 @@
+using System;
+using EVTEVO.Core.Utilities;
+
+namespace EVTEVO.Protocol.Monitoring
+{
+    /// <summary>
+    /// Events raised on the monitoring server when status is requested.
+    /// </summary>
+    public interface IMonitoringServerEvents
+    {
+        event EventHandler<ProtocolMessageArgs<StatusRequestMessage>> StatusRequestReceived;
+    }
+}

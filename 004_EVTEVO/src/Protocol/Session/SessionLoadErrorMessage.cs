@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+
+namespace EVTEVO.Protocol.Session
+{
+	public class SessionLoadErrorMessage : MessageTypeBase
+	{
+		private ErrorInfo error;
+
+		public ErrorInfo Error
+		{
+			get { return error; }
+			set
+			{
+				// Compares references, so editing fields of the current ErrorInfo in place does
+				// not set dirty.
+				if (error != value)
+				{
+					error = value;
+					dirty = true;
+				}
+			}
+		}
+
+		public SessionLoadErrorMessage(Classes messageClass) :
+			base(messageClass, Service.Number, MessageTypes.SessionLoadError)
+		{
+			// Starts with an empty ErrorInfo so BuildData has something to write if no error is
+			// assigned.
+			error = new ErrorInfo();
+		}
+
+		public SessionLoadErrorMessage(IList<byte> data) : base(data) { }
+
+		protected override void BuildData()
+		{
+			List<byte> data = new List<byte>();
+			ProtocolStream stream = new ProtocolStream(data);
+			stream.Write(error);
+			SetData(data);
+		}
+
+		protected override void ParseData()
+		{
+			error = new ErrorInfo();
+			ProtocolStream stream = new ProtocolStream(data);
+			stream.Read(error);
+		}
+	}
+}

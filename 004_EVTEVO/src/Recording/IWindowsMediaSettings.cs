@@ -1,0 +1,10 @@
+namespace EVTEVO.Recording
+{
+	public interface IWindowsMediaSettings
+	{
+		/// <summary>
+		/// Returns whether the profile named by the path was loaded.
+		/// </summary>
+		bool LoadProfile(string filname);
+	}
+}

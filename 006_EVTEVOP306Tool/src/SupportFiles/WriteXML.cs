@@ -1,0 +1,174 @@
+using EVTEVO.Mixers.P306;
+using System;
+using System.IO;
+using System.Text;
+using System.Security.Cryptography;
+using System.Xml.Serialization;
+
+namespace EVTEVO.P306Tool.SupportFiles
+{
+    /// <summary>
+    /// Class to Write Profile in XML format
+    /// </summary>
+    public class WriteXML : IDisposable
+    {
+        #region Data Members
+        P306Profile profile;
+        string filePath;
+        TextWriter writer;
+        FileStream fsCrypt;
+        FileStream fsIn;
+        CryptoStream cs;
+        #endregion
+
+        #region Events
+        public event EventHandler<GeneralErrorArgs> ErrorOccured;
+        #endregion
+
+        #region Constructor
+        public WriteXML(P306Profile _profile, string _filepath)
+        {
+            profile = _profile;
+            filePath = _filepath;
+            Write();
+        }
+        #endregion
+
+        #region Methods
+        private void Write()
+        {
+            FireEvents fire = new FireEvents();
+
+            DirectoryInfo dir = new DirectoryInfo(Path.GetDirectoryName(filePath));
+            if (!dir.Exists)
+            {
+                dir.Create();
+            }
+            try
+            {
+                string tempFileNameNoDirectory = filePath.Replace(".p306", "Temp.p306");
+                XmlSerializer s = new XmlSerializer(typeof(P306Profile));
+                writer = new StreamWriter(tempFileNameNoDirectory);
+                s.Serialize(writer, profile);
+                writer.Dispose();
+                writer.Close();
+
+                EncryptFile(tempFileNameNoDirectory, filePath);
+
+                File.Delete(tempFileNameNoDirectory);
+            }
+            catch (UnauthorizedAccessException ue)
+            {
+                if (writer != null)
+                {
+                    writer.Dispose();
+                    writer.Close();
+                }
+                fire.FireEvent(ErrorOccured, new GeneralErrorArgs(ue.Source, ue.Message));
+            }
+            catch (IOException ioe)
+            {
+                if (writer != null)
+                {
+                    writer.Dispose();
+                    writer.Close();
+                }
+                fire.FireEvent(ErrorOccured, new GeneralErrorArgs(ioe.Source, ioe.Message));
+            }
+            catch (Exception e)
+            {
+                if (writer != null)
+                {
+                    writer.Dispose();
+                    writer.Close();
+                }
+                fire.FireEvent(ErrorOccured, new GeneralErrorArgs(e.Source, e.Message));
+            }
+        }
+
+        private void EncryptFile(string inputFile, string outputFile)
+        {
+            try
+            {
+                string password = "CHANGEME";
+                UnicodeEncoding UE = new UnicodeEncoding();
+                byte[] key = UE.GetBytes(password);
+
+                // Create a CryptoStream using the FileStream 
+                // and the passed key and initialization vector (IV).
+
+                string cryptFile = outputFile;
+                fsCrypt = new FileStream(cryptFile, FileMode.Create);
+
+                RijndaelManaged RMCrypto = new RijndaelManaged();
+                cs = new CryptoStream(fsCrypt, RMCrypto.CreateEncryptor(key, key), CryptoStreamMode.Write);
+
+                fsIn = new FileStream(inputFile, FileMode.Open);
+                int data;
+                while ((data = fsIn.ReadByte()) != -1)
+                {
+                    cs.WriteByte((byte)data);
+                }
+
+                // Close the streams.
+                fsIn.Close();
+                fsIn = null;
+
+                cs.Close();
+                cs = null;
+
+                fsCrypt.Close();
+                fsCrypt = null;
+
+            }
+            catch (ObjectDisposedException ode)
+            {
+                throw new Exception(ode.Message, ode.InnerException);
+            }
+            catch (Exception e)
+            {
+                throw new Exception(e.Message, e.InnerException);
+            }
+        }
+
+        #endregion
+
+        #region Deconstructors
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                if (fsIn != null)
+                {
+                    fsIn.Dispose();
+                    fsIn = null;
+                }
+
+                if (cs != null)
+                {
+                    cs.Dispose();
+                    cs = null;
+                }
+
+                if (fsCrypt != null)
+                {
+                    fsCrypt.Dispose();
+                    fsCrypt = null;
+                }
+
+                if (writer != null)
+                {
+                    writer.Dispose();
+                    writer = null;
+                }
+            }
+        }
+        #endregion
+    }
+}
