@@ -22,7 +22,7 @@ namespace EVTEVO.Protocol.Battery
         /// write.
         /// </summary>
         public PowerStatusResponseMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.PowerStatusResponse)
+            : base(messageClass, EVTEVO.Protocol.Battery.Service.Number, MessageTypes.PowerStatusResponse)
         {
             status = new PowerStatus();
         }
@@ -94,7 +94,7 @@ namespace EVTEVO.Protocol.Battery
         #region Construction
 
         public RequestPowerStatusMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.RequestPowerStatus)
+            : base(messageClass, EVTEVO.Protocol.Battery.Service.Number, MessageTypes.RequestPowerStatus)
         { }
 
         public RequestPowerStatusMessage(IList<byte> data)
@@ -138,7 +138,7 @@ namespace EVTEVO.Protocol.Battery
         /// Outgoing constructor; a default PowerStatus is made so BuildData has something to write.
         /// </summary>
         public SwitchedToBatteryMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.SwitchedToBattery)
+            : base(messageClass, EVTEVO.Protocol.Battery.Service.Number, MessageTypes.SwitchedToBattery)
         {
             status = new PowerStatus();
         }
@@ -208,7 +208,7 @@ namespace EVTEVO.Protocol.Battery
         #region Construction
 
         public SwitchedFromBatteryMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.SwitchedFromBattery)
+            : base(messageClass, EVTEVO.Protocol.Battery.Service.Number, MessageTypes.SwitchedFromBattery)
         {
             // A default PowerStatus is created for building an outgoing message.
             status = new PowerStatus();
@@ -277,7 +277,7 @@ namespace EVTEVO.Protocol.Battery
         #region Construction
 
         public LowBatteryAlarmMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.LowBatteryAlarm)
+            : base(messageClass, EVTEVO.Protocol.Battery.Service.Number, MessageTypes.LowBatteryAlarm)
         {
             // A default PowerStatus is created for building an outgoing message.
             status = new PowerStatus();
@@ -346,7 +346,7 @@ namespace EVTEVO.Protocol.Battery
         #region Construction
 
         public CriticalBatteryAlarmMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.CriticalBatteryAlarm)
+            : base(messageClass, EVTEVO.Protocol.Battery.Service.Number, MessageTypes.CriticalBatteryAlarm)
         {
             // A default PowerStatus is created for building an outgoing message.
             status = new PowerStatus();
@@ -415,7 +415,7 @@ namespace EVTEVO.Protocol.Battery
         #region Construction
 
         public ChargingMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.Charging)
+            : base(messageClass, EVTEVO.Protocol.Battery.Service.Number, MessageTypes.Charging)
         {
             // A default PowerStatus is created for building an outgoing message.
             status = new PowerStatus();
@@ -478,7 +478,7 @@ namespace EVTEVO.Protocol.Battery
         #region Construction
 
         public ResumedMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.Resumed)
+            : base(messageClass, EVTEVO.Protocol.Battery.Service.Number, MessageTypes.Resumed)
         { }
 
         public ResumedMessage(IList<byte> data)
@@ -513,7 +513,7 @@ namespace EVTEVO.Protocol.Battery
         #region Construction
 
         public SuspendedMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.Suspended)
+            : base(messageClass, EVTEVO.Protocol.Battery.Service.Number, MessageTypes.Suspended)
         { }
 
         public SuspendedMessage(IList<byte> data)
@@ -545,7 +545,7 @@ namespace EVTEVO.Protocol.Battery
         #region Construction
 
         public PowerStatusChangedMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.PowerStatusChanged)
+            : base(messageClass, EVTEVO.Protocol.Battery.Service.Number, MessageTypes.PowerStatusChanged)
         { }
 
         public PowerStatusChangedMessage(IList<byte> data)

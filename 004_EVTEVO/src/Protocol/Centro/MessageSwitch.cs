@@ -406,7 +406,7 @@ namespace EVTEVO.Protocol.Centro
         {
             // MessageType is cast straight to the enum, so a number with no named member is still
             // a valid value here; it just matches no case and is ignored.
-            switch ((MessageTypes)message.MessageType)
+            switch (message.MessageType)
             {
                 case MessageTypes.GeneralStatusRequest:
                     {

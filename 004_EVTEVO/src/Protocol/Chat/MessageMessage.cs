@@ -31,7 +31,7 @@ namespace EVTEVO.Protocol.Chat
         }
 
         public MessageMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.Message)
+            : base(messageClass, EVTEVO.Protocol.Chat.Service.Number, MessageTypes.Message)
         {
         }
 

@@ -9,7 +9,7 @@ namespace EVTEVO.Protocol.Chat
     public class PeopleRequestMessage : MessageTypeBase
     {
         public PeopleRequestMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.PeopleRequest)
+            : base(messageClass, EVTEVO.Protocol.Chat.Service.Number, MessageTypes.PeopleRequest)
         {
         }
 

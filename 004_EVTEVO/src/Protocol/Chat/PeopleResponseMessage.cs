@@ -16,7 +16,7 @@ namespace EVTEVO.Protocol.Chat
         }
 
         public PeopleResponseMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.PeopleResponse)
+            : base(messageClass, EVTEVO.Protocol.Chat.Service.Number, MessageTypes.PeopleResponse)
         {
         }
 

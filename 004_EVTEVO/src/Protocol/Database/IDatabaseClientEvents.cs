@@ -1,6 +1,4 @@
 using System;
-using EVTEVO.Core.Utilities;
-using EVTEVO.Core;
 
 namespace EVTEVO.Protocol.Database
 {

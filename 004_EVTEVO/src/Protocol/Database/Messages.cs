@@ -38,7 +38,7 @@ namespace EVTEVO.Protocol.Database
         /// Create a new message instance
         /// </summary>
         /// <param name="messageClass"></param>
-        public RequestSessionMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.RequestSession) { }
+        public RequestSessionMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Database.Service.Number, MessageTypes.RequestSession) { }
 
         /// <summary>
         /// Create a message instance from the given data
@@ -106,7 +106,7 @@ namespace EVTEVO.Protocol.Database
         /// Create a new instance of the class
         /// </summary>
         /// <param name="messageClass"></param>
-        public SaveSessionMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.SaveSession)
+        public SaveSessionMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Database.Service.Number, MessageTypes.SaveSession)
         {
             // Gives senders an empty Session to fill in, so BuildData has an object to write even
             // if Session is never assigned.
@@ -177,7 +177,7 @@ namespace EVTEVO.Protocol.Database
         /// Create a new instance of the class
         /// </summary>
         /// <param name="messageClass"></param>
-        public SaveNewSessionMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.SaveNewSession)
+        public SaveNewSessionMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Database.Service.Number, MessageTypes.SaveNewSession)
         {
             session = new Session();
 
@@ -233,7 +233,7 @@ namespace EVTEVO.Protocol.Database
             }
         }
 
-        public SessionDataMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.SessionData)
+        public SessionDataMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Database.Service.Number, MessageTypes.SessionData)
         {
             session = new Session();
         }
@@ -304,7 +304,7 @@ namespace EVTEVO.Protocol.Database
             }
         }
 
-        public DatabaseErrorMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.DatabaseError) { }
+        public DatabaseErrorMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Database.Service.Number, MessageTypes.DatabaseError) { }
         public DatabaseErrorMessage(IList<byte> data) : base(data) { }
 
         /// <summary>
@@ -367,7 +367,7 @@ namespace EVTEVO.Protocol.Database
         /// Creates an instance ofthe class
         /// </summary>
         /// <param name="messageClass"></param>
-        public SaveMediaInfoMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.SaveMediaInfo)
+        public SaveMediaInfoMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Database.Service.Number, MessageTypes.SaveMediaInfo)
         {
             media = new MediaInfo();
         }
@@ -407,7 +407,7 @@ namespace EVTEVO.Protocol.Database
         /// Creates an instance ofthe class
         /// </summary>
         /// <param name="messageClass"></param>
-        public RequestMixerConfigurationMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.RequestMixerConfiguration) { }
+        public RequestMixerConfigurationMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Database.Service.Number, MessageTypes.RequestMixerConfiguration) { }
 
         /// <summary>
         /// Creates an instance ofthe class
@@ -462,7 +462,7 @@ namespace EVTEVO.Protocol.Database
         /// Creates an instance ofthe class
         /// </summary>
         /// <param name="messageClass"></param>
-        public MixerConfigurationMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.MixerConfiguration)
+        public MixerConfigurationMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Database.Service.Number, MessageTypes.MixerConfiguration)
         {
 
             configuration = new MixerConfiguration();
@@ -568,7 +568,7 @@ namespace EVTEVO.Protocol.Database
         /// Creates an instance ofthe class
         /// </summary>
         /// <param name="messageClass"></param>
-        public DeleteSessionMediaInfoMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.DeleteSessionMediaInfo) { }
+        public DeleteSessionMediaInfoMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Database.Service.Number, MessageTypes.DeleteSessionMediaInfo) { }
 
         /// <summary>
         /// Creates an instance ofthe class
@@ -637,7 +637,7 @@ namespace EVTEVO.Protocol.Database
         /// Create an instance of the class
         /// </summary>
         /// <param name="messageClass"></param>
-        public SaveDeviceMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.SaveDevice)
+        public SaveDeviceMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Database.Service.Number, MessageTypes.SaveDevice)
         {
             device = new Device();
         }
@@ -766,7 +766,7 @@ namespace EVTEVO.Protocol.Database
         /// Creates an instance ofthe class
         /// </summary>
         /// <param name="messageClass"></param>
-        public UpdateSessionMediaInfoDurationMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.UpdateSessionMediaInfoDuration) { }
+        public UpdateSessionMediaInfoDurationMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Database.Service.Number, MessageTypes.UpdateSessionMediaInfoDuration) { }
 
         /// <summary>
         /// Creates an instance ofthe class
@@ -898,7 +898,7 @@ namespace EVTEVO.Protocol.Database
         /// Creates an instance ofthe class
         /// </summary>
         /// <param name="messageClass"></param>
-        public UpdateSessionMediaInfoStatusMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.UpdateSessionMediaInfoStatus) { }
+        public UpdateSessionMediaInfoStatusMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Database.Service.Number, MessageTypes.UpdateSessionMediaInfoStatus) { }
 
         public UpdateSessionMediaInfoStatusMessage(IList<byte> data) : base(data) { }
 
@@ -961,7 +961,7 @@ namespace EVTEVO.Protocol.Database
             }
         }
 
-        public SyncMixerConfigurationMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.SyncMixerConfiguration)
+        public SyncMixerConfigurationMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Database.Service.Number, MessageTypes.SyncMixerConfiguration)
         {
 
             configuration = new MixerSyncData();

@@ -43,7 +43,7 @@ namespace EVTEVO.Protocol.Device
 
 		#region Construction
 		public DeviceInfoMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.DeviceInfo)
+			base(messageClass, EVTEVO.Protocol.Device.Service.Number, MessageTypes.DeviceInfo)
 		{
 			deviceInfo = new DeviceInfo();
 		}

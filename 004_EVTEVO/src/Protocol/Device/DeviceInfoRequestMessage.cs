@@ -8,7 +8,7 @@ namespace EVTEVO.Protocol.Device
 	public class DeviceInfoRequestMessage : MessageTypeBase
 	{
 		public DeviceInfoRequestMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.DeviceInfoRequest)
+			base(messageClass, EVTEVO.Protocol.Device.Service.Number, MessageTypes.DeviceInfoRequest)
 		{
 		}
 

@@ -35,7 +35,7 @@ namespace EVTEVO.Protocol.Device
 
 		#region Construction
 		public DeviceListMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.DeviceList)
+			base(messageClass, EVTEVO.Protocol.Device.Service.Number, MessageTypes.DeviceList)
 		{
 			devices = new BindingList<DeviceInfo>();
 			// Any add, remove or change in the list marks the message dirty so the payload is

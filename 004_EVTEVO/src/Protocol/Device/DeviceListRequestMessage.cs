@@ -8,7 +8,7 @@ namespace EVTEVO.Protocol.Device
 	public class DeviceListRequestMessage : MessageTypeBase
 	{
 		public DeviceListRequestMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.DeviceListRequest)
+			base(messageClass, EVTEVO.Protocol.Device.Service.Number, MessageTypes.DeviceListRequest)
 		{
 		}
 

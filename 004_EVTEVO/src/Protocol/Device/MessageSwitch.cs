@@ -93,7 +93,7 @@ namespace EVTEVO.Protocol.Device
                         FireEvent(UnregisterDeviceStatusEventReceived, new ProtocolMessageArgs<UnregisterDeviceStatusMessage>(unregisterDeviceStatusMsg), sender);
                     } break;
 
-                case MessageTypes.DeviceDiscovery:
+                case MessageTypes.DeviceListRequest:
                     DeviceListRequestMessage deviceListRequestMsg = new DeviceListRequestMessage(message.GetMessage());
 
                     if (message.Class == Classes.Request)
@@ -103,7 +103,7 @@ namespace EVTEVO.Protocol.Device
 
                 // A discovery list can arrive either as the answer to a request or unsolicited.
                 // The two are raised on separate events so handlers can tell them apart.
-                case MessageTypes.DeviceDiscoveryList:
+                case MessageTypes.DeviceList:
                     DeviceListMessage deviceListMsg = new DeviceListMessage(message.GetMessage());
 
                     // The two checks are independent ifs, but a message has a single class, so at
@@ -119,7 +119,7 @@ namespace EVTEVO.Protocol.Device
 
                 // Only the request class is handled here; a device information answer arrives
                 // under a different message type.
-                case MessageTypes.DeviceInformation:
+                case MessageTypes.DeviceInfoRequest:
                     DeviceInfoRequestMessage deviceInfoRequestMsg = new DeviceInfoRequestMessage(message.GetMessage());
 
                     if (message.Class == Classes.Request)
@@ -127,7 +127,7 @@ namespace EVTEVO.Protocol.Device
                         FireEvent(DeviceInfoRequestReceived, new ProtocolMessageArgs<DeviceInfoRequestMessage>(deviceInfoRequestMsg), sender);
                     } break;
 
-                case MessageTypes.DeviceInformationList:
+                case MessageTypes.DeviceInfo:
                     DeviceInfoMessage deviceInfoMsg = new DeviceInfoMessage(message.GetMessage());
 
                     if (message.Class == Classes.Response)

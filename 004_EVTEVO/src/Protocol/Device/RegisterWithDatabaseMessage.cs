@@ -104,7 +104,7 @@ namespace EVTEVO.Protocol.Device
 
 		#region Construction
 		public RegisterWithDatabaseMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.RegisterWithDatabase)
+			base(messageClass, EVTEVO.Protocol.Device.Service.Number, MessageTypes.RegisterWithDatabase)
 		{
 		}
 

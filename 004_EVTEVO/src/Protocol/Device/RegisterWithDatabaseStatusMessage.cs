@@ -43,7 +43,7 @@ namespace EVTEVO.Protocol.Device
 
 		#region Construction
 		public RegisterWithDatabaseStatusMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.RegisterWithDatabaseStatus)
+			base(messageClass, EVTEVO.Protocol.Device.Service.Number, MessageTypes.RegisterWithDatabaseStatus)
 		{
 		}
 

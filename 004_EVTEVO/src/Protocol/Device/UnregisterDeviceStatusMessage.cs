@@ -48,7 +48,7 @@ namespace EVTEVO.Protocol.Device
 		/// UnregisterDeviceStatus type code.
 		/// </summary>
 		public UnregisterDeviceStatusMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.UnregisterDeviceStatus)
+			base(messageClass, EVTEVO.Protocol.Device.Service.Number, MessageTypes.UnregisterDeviceStatus)
 		{
 		}
 

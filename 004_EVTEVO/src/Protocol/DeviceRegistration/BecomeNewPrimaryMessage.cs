@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using EVTEVO.Extensions;
-using Nini.Config;
 using EVTEVO.IO;
 
 namespace EVTEVO.Protocol.DeviceRegistration
@@ -13,7 +11,7 @@ namespace EVTEVO.Protocol.DeviceRegistration
     public class BecomeNewPrimaryMessage : MessageTypeBase
     {
         public BecomeNewPrimaryMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.BecomeNewPrimary)
+            : base(messageClass, EVTEVO.Protocol.DeviceRegistration.Service.Number, MessageTypes.BecomeNewPrimary)
         {
         }
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using EVTEVO.Extensions;
-using Nini.Config;
 using EVTEVO.IO;
 
 namespace EVTEVO.Protocol.DeviceRegistration
@@ -49,7 +47,7 @@ namespace EVTEVO.Protocol.DeviceRegistration
 
 
         public ConnectToPrimaryMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.ConnectToPrimary)
+            : base(messageClass, EVTEVO.Protocol.DeviceRegistration.Service.Number, MessageTypes.ConnectToPrimary)
         {
         }
 

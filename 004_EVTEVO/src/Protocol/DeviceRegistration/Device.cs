@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using EVTEVO.Extensions;
 using System.ComponentModel;
 
 namespace EVTEVO.Protocol.DeviceRegistration

@@ -11,7 +11,7 @@ namespace EVTEVO.Protocol.DeviceRegistration
     public class DeviceRegisterRequestMessage : MessageTypeBase
     {
         public DeviceRegisterRequestMessage(Classes messageClass)
-            : base(messageClass, MessageTypesSuper.DeviceRegistration, MessageTypes.DeviceRegisterRequest)
+            : base(messageClass, Services.DeviceRegistration, MessageTypes.DeviceRegisterRequest)
         {
             // Handlers are attached so that adding, removing or changing a service also marks the
             // message dirty, not just property assignments.

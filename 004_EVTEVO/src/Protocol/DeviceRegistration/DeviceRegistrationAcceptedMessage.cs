@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using EVTEVO.Extensions;
-using Nini.Config;
 using EVTEVO.IO;
 
 namespace EVTEVO.Protocol.DeviceRegistration
@@ -77,7 +75,7 @@ namespace EVTEVO.Protocol.DeviceRegistration
 
 
         public DeviceRegistrationAcceptedMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.DeviceRegistrationAccepted)
+            : base(messageClass, EVTEVO.Protocol.DeviceRegistration.Service.Number, MessageTypes.DeviceRegistrationAccepted)
         {
         }
 

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using EVTEVO.Extensions;
-using Nini.Config;
 using EVTEVO.IO;
 
 namespace EVTEVO.Protocol.DeviceRegistration
@@ -34,7 +32,7 @@ namespace EVTEVO.Protocol.DeviceRegistration
 
 
         public DeviceRegistrationDeniedMessage(Classes messageClass)
-            : base(messageClass, Service.Number,MessageTypes.DeviceRegistrationDenied)
+            : base(messageClass, EVTEVO.Protocol.DeviceRegistration.Service.Number,MessageTypes.DeviceRegistrationDenied)
         {
         }
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using EVTEVO.Extensions;
-using Nini.Config;
 using EVTEVO.IO;
 
 namespace EVTEVO.Protocol.DeviceRegistration
@@ -25,7 +23,7 @@ namespace EVTEVO.Protocol.DeviceRegistration
 
 
         public DeviceUnregisterRequestMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.DeviceUnregisterRequest)
+            : base(messageClass, EVTEVO.Protocol.DeviceRegistration.Service.Number, MessageTypes.DeviceUnregisterRequest)
         {
         }
 

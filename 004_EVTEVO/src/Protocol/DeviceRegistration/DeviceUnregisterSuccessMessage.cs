@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using EVTEVO.Extensions;
-using Nini.Config;
 using EVTEVO.IO;
 
 namespace EVTEVO.Protocol.DeviceRegistration
@@ -35,7 +33,7 @@ namespace EVTEVO.Protocol.DeviceRegistration
 
 
         public DeviceUnregisterSuccessMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.DeviceUnregisterSuccess)
+            : base(messageClass, EVTEVO.Protocol.DeviceRegistration.Service.Number, MessageTypes.DeviceUnregisterSuccess)
         {
         }
 

@@ -5,14 +5,6 @@ using EVTEVO.IO;
 
 namespace EVTEVO.Protocol.DeviceRegistration
 {
-    public interface IDeviceRegistrationClientEvents
-    {
-    }
-
-    public interface IDeviceRegistrationServerEvents
-    {
-    }
-
     /// <summary>
     /// Turns raw messages of this service into typed events, one event per type and class pair.
     /// </summary>

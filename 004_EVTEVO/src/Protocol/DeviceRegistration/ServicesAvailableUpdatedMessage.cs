@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using EVTEVO.Extensions;
 using System.ComponentModel;
-using Nini.Config;
 using EVTEVO.IO;
 
 namespace EVTEVO.Protocol.DeviceRegistration
@@ -36,7 +34,7 @@ namespace EVTEVO.Protocol.DeviceRegistration
 
 
         public ServicesAvailableUpdatedMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.ServicesAvailableUpdated)
+            : base(messageClass, EVTEVO.Protocol.DeviceRegistration.Service.Number, MessageTypes.ServicesAvailableUpdated)
         {
             servicesAvailable = new BindingList<byte>();
             servicesAvailable.ListChanged += new ListChangedEventHandler(servicesAvailable_ListChanged);

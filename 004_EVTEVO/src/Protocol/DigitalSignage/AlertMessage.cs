@@ -35,7 +35,7 @@ namespace EVTEVO.Protocol.DigitalSignage
         #region Construction
 
         public AlertMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.Alert)
+            : base(messageClass, EVTEVO.Protocol.DigitalSignage.Service.Number, MessageTypes.Alert)
         {
         }
 

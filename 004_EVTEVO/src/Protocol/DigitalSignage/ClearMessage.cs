@@ -12,7 +12,7 @@ namespace EVTEVO.Protocol.DigitalSignage
         #region Construction
 
         public ClearMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.Clear)
+            : base(messageClass, EVTEVO.Protocol.DigitalSignage.Service.Number, MessageTypes.Clear)
         {
         }
 

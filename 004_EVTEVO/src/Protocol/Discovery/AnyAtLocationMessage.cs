@@ -39,7 +39,7 @@ namespace EVTEVO.Protocol.Discovery
         /// <summary>
         /// Constructs a AnyAtLocationMessage of the specified message class
         /// </summary>
-        public AnyAtLocationMessage(MessageTypeBase.Classes messageClass) : base(messageClass, Service.Number, MessageTypes.AnyAtLocation) { }
+        public AnyAtLocationMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Discovery.Service.Number, MessageTypes.AnyAtLocation) { }
 
         /// <summary>
         /// Constructs a AnyAtLocationMessage as a result of reading the specified data

@@ -5,11 +5,10 @@ namespace EVTEVO.Protocol.Discovery
 	public class AnybodyOutThereMessage : MessageTypeBase
 	{
 		/// <summary>
-		/// The trailing 1 is passed straight to the base constructor. This message has no payload,
-		/// which is why BuildData and ParseData do nothing.
+		/// This message has no payload, which is why BuildData and ParseData do nothing.
 		/// </summary>
 		public AnybodyOutThereMessage(Classes messageClass)
-			: base(messageClass, ((byte)EVTEVO.Protocol.Discovery.ProtocolMessages.AnybodyOutThere), 1)
+			: base(messageClass, EVTEVO.Protocol.Discovery.Service.Number, MessageTypes.AnybodyOutThere)
 		{ }
 		public AnybodyOutThereMessage(IList<byte> data)
 			: base(data)

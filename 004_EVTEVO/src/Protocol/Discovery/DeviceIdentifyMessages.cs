@@ -12,7 +12,7 @@ namespace EVTEVO.Protocol.Discovery
         /// Carries no payload. Both BuildData and ParseData do nothing, so the message type alone
         /// signals the command.
         /// </summary>
-        public DeviceIdentifyBeginMessage(MessageTypeBase.Classes messageClass) : base(messageClass, Service.Number, MessageTypes.DeviceIdentifyBegin) { }
+        public DeviceIdentifyBeginMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Discovery.Service.Number, MessageTypes.DeviceIdentifyBegin) { }
         public DeviceIdentifyBeginMessage(IList<byte> data) : base(data) { }
         protected override void BuildData() { }
         protected override void ParseData() { }
@@ -26,7 +26,7 @@ namespace EVTEVO.Protocol.Discovery
         /// <summary>
         /// Same empty payload as the begin message; only the message type differs.
         /// </summary>
-        public DeviceIdentifyEndMessage(MessageTypeBase.Classes messageClass) : base(messageClass, Service.Number, MessageTypes.DeviceIdentifyEnd) { }
+        public DeviceIdentifyEndMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Discovery.Service.Number, MessageTypes.DeviceIdentifyEnd) { }
         public DeviceIdentifyEndMessage(IList<byte> data) : base(data) { }
         protected override void BuildData() { }
         protected override void ParseData() { }

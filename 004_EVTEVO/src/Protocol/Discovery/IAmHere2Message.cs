@@ -158,8 +158,8 @@ namespace EVTEVO.Protocol.Discovery
         /// <summary>
         /// Constructs a IAmHere2Message of the specified message class
         /// </summary>
-        public IAmHere2Message(MessageTypeBase.Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.IAmHere2)
+        public IAmHere2Message(Classes messageClass)
+            : base(messageClass, EVTEVO.Protocol.Discovery.Service.Number, MessageTypes.IAmHere2)
         {
             // Only this constructor creates the list. The data constructor relies on ParseData to
             // create it.

@@ -141,7 +141,7 @@ namespace EVTEVO.Protocol.Discovery
         /// <summary>
         /// Constructs a IAmHereMessage of the specified message class
         /// </summary>
-        public IAmHereMessage(MessageTypeBase.Classes messageClass) : base(messageClass, Service.Number, MessageTypes.IAmHere) 
+        public IAmHereMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Discovery.Service.Number, MessageTypes.IAmHere) 
         {
             // Only this constructor creates the list. The data constructor leaves it unset until
             // ParseData builds one.

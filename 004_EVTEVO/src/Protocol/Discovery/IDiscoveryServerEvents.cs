@@ -1,5 +1,4 @@
 using System;
-using EVTEVO.Core.Utilities;
 
 namespace EVTEVO.Protocol.Discovery
 {

@@ -61,7 +61,7 @@ namespace EVTEVO.Protocol.Discovery
                         // type is parsed even when no event follows.
                         AnybodyOutThereMessage packet = new AnybodyOutThereMessage((IList<byte>)message.GetMessage());
                         // Discovery queries are acted on only as requests.
-                        if (message.Class == MessageTypeBase.Classes.Request)
+                        if (message.Class == Classes.Request)
                         {
                             FireEvent<ProtocolMessageArgs<AnybodyOutThereMessage>>(this.AnybodyOutThereRequestReceived,
                                                                                 new ProtocolMessageArgs<AnybodyOutThereMessage>(packet), sender);
@@ -71,7 +71,7 @@ namespace EVTEVO.Protocol.Discovery
                 case MessageTypes.AnyAtLocation:
                     {
                         AnyAtLocationMessage packet = new AnyAtLocationMessage((IList<byte>)message.GetMessage());
-                        if (message.Class == MessageTypeBase.Classes.Request)
+                        if (message.Class == Classes.Request)
                         {
                             FireEvent<ProtocolMessageArgs<AnyAtLocationMessage>>(this.AnyAtLocationRequestReceived,
                                                                                 new ProtocolMessageArgs<AnyAtLocationMessage>(packet), sender);
@@ -82,7 +82,7 @@ namespace EVTEVO.Protocol.Discovery
                     {
                         IAmHereMessage packet = new IAmHereMessage((IList<byte>)message.GetMessage());
                         // Replies are raised only when sent as responses.
-                        if (message.Class == MessageTypeBase.Classes.Response)
+                        if (message.Class == Classes.Response)
                         {
                             FireEvent<ProtocolMessageArgs<IAmHereMessage>>(this.IAmHereResponseReceived,
                                                                                 new ProtocolMessageArgs<IAmHereMessage>(packet), sender);
@@ -92,7 +92,7 @@ namespace EVTEVO.Protocol.Discovery
                 case MessageTypes.IAmHere2:
                     {
                         IAmHere2Message packet = new IAmHere2Message((IList<byte>)message.GetMessage());
-                        if (message.Class == MessageTypeBase.Classes.Response)
+                        if (message.Class == Classes.Response)
                         {
                             FireEvent<ProtocolMessageArgs<IAmHere2Message>>(this.IAmHere2ResponseReceived,
                                                                                 new ProtocolMessageArgs<IAmHere2Message>(packet), sender);
@@ -103,7 +103,7 @@ namespace EVTEVO.Protocol.Discovery
                     {
                         DeviceIdentifyBeginMessage packet = new DeviceIdentifyBeginMessage((IList<byte>)message.GetMessage());
                         // Identify commands are raised only when sent as notifications.
-                        if (message.Class == MessageTypeBase.Classes.Notification)
+                        if (message.Class == Classes.Notification)
                         {
                             FireEvent<ProtocolMessageArgs<DeviceIdentifyBeginMessage>>(this.DeviceIdentifyBeginCommandReceived,
                                                                                 new ProtocolMessageArgs<DeviceIdentifyBeginMessage>(packet), sender);
@@ -113,7 +113,7 @@ namespace EVTEVO.Protocol.Discovery
                 case MessageTypes.DeviceIdentifyEnd:
                     {
                         DeviceIdentifyEndMessage packet = new DeviceIdentifyEndMessage((IList<byte>)message.GetMessage());
-                        if (message.Class == MessageTypeBase.Classes.Notification)
+                        if (message.Class == Classes.Notification)
                         {
                             FireEvent<ProtocolMessageArgs<DeviceIdentifyEndMessage>>(this.DeviceIdentifyEndCommandReceived,
                                                                                 new ProtocolMessageArgs<DeviceIdentifyEndMessage>(packet), sender);

@@ -16,7 +16,7 @@ namespace EVTEVO.Protocol.Logging
         }
 
         public AddEventMessage( Classes messageClass )
-            : base(messageClass, Service.Number, MessageTypes.AddEvent)
+            : base(messageClass, EVTEVO.Protocol.Logging.Service.Number, MessageTypes.AddEvent)
         {
             // A fresh message starts with an empty event rather than null, so BuildData has
             // something to write.

@@ -18,7 +18,7 @@ namespace EVTEVO.Protocol.Logging
 
 
         public DeleteEventMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.DeleteEvent)
+            : base(messageClass, EVTEVO.Protocol.Logging.Service.Number, MessageTypes.DeleteEvent)
         {
         }
 

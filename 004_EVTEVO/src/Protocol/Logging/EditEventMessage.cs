@@ -16,7 +16,7 @@ namespace EVTEVO.Protocol.Logging
         }
 
         public EditEventMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.EditEvent)
+            : base(messageClass, EVTEVO.Protocol.Logging.Service.Number, MessageTypes.EditEvent)
         {
             // A fresh message starts with an empty event rather than null, so BuildData has
             // something to write.

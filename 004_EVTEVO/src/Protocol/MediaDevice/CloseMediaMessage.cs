@@ -12,7 +12,7 @@ namespace EVTEVO.Protocol.MediaDevice
         /// <summary>
         /// Constructs a CloseMediaMessage of the specified message class
         /// </summary>
-        public CloseMediaMessage(MessageTypeBase.Classes messageClass)
+        public CloseMediaMessage(Classes messageClass)
             : base(messageClass, 13, 8)
         {
         }

@@ -60,7 +60,7 @@ namespace EVTEVO.Protocol.MediaDevice
         /// <summary>
         /// Constructs a CreateNewFileMessage of the specified message class
         /// </summary>
-        public CreateNewFileMessage(MessageTypeBase.Classes messageClass)
+        public CreateNewFileMessage(Classes messageClass)
             : base(messageClass, 13, 13)
         {
         }

@@ -25,7 +25,7 @@ namespace EVTEVO.Protocol.MediaDevice
 
     public int Volume { get { return volume; } set { if (volume != value) { volume = value; dirty = true; } } }
 
-    public CurrentStateMessage(Enums.Classes messageClass) : base(messageClass, MediaDevice.Service.Number, MessageTypes.CurrentState) { }
+    public CurrentStateMessage(Classes messageClass) : base(messageClass, MediaDevice.Service.Number, MessageTypes.CurrentState) { }
 
     public CurrentStateMessage(IList<byte> data) : base(data) { }
 

@@ -12,7 +12,7 @@ namespace EVTEVO.Protocol.MediaDevice
         /// <summary>
         /// Constructs a FastForwardMessage of the specified message class
         /// </summary>
-        public FastForwardMessage(MessageTypeBase.Classes messageClass)
+        public FastForwardMessage(Classes messageClass)
             : base(messageClass, 13, 7)
         {
         }

@@ -1,4 +1,3 @@
-using EVTEVO.Protocol.Enums;
 
 namespace EVTEVO.Protocol.MediaDevice
 {

@@ -115,7 +115,7 @@ namespace EVTEVO.Protocol.MediaDevice
         /// <summary>
         /// Constructs a LoadMediaMessage of the specified message class
         /// </summary>
-        public LoadMediaMessage(MessageTypeBase.Classes messageClass)
+        public LoadMediaMessage(Classes messageClass)
             : base(messageClass, 13, 1)
         {
             // Only this constructor creates the list and the must-have attribute. The data

@@ -13,7 +13,7 @@ namespace EVTEVO.Protocol.MediaDevice
         /// <summary>
         /// Constructs a MediaEndedMessage of the specified message class
         /// </summary>
-        public MediaEndedMessage(MessageTypeBase.Classes messageClass)
+        public MediaEndedMessage(Classes messageClass)
             : base(messageClass, 13, 9)
         {
         }

@@ -13,7 +13,7 @@ namespace EVTEVO.Protocol.MediaDevice
         /// <summary>
         /// Constructs a MediaRewoundMessage of the specified message class
         /// </summary>
-        public MediaRewoundMessage(MessageTypeBase.Classes messageClass)
+        public MediaRewoundMessage(Classes messageClass)
             : base(messageClass, 13, 11)
         {
         }

@@ -12,7 +12,7 @@ namespace EVTEVO.Protocol.MediaDevice
         /// <summary>
         /// Constructs a PauseMediaMessage of the specified message class
         /// </summary>
-        public PauseMediaMessage(MessageTypeBase.Classes messageClass)
+        public PauseMediaMessage(Classes messageClass)
             : base(messageClass, 13, 3)
         {
         }

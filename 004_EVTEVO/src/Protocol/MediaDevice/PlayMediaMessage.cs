@@ -14,7 +14,7 @@ namespace EVTEVO.Protocol.MediaDevice
         /// <summary>
         /// Constructs a PlayMediaMessage of the specified message class
         /// </summary>
-        public PlayMediaMessage(MessageTypeBase.Classes messageClass)
+        public PlayMediaMessage(Classes messageClass)
             : base(messageClass, 13, 2)
         {
         }

@@ -12,7 +12,7 @@ namespace EVTEVO.Protocol.MediaDevice
         /// <summary>
         /// Constructs a RewindMessage of the specified message class
         /// </summary>
-        public RewindMessage(MessageTypeBase.Classes messageClass)
+        public RewindMessage(Classes messageClass)
             : base(messageClass, 13, 6)
         {
         }

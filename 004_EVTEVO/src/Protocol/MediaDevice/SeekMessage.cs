@@ -54,7 +54,7 @@ namespace EVTEVO.Protocol.MediaDevice
         /// <summary>
         /// Constructs a SeekMessage of the specified message class
         /// </summary>
-        public SeekMessage(MessageTypeBase.Classes messageClass)
+        public SeekMessage(Classes messageClass)
             : base(messageClass, 13, 4)
         {
         }

@@ -57,7 +57,7 @@ namespace EVTEVO.Protocol.MediaDevice
         /// <summary>
         /// Constructs a SeekToTimeStampMessage of the specified message class
         /// </summary>
-        public SeekToTimeStampMessage(MessageTypeBase.Classes messageClass)
+        public SeekToTimeStampMessage(Classes messageClass)
             : base(messageClass, 13, 5)
         {
         }

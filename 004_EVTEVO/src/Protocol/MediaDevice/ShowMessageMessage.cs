@@ -38,7 +38,7 @@ namespace EVTEVO.Protocol.MediaDevice
         /// <summary>
         /// Constructs a ShowMessageMessage of the specified message class
         /// </summary>
-        public ShowMessageMessage(MessageTypeBase.Classes messageClass)
+        public ShowMessageMessage(Classes messageClass)
             : base(messageClass, 13, 12)
         {
         }

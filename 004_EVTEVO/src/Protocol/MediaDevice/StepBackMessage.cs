@@ -15,7 +15,7 @@ namespace EVTEVO.Protocol.MediaDevice
     /// </summary>
     public int Value { get { return value; } set { if (this.value != value) { this.value = value; dirty = true; } } }
 
-    public StepBackMessage(Enums.Classes messageClass) : base(messageClass, MediaDevice.Service.Number, MessageTypes.StepBack) { }
+    public StepBackMessage(Classes messageClass) : base(messageClass, MediaDevice.Service.Number, MessageTypes.StepBack) { }
 
     public StepBackMessage(IList<byte> data) : base(data) { }
 

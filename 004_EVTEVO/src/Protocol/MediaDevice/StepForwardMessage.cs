@@ -14,7 +14,7 @@ namespace EVTEVO.Protocol.MediaDevice
     /// </summary>
     public int Value { get { return value; } set { if (this.value != value) { this.value = value; dirty = true; } } }
 
-    public StepForwardMessage(Enums.Classes messageClass) : base(messageClass, MediaDevice.Service.Number, MessageTypes.StepForward) { }
+    public StepForwardMessage(Classes messageClass) : base(messageClass, MediaDevice.Service.Number, MessageTypes.StepForward) { }
 
     public StepForwardMessage(IList<byte> data) : base(data) { }
 

@@ -42,7 +42,7 @@ namespace EVTEVO.Protocol.MediaDevice
         /// <summary>
         /// Constructs a VolumeMessage of the specified message class
         /// </summary>
-        public VolumeMessage(MessageTypeBase.Classes messageClass)
+        public VolumeMessage(Classes messageClass)
             : base(messageClass, 13, 10)
         {
         }

@@ -26,7 +26,7 @@ namespace EVTEVO.Protocol.Mixer
         /// </summary>
         /// <param name="messageClass"></param>
         public AuxiliaryModeMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.AuxiliaryMode)
+            : base(messageClass, EVTEVO.Protocol.Mixer.Service.Number, MessageTypes.AuxiliaryMode)
         {
             auxiliaryModes = new BindingList<AuxiliaryModeStatus>();
             auxiliaryModes.ListChanged += new ListChangedEventHandler(auxiliaryModes_ListChanged);
@@ -108,7 +108,7 @@ namespace EVTEVO.Protocol.Mixer
         /// </summary>
         /// <param name="messageClass"></param>
         public AuxiliaryModesRequestMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.AuxiliaryModesRequest)
+            : base(messageClass, EVTEVO.Protocol.Mixer.Service.Number, MessageTypes.AuxiliaryModesRequest)
         {
         }
 
@@ -159,7 +159,7 @@ namespace EVTEVO.Protocol.Mixer
         /// </summary>
         /// <param name="messageClass"></param>
         public AuxiliaryModesMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.AuxiliaryModes)
+            : base(messageClass, EVTEVO.Protocol.Mixer.Service.Number, MessageTypes.AuxiliaryModes)
         {
             auxilaryModes = new BindingList<AuxiliaryModeInfo>();
             auxilaryModes.ListChanged += new ListChangedEventHandler(auxilaryModes_ListChanged);

@@ -27,7 +27,7 @@ namespace EVTEVO.Protocol.Mixer
         /// </summary>
         /// <param name="messageClass"></param>
         public CameraFailuresMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.CameraFailures)
+            : base(messageClass, EVTEVO.Protocol.Mixer.Service.Number, MessageTypes.CameraFailures)
         {
             cameraFailures = new BindingList<FailureStatus>();
             cameraFailures.ListChanged += new ListChangedEventHandler(cameraFailures_ListChanged);

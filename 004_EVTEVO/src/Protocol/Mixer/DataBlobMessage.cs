@@ -27,7 +27,7 @@ namespace EVTEVO.Protocol.Mixer
         /// </summary>
         /// <param name="messageClass"></param>
         public DataBlobMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.DataBlob)
+            : base(messageClass, EVTEVO.Protocol.Mixer.Service.Number, MessageTypes.DataBlob)
         {
             blob = new BindingList<byte>();
             blob.ListChanged += new ListChangedEventHandler(blob_ListChanged);

@@ -130,7 +130,7 @@ namespace EVTEVO.Protocol.Mixer
         {
             switch (message.MessageType)
             {
-                case MixerMessage.MixerStatusRequest:
+                case MessageTypes.MixerStatusRequest:
                     // Typed messages are built from the raw body returned by GetMessage(), not
                     // from the Message wrapper. The wrapper's MessageType and Class therefore
                     // decide the routing, and the typed object carries only the payload.
@@ -145,7 +145,7 @@ namespace EVTEVO.Protocol.Mixer
                     break;
                 // MixerStatus raises an event only for the Response class. Requests for status
                 // arrive as MixerStatusRequest.
-                case MixerMessage.MixerStatus:
+                case MessageTypes.MixerStatus:
                     var mixerStatusMessage = new MixerStatusMessage(message.GetMessage());
                     if (message.Class == Classes.Response)
                     {
@@ -154,7 +154,7 @@ namespace EVTEVO.Protocol.Mixer
 
                     break;
                 // MixerDisconnected is delivered only when it carries the Event class.
-                case MixerMessage.MixerDisconnected:
+                case MessageTypes.MixerDisconnected:
                     var mixerDisconnected = new MixerDisconnectedMessage(message.GetMessage());
                     if (message.Class == Classes.Event)
                     {
@@ -162,7 +162,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.SystemMode:
+                case MessageTypes.SystemMode:
                     var systemMode = new SystemModeMessage(message.GetMessage());
                     if (message.Class == Classes.Command)
                     {
@@ -178,7 +178,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.CameraLock:
+                case MessageTypes.CameraLock:
                     var cameraLock = new CameraLockMessage(message.GetMessage());
                     if (message.Class == Classes.Command)
                     {
@@ -193,7 +193,7 @@ namespace EVTEVO.Protocol.Mixer
                     break;
                 // Switch, SystemMode, CameraLock and AuxiliaryMode carry single changes and are
                 // routed only as Command or Event. They have no Response form here.
-                case MixerMessage.Switch:
+                case MessageTypes.Switch:
                     var switchMessage = new SwitchMessage(message.GetMessage());
                     if (message.Class == Classes.Command)
                     {
@@ -208,7 +208,7 @@ namespace EVTEVO.Protocol.Mixer
                     break;
                 // Each "...Request" type is routed only when its class is Request, and it raises a
                 // distinct event from the matching data type's Response.
-                case MixerMessage.SystemTitlesRequest:
+                case MessageTypes.SystemTitlesRequest:
                     var systemTitlesRequest = new SystemTitlesRequestMessage(message.GetMessage());
                     if (message.Class == Classes.Request)
                     {
@@ -219,7 +219,7 @@ namespace EVTEVO.Protocol.Mixer
                 // Full title, mode, camera and mute sets may be pushed as a Command, returned as a
                 // Response, or announced as an Event. Each class maps to its own event so a
                 // handler can tell a reply from an unsolicited change.
-                case MixerMessage.SystemTitles:
+                case MessageTypes.SystemTitles:
                     var systemTitles = new SystemTitlesMessage(message.GetMessage());
                     if (message.Class == Classes.Response)
                     {
@@ -237,7 +237,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.InputTitlesRequest:
+                case MessageTypes.InputTitlesRequest:
                     var inputTitlesRequest = new InputTitlesRequestMessage(message.GetMessage());
                     if (message.Class == Classes.Request)
                     {
@@ -245,7 +245,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.InputTitles:
+                case MessageTypes.InputTitles:
                     var inputTitles = new InputTitlesMessage(message.GetMessage());
                     if (message.Class == Classes.Response)
                     {
@@ -263,7 +263,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.DateTimeRequest:
+                case MessageTypes.DateTimeRequest:
                     var dateTimeRequest = new DateTimeRequestMessage(message.GetMessage());
                     if (message.Class == Classes.Request)
                     {
@@ -274,7 +274,7 @@ namespace EVTEVO.Protocol.Mixer
                 // DateTime is routed for Command, Event and Response. A DateTime of the Request
                 // class is parsed and ignored. Requests for the date/time use the separate
                 // DateTimeRequest type.
-                case MixerMessage.DateTime:
+                case MessageTypes.DateTime:
                     var dateTime = new DateTimeMessage(message.GetMessage());
                     if (message.Class == Classes.Command)
                     {
@@ -292,7 +292,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.SystemModesRequest:
+                case MessageTypes.SystemModesRequest:
                     var systemModesRequest = new SystemModesRequestMessage(message.GetMessage());
                     if (message.Class == Classes.Request)
                     {
@@ -300,7 +300,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.SystemModes:
+                case MessageTypes.SystemModes:
                     var systemModes = new SystemModesMessage(message.GetMessage());
                     if (message.Class == Classes.Response)
                     {
@@ -318,7 +318,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.CamerasRequest:
+                case MessageTypes.CamerasRequest:
                     var camerasRequest = new CamerasRequestMessage(message.GetMessage());
                     if (message.Class == Classes.Request)
                     {
@@ -326,7 +326,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.Cameras:
+                case MessageTypes.Cameras:
                     var cameras = new CamerasMessage(message.GetMessage());
                     if (message.Class == Classes.Response)
                     {
@@ -344,7 +344,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.InputMutesRequest:
+                case MessageTypes.InputMutesRequest:
                     var inputMutesRequest = new InputMutesRequestMessage(message.GetMessage());
                     if (message.Class == Classes.Request)
                     {
@@ -352,7 +352,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.InputMutes:
+                case MessageTypes.InputMutes:
                     var inputMutes = new InputMutesMessage(message.GetMessage());
                     if (message.Class == Classes.Response)
                     {
@@ -370,7 +370,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.InputFailuresRequest:
+                case MessageTypes.InputFailuresRequest:
                     var inputFailuresRequest = new InputFailuresRequestMessage(message.GetMessage());
                     if (message.Class == Classes.Request)
                     {
@@ -380,7 +380,7 @@ namespace EVTEVO.Protocol.Mixer
                     break;
                 // InputFailures is routed only for Response and Event. A Command-class
                 // InputFailures is parsed and then produces no event.
-                case MixerMessage.InputFailures:
+                case MessageTypes.InputFailures:
                     var inputFailures = new InputFailuresMessage(message.GetMessage());
                     if (message.Class == Classes.Response)
                     {
@@ -393,7 +393,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.CameraFailuresRequest:
+                case MessageTypes.CameraFailuresRequest:
                     var cameraFailuresRequest = new CameraFailuresRequestMessage(message.GetMessage());
                     if (message.Class == Classes.Request)
                     {
@@ -401,7 +401,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.CameraFailures:
+                case MessageTypes.CameraFailures:
                     var cameraFailures = new CameraFailuresMessage(message.GetMessage());
                     if (message.Class == Classes.Response)
                     {
@@ -419,7 +419,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.AuxiliaryMode:
+                case MessageTypes.AuxiliaryMode:
                     var auxiliaryMode = new AuxiliaryModeMessage(message.GetMessage());
                     if (message.Class == Classes.Command)
                     {
@@ -432,7 +432,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.AuxiliaryModesRequest:
+                case MessageTypes.AuxiliaryModesRequest:
                     var auxiliaryModesRequest = new AuxiliaryModesRequestMessage(message.GetMessage());
                     if (message.Class == Classes.Request)
                     {
@@ -440,7 +440,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.AuxiliaryModes:
+                case MessageTypes.AuxiliaryModes:
                     var auxiliaryModes = new AuxiliaryModesMessage(message.GetMessage());
                     if (message.Class == Classes.Response)
                     {
@@ -458,7 +458,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.MixerInfoRequest:
+                case MessageTypes.MixerInfoRequest:
                     var mixerInfoRequest = new MixerInfoRequestMessage(message.GetMessage());
                     if (message.Class == Classes.Request)
                     {
@@ -468,7 +468,7 @@ namespace EVTEVO.Protocol.Mixer
                     break;
                 // MixerInfo raises an event only for the Response class. The matching request is
                 // routed separately under MixerInfoRequest.
-                case MixerMessage.MixerInfo:
+                case MessageTypes.MixerInfo:
                     var mixerInfo = new MixerInfoMessage(message.GetMessage());
                     if (message.Class == Classes.Response)
                     {
@@ -476,7 +476,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.MixerRebootRequest:
+                case MessageTypes.MixerRebootRequest:
                     var mixerRebootRequest = new MixerRebootRequestMessage(message.GetMessage());
                     if (message.Class == Classes.Request)
                     {
@@ -484,7 +484,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.MixerRebootResponse:
+                case MessageTypes.MixerRebootResponse:
                     var mixerRebootResponse = new MixerRebootResponseMessage(message.GetMessage());
                     if (message.Class == Classes.Request)
                     {
@@ -494,7 +494,7 @@ namespace EVTEVO.Protocol.Mixer
                     break;
                 // DataBlob is the only type routed for all four classes. One parsed instance is
                 // shared by whichever single branch matches.
-                case MixerMessage.DataBlob:
+                case MessageTypes.DataBlob:
 
                     var dataBlob = new DataBlobMessage(message.GetMessage());
                     if (message.Class == Classes.Command)
@@ -520,7 +520,7 @@ namespace EVTEVO.Protocol.Mixer
                     break;
                 // The connection handshake is split across two message types. The request is
                 // routed only as Request and the response only as Response.
-                case MixerMessage.MixerConnectionRequest:
+                case MessageTypes.MixerConnectionRequest:
                     var connectionRequest = new MixerConnectionRequestMessage(message.GetMessage());
                     if (message.Class == Classes.Request)
                     {
@@ -528,7 +528,7 @@ namespace EVTEVO.Protocol.Mixer
                     }
 
                     break;
-                case MixerMessage.MixerConnectionResponse:
+                case MessageTypes.MixerConnectionResponse:
                     var connectionResponse = new MixerConnectionResponseMessage(message.GetMessage());
                     if (message.Class == Classes.Response)
                     {

@@ -13,7 +13,7 @@ namespace EVTEVO.Protocol.Mixer
         /// Class of message
         /// </param>
         public MixerConnectionRequestMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.MixerConnectionRequest)
+            : base(messageClass, EVTEVO.Protocol.Mixer.Service.Number, MessageTypes.MixerConnectionRequest)
         {
         }
 
@@ -68,7 +68,7 @@ namespace EVTEVO.Protocol.Mixer
         /// Class of message
         /// </param>
         public MixerConnectionResponseMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.MixerConnectionResponse) { }
+            : base(messageClass, EVTEVO.Protocol.Mixer.Service.Number, MessageTypes.MixerConnectionResponse) { }
 
         public MixerConnectionResponseMessage(IList<Byte> data)
             : base(data) { }

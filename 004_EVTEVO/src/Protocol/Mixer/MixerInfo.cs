@@ -14,7 +14,7 @@ namespace EVTEVO.Protocol.Mixer
         /// Class of message
         /// </param>
         public MixerInfoRequestMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.MixerInfoRequest)
+            : base(messageClass, EVTEVO.Protocol.Mixer.Service.Number, MessageTypes.MixerInfoRequest)
         {
         }
 
@@ -444,7 +444,7 @@ namespace EVTEVO.Protocol.Mixer
         /// </param>
         public MixerInfoMessage(Classes messageClass)
             :
-            base(messageClass, Service.Number, MessageTypes.MixerInfo)
+            base(messageClass, EVTEVO.Protocol.Mixer.Service.Number, MessageTypes.MixerInfo)
         {
         }
 

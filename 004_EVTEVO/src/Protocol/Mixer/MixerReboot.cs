@@ -13,7 +13,7 @@ namespace EVTEVO.Protocol.Mixer
         /// Class of message
         /// </param>
         public MixerRebootRequestMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.MixerRebootRequest)
+            : base(messageClass, EVTEVO.Protocol.Mixer.Service.Number, MessageTypes.MixerRebootRequest)
         {
         }
 
@@ -67,7 +67,7 @@ namespace EVTEVO.Protocol.Mixer
         /// Class of message
         /// </param>
         public MixerRebootResponseMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.MixerRebootResponse) { }
+            : base(messageClass, EVTEVO.Protocol.Mixer.Service.Number, MessageTypes.MixerRebootResponse) { }
 
         public MixerRebootResponseMessage(IList<Byte> data)
             : base(data) { }

@@ -74,7 +74,7 @@ namespace EVTEVO.Protocol.MixerLevel
         /// </summary>
         /// <param name="messageClass">The class of the message being sent</param>
         public LevelsEnableMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.LevelsEnable)
+            : base(messageClass, EVTEVO.Protocol.MixerLevel.Service.Number, MessageTypes.LevelsEnable)
         {
         }
         /// <summary>
@@ -120,7 +120,7 @@ namespace EVTEVO.Protocol.MixerLevel
     {
         public LevelsInfoRequestMessage(Classes messageClass)
             :
-            base(messageClass, Service.Number, MessageTypes.LevelsInfoRequest)
+            base(messageClass, EVTEVO.Protocol.MixerLevel.Service.Number, MessageTypes.LevelsInfoRequest)
         {
         }
         /// <summary>
@@ -340,7 +340,7 @@ namespace EVTEVO.Protocol.MixerLevel
         #region Constructors
         public LevelsInfoMessage(Classes messageClass)
             :
-            base(messageClass, Service.Number, MessageTypes.LevelsInfo)
+            base(messageClass, EVTEVO.Protocol.MixerLevel.Service.Number, MessageTypes.LevelsInfo)
         {
             // The lists are only created here for the outgoing constructor; the parsing
             // constructor relies on ParseData to create them.
@@ -477,7 +477,7 @@ namespace EVTEVO.Protocol.MixerLevel
         /// </summary>
         public LevelsMessage(Classes messageClass)
             :
-            base(messageClass, Service.Number, MessageTypes.Levels)
+            base(messageClass, EVTEVO.Protocol.MixerLevel.Service.Number, MessageTypes.Levels)
         {
             inputs = new BindingList<Level>();
             inputs.ListChanged += new ListChangedEventHandler(inputs_ListChanged);
@@ -577,7 +577,7 @@ namespace EVTEVO.Protocol.MixerLevel
         /// <param name="messageClass">The message class</param>
         public TalliesMessage(Classes messageClass)
             :
-            base(messageClass, Service.Number, MessageTypes.Tallies)
+            base(messageClass, EVTEVO.Protocol.MixerLevel.Service.Number, MessageTypes.Tallies)
         {
             tallies = new BindingList<Tally>();
             tallies.ListChanged += new ListChangedEventHandler(tallies_ListChanged);

@@ -167,7 +167,7 @@ namespace EVTEVO.Protocol.Monitoring
         private DateTime timestamp;
         private byte level;
 
-        public DateTime Timestamp
+        public new DateTime Timestamp
         {
             get { return timestamp; }
             set 

@@ -29,7 +29,7 @@ namespace EVTEVO.Protocol.RecordLight {
         }
       }
     }
-    public ActivateBuzzerMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.ActivateBuzzer) {
+    public ActivateBuzzerMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.RecordLight.Service.Number, MessageTypes.ActivateBuzzer) {
     }
     public ActivateBuzzerMessage(IList<byte> data) : base(data) {
     }

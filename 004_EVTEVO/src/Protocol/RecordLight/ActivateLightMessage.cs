@@ -41,7 +41,7 @@ namespace EVTEVO.Protocol.RecordLight {
         }
       }
     }
-    public ActivateLightMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.ActivateLight) {
+    public ActivateLightMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.RecordLight.Service.Number, MessageTypes.ActivateLight) {
     }
     public ActivateLightMessage(IList<byte> data) : base(data) {
     }

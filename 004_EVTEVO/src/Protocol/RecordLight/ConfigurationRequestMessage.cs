@@ -5,7 +5,7 @@ namespace EVTEVO.Protocol.RecordLight {
   /// Has no payload; the message type alone asks a light for its configuration.
   /// </summary>
   public class ConfigurationRequestMessage : MessageTypeBase {
-    public ConfigurationRequestMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.ConfigurationRequest) {
+    public ConfigurationRequestMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.RecordLight.Service.Number, MessageTypes.ConfigurationRequest) {
     }
     public ConfigurationRequestMessage(IList<byte> data) : base(data) {
     }

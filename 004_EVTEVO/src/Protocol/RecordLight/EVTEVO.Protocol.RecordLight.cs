@@ -35,7 +35,7 @@ namespace EVTEVO.Protocol.RecordLight
         /// </summary>
         /// <param name="messageClass">The class of the message being sent</param>
         public EventManagerIPMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.EventManagerIP)
+            : base(messageClass, EVTEVO.Protocol.RecordLight.Service.Number, MessageTypes.EventManagerIP)
         {
         }
         /// <summary>
@@ -98,7 +98,7 @@ namespace EVTEVO.Protocol.RecordLight
         /// </summary>
         /// <param name="messageClass">The class of the message being sent</param>
         public AllowAutoLogControlMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.AllowAutoLogControl)
+            : base(messageClass, EVTEVO.Protocol.RecordLight.Service.Number, MessageTypes.AllowAutoLogControl)
         {
         }
         /// <summary>
@@ -191,7 +191,7 @@ namespace EVTEVO.Protocol.RecordLight
         /// </summary>
         /// <param name="messageClass">The class of the message being sent</param>
         public StatusMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.Status)
+            : base(messageClass, EVTEVO.Protocol.RecordLight.Service.Number, MessageTypes.Status)
         {
         }
         /// <summary>

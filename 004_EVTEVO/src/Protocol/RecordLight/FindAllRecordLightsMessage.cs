@@ -18,7 +18,7 @@ namespace EVTEVO.Protocol.RecordLight {
         }
       }
     }
-    public FindAllRecordLightsMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.FindAllRecordLights) {
+    public FindAllRecordLightsMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.RecordLight.Service.Number, MessageTypes.FindAllRecordLights) {
     }
     public FindAllRecordLightsMessage(IList<byte> data) : base(data) {
     }

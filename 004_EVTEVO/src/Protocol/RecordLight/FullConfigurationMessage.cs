@@ -12,7 +12,7 @@ namespace EVTEVO.Protocol.RecordLight {
         return configuration;
       }
     }
-    public FullConfigurationMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.FullConfiguration) {
+    public FullConfigurationMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.RecordLight.Service.Number, MessageTypes.FullConfiguration) {
       configuration = new BindingList<RecordLightConfiguration>();
       // Any add, remove or item change in the list marks the message dirty.
       configuration.ListChanged += new ListChangedEventHandler(configuration_ListChanged);

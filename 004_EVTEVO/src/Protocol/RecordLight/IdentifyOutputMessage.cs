@@ -17,7 +17,7 @@ namespace EVTEVO.Protocol.RecordLight {
         }
       }
     }
-    public IdentifyOutputMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.IdentifyOutput) {
+    public IdentifyOutputMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.RecordLight.Service.Number, MessageTypes.IdentifyOutput) {
     }
     public IdentifyOutputMessage(IList<byte> data) : base(data) {
     }

@@ -5,7 +5,7 @@ namespace EVTEVO.Protocol.RecordLight {
   /// Has no payload; the message type alone pings a light.
   /// </summary>
   public class PingRecordLightMessage : MessageTypeBase {
-    public PingRecordLightMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.PingRecordLight) {
+    public PingRecordLightMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.RecordLight.Service.Number, MessageTypes.PingRecordLight) {
     }
     public PingRecordLightMessage(IList<byte> data) : base(data) {
     }

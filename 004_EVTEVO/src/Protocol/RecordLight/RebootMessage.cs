@@ -5,7 +5,7 @@ namespace EVTEVO.Protocol.RecordLight {
   /// Has no payload; the message type alone tells a light to reboot.
   /// </summary>
   public class RebootMessage : MessageTypeBase {
-    public RebootMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.Reboot) {
+    public RebootMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.RecordLight.Service.Number, MessageTypes.Reboot) {
     }
     public RebootMessage(IList<byte> data) : base(data) {
     }

@@ -18,7 +18,7 @@ namespace EVTEVO.Protocol.RecordLight {
         }
       }
     }
-    public RecordLightDeviceIDMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.RecordLightDeviceID) {
+    public RecordLightDeviceIDMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.RecordLight.Service.Number, MessageTypes.RecordLightDeviceID) {
     }
     public RecordLightDeviceIDMessage(IList<byte> data) : base(data) {
     }

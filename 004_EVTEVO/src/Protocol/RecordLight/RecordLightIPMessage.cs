@@ -80,7 +80,7 @@ namespace EVTEVO.Protocol.RecordLight {
         }
       }
     }
-    public RecordLightIPMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.RecordLightIP) {
+    public RecordLightIPMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.RecordLight.Service.Number, MessageTypes.RecordLightIP) {
     }
     public RecordLightIPMessage(IList<byte> data) : base(data) {
     }

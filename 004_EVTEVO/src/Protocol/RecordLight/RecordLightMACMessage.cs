@@ -77,7 +77,7 @@ namespace EVTEVO.Protocol.RecordLight {
         }
       }
     }
-    public RecordLightMACMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.RecordLightMAC) {
+    public RecordLightMACMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.RecordLight.Service.Number, MessageTypes.RecordLightMAC) {
     }
     public RecordLightMACMessage(IList<byte> data) : base(data) {
     }

@@ -37,7 +37,7 @@ namespace EVTEVO.Protocol.RecordLight {
         return programData;
       }
     }
-    public RecordLightProgramUpdateMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.RecordLightProgramUpdate) {
+    public RecordLightProgramUpdateMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.RecordLight.Service.Number, MessageTypes.RecordLightProgramUpdate) {
       programData = new BindingList<byte>();
       // Editing the byte list marks the message dirty, like the scalar setters do.
       programData.ListChanged += new ListChangedEventHandler(programData_ListChanged);

@@ -90,7 +90,7 @@ namespace EVTEVO.Protocol.RecordLight {
         }
       }
     }
-    public RecordLightStatusMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.RecordLightStatus) {
+    public RecordLightStatusMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.RecordLight.Service.Number, MessageTypes.RecordLightStatus) {
     }
     public RecordLightStatusMessage(IList<byte> data) : base(data) {
     }

@@ -5,7 +5,7 @@ namespace EVTEVO.Protocol.RecordLight {
   /// Has no payload; the message type alone asks a light for its status.
   /// </summary>
   public class RecordLightStatusRequestMessage : MessageTypeBase {
-    public RecordLightStatusRequestMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.RecordLightStatusRequest) {
+    public RecordLightStatusRequestMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.RecordLight.Service.Number, MessageTypes.RecordLightStatusRequest) {
     }
     public RecordLightStatusRequestMessage(IList<byte> data) : base(data) {
     }

@@ -44,7 +44,7 @@ namespace EVTEVO.Protocol.Recording
 
         #region Constructors
         public ErrorMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.Error)
+            : base(messageClass, EVTEVO.Protocol.Recording.Service.Number, MessageTypes.Error)
         {
         }
 

@@ -28,7 +28,7 @@ namespace EVTEVO.Protocol.Recording
 
         #region Constructors
         public FileCompletedMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.FileCompleted)
+            : base(messageClass, EVTEVO.Protocol.Recording.Service.Number, MessageTypes.FileCompleted)
         {
             recordingData = new RecordingData();
         }

@@ -28,7 +28,7 @@ namespace EVTEVO.Protocol.Recording
 
         #region Constructors
         public FileStartedMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.FileStarted)
+            : base(messageClass, EVTEVO.Protocol.Recording.Service.Number, MessageTypes.FileStarted)
         {
             recordingData = new RecordingData();
         }

@@ -9,7 +9,7 @@ namespace EVTEVO.Protocol.Recording
     {
         #region Constructors
         public NewFileMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.NewFile)
+            : base(messageClass, EVTEVO.Protocol.Recording.Service.Number, MessageTypes.NewFile)
         {
         }
 

@@ -27,7 +27,7 @@ namespace EVTEVO.Protocol.Recording
 
         #region Constructors
         public RecordStatusMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.RecordStatus)
+            : base(messageClass, EVTEVO.Protocol.Recording.Service.Number, MessageTypes.RecordStatus)
         {
             status = new RecorderStatus();
         }

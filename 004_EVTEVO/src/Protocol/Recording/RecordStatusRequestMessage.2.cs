@@ -10,7 +10,7 @@ namespace EVTEVO.Protocol.Recording
     {
         #region Constructors
         public RecordStatusRequestMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.RecordStatusRequest)
+            : base(messageClass, EVTEVO.Protocol.Recording.Service.Number, MessageTypes.RecordStatusRequest)
         {
         }
 

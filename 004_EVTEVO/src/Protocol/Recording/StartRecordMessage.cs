@@ -9,7 +9,7 @@ namespace EVTEVO.Protocol.Recording
     {
         #region Constructors
         public StartRecordMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.StartRecord)
+            : base(messageClass, EVTEVO.Protocol.Recording.Service.Number, MessageTypes.StartRecord)
         {
         }
 

@@ -23,7 +23,7 @@ namespace EVTEVO.Protocol.Recording
 
         #region Constructors
         public StartRecordWithAttributesMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.StartRecordWithAttributes)
+            : base(messageClass, EVTEVO.Protocol.Recording.Service.Number, MessageTypes.StartRecordWithAttributes)
         {
             attributes = new BindingList<RecordingAttribute>();
             // The handler is attached here and again in ParseData, because each path creates its

@@ -9,7 +9,7 @@ namespace EVTEVO.Protocol.Recording
     {
         #region Constructors
         public StopRecordMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.StopRecord)
+            : base(messageClass, EVTEVO.Protocol.Recording.Service.Number, MessageTypes.StopRecord)
         {
         }
 

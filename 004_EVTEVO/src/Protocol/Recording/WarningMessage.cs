@@ -44,7 +44,7 @@ namespace EVTEVO.Protocol.Recording
 
         #region Constructors
         public WarningMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.Warning)
+            : base(messageClass, EVTEVO.Protocol.Recording.Service.Number, MessageTypes.Warning)
         {
         }
 

@@ -23,7 +23,7 @@ namespace EVTEVO.Protocol.RecordingLevels
         /// serialise.
         /// </summary>
         public RecorderLevelsMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.RecorderLevels)
+            : base(messageClass, EVTEVO.Protocol.RecordingLevels.Service.Number, MessageTypes.RecorderLevels)
         {
             levels = new RecordingLevelData();
         }

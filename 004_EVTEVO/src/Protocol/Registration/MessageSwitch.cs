@@ -62,29 +62,29 @@ namespace EVTEVO.Protocol.Registration
 			{
 				// Message identifiers are compared as bytes, so every ProtocolMessageId value used
 				// here must fit in a single byte.
-				case (byte)ProtocolMessageId.RegisterRequest:
+				case (byte)MessageTypes.RegisterRequest:
 					RegisterRequestMessage regMessage = new RegisterRequestMessage(message.GetMessage());
 					if (message.Class == Classes.Request)
 						FireEvent(RegisterRequestReceived, new ProtocolMessageArgs<RegisterRequestMessage>(regMessage), sender);
 					break;
-				case (byte)ProtocolMessageId.RegistrationAccepted:
+				case (byte)MessageTypes.RegistrationAccepted:
 					RegistrationAcceptedMessage ackMessage = new RegistrationAcceptedMessage(message.GetMessage());
 					if (message.Class == Classes.Response)
 						FireEvent(RegistrationAcceptedResponseReceived, new ProtocolMessageArgs<RegistrationAcceptedMessage>(ackMessage), sender);
 					break;
-				case (byte)ProtocolMessageId.ClientListRequest:
+				case (byte)MessageTypes.ClientListRequest:
 					ClientListRequestMessage clientListRequestMessage = new ClientListRequestMessage(message.GetMessage());
 					if (message.Class == Classes.Request)
 						FireEvent(ClientListRequestReceived, new ProtocolMessageArgs<ClientListRequestMessage>(clientListRequestMessage), sender);
 					break;
-				case (byte)ProtocolMessageId.ClientList:
+				case (byte)MessageTypes.ClientList:
 					ClientListMessage clientListMessage = new ClientListMessage(message.GetMessage());
 					if (message.Class == Classes.Response)
 						FireEvent(ClientListResponseReceived, new ProtocolMessageArgs<ClientListMessage>(clientListMessage), sender);
 					break;
 				// This identifier is shared by request and response, so the class alone picks
 				// which of the two events fires. A class of Event reaches neither handler.
-				case (byte)ProtocolMessageId.AdditionalServicesNeeded:
+				case (byte)MessageTypes.AdditionalServices:
 					AdditionalServicesMessage servicesNeededMessage = new AdditionalServicesMessage(message.GetMessage());
 					if (message.Class == Classes.Request)
 						FireEvent(AdditionalServicesRequestReceived, new ProtocolMessageArgs<AdditionalServicesMessage>(servicesNeededMessage), sender);
@@ -93,19 +93,19 @@ namespace EVTEVO.Protocol.Registration
 					break;
 				// Connect and disconnect notices are routed only when their class is Event. A
 				// request or response with these identifiers is ignored.
-				case (byte)ProtocolMessageId.ClientConnected:
+				case (byte)MessageTypes.ClientConnected:
 					ClientConnectedMessage clientConnectedMessage = new ClientConnectedMessage(message.GetMessage());
 					if (message.Class == Classes.Event)
 						FireEvent(ClientConnectedEventReceived, new ProtocolMessageArgs<ClientConnectedMessage>(clientConnectedMessage), sender);
 					break;
-				case (byte)ProtocolMessageId.ClientDisconnected:
+				case (byte)MessageTypes.ClientDisconnected:
 					ClientDisconnectedMessage clientDisconnectedMessage = new ClientDisconnectedMessage(message.GetMessage());
 					if (message.Class == Classes.Event)
 						FireEvent(ClientDisconnectedEventReceived, new ProtocolMessageArgs<ClientDisconnectedMessage>(clientDisconnectedMessage), sender);
 					break;
 				// As with additional services, a single message type carries both directions here
 				// and only the class separates request from response.
-				case (byte)ProtocolMessageId.SystemIPRequest:
+				case (byte)MessageTypes.SystemIPAddress:
 					SystemIPAddressMessage systemIPAddressMessage = new SystemIPAddressMessage(message.GetMessage());
 					if (message.Class == Classes.Request)
 						FireEvent(SystemIPAddressRequestReceived, new ProtocolMessageArgs<SystemIPAddressMessage>(systemIPAddressMessage), sender);
@@ -114,7 +114,7 @@ namespace EVTEVO.Protocol.Registration
 					break;
 				// RemoveServices is parsed once and routed by class, the same pattern as
 				// additional services and system address.
-				case (byte)ProtocolMessageId.RemoveServices:
+				case (byte)MessageTypes.RemoveServices:
 					RemoveServicesMessage removeServicesMessage = new RemoveServicesMessage(message.GetMessage());
 					if (message.Class == Classes.Request)
 						FireEvent(RemoveServicesRequestReceived, new ProtocolMessageArgs<RemoveServicesMessage>(removeServicesMessage), sender);
@@ -123,19 +123,19 @@ namespace EVTEVO.Protocol.Registration
 					break;
 				// Unregister uses two separate message identifiers rather than one identifier with
 				// two classes, so each case accepts only its own class.
-				case (byte)ProtocolMessageId.UnregisterRequest:
+				case (byte)MessageTypes.UnregisterRequest:
 					UnregisterRequestMessage unregReqMessage = new UnregisterRequestMessage(message.GetMessage());
 					if (message.Class == Classes.Request)
 						FireEvent(UnregisterRequestReceived, new ProtocolMessageArgs<UnregisterRequestMessage>(unregReqMessage), sender);
 					break;
-				case (byte)ProtocolMessageId.UnregisterResponse:
+				case (byte)MessageTypes.UnregisterResponse:
 					UnregisterResponseMessage unregRespMessage = new UnregisterResponseMessage(message.GetMessage());
 					if (message.Class == Classes.Response)
 						FireEvent(UnregisterResponseReceived, new ProtocolMessageArgs<UnregisterResponseMessage>(unregRespMessage), sender);
 					break;
 				// Test connection is handled only as a request. No response event exists, so a
 				// response of this type is discarded.
-				case (byte)ProtocolMessageId.TestConnection:
+				case (byte)MessageTypes.TestConnection:
 					TestConnectionMessage testConnMessage = new TestConnectionMessage(message.GetMessage());
 					if (message.Class == Classes.Request)
 						FireEvent(TestConnectionRequestReceived, new ProtocolMessageArgs<TestConnectionMessage>(testConnMessage), sender);

@@ -52,7 +52,7 @@ namespace EVTEVO.Protocol.Registration
             get { return servicesProvided; }
         }
 
-        public RegisterRequestMessage(Classes messageClass) : base(messageClass, Service.Number, MessageTypes.RegisterRequest)
+        public RegisterRequestMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Registration.Service.Number, MessageTypes.RegisterRequest)
         {
             this.servicesRequested = new BindingList<byte>();
             // Any add, remove or change in the list sets dirty, the same as a property setter
@@ -255,7 +255,7 @@ namespace EVTEVO.Protocol.Registration
         }
 
         public RegistrationAcceptedMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.RegistrationAccepted)
+            : base(messageClass, EVTEVO.Protocol.Registration.Service.Number, MessageTypes.RegistrationAccepted)
         {
             this.availableServices = new BindingList<byte>();
             this.availableServices.ListChanged += new ListChangedEventHandler(availableServices_ListChanged);
@@ -354,7 +354,7 @@ namespace EVTEVO.Protocol.Registration
         }
 
         public ClientListRequestMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.ClientListRequest)
+            : base(messageClass, EVTEVO.Protocol.Registration.Service.Number, MessageTypes.ClientListRequest)
         {
         }
         public ClientListRequestMessage(IList<byte> data)
@@ -413,7 +413,7 @@ namespace EVTEVO.Protocol.Registration
         }
 
         public ClientListMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.ClientList)
+            : base(messageClass, EVTEVO.Protocol.Registration.Service.Number, MessageTypes.ClientList)
         {
             this.clients = new BindingList<Client>();
             this.clients.ListChanged += new ListChangedEventHandler(clients_ListChanged);
@@ -495,7 +495,7 @@ public class AdditionalServicesMessage : MessageTypeBase
         }
 
         public AdditionalServicesMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.AdditionalServices)
+            : base(messageClass, EVTEVO.Protocol.Registration.Service.Number, MessageTypes.AdditionalServices)
         {
             this.servicesRequested = new BindingList<byte>();
             this.servicesRequested.ListChanged += new ListChangedEventHandler(servicesRequested_ListChanged);
@@ -600,7 +600,7 @@ public class AdditionalServicesMessage : MessageTypeBase
         }
 
         public ClientConnectedMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.ClientConnected)
+            : base(messageClass, EVTEVO.Protocol.Registration.Service.Number, MessageTypes.ClientConnected)
         {
             // Starts with an empty Client so BuildData has an object to write even if none is
             // assigned.
@@ -658,7 +658,7 @@ public class AdditionalServicesMessage : MessageTypeBase
         }
 
         public ClientDisconnectedMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.ClientDisconnected)
+            : base(messageClass, EVTEVO.Protocol.Registration.Service.Number, MessageTypes.ClientDisconnected)
         {
             this.client = new Client();
 
@@ -744,7 +744,7 @@ public class AdditionalServicesMessage : MessageTypeBase
         }
 
         public SystemIPAddressMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.SystemIPAddress)
+            : base(messageClass, EVTEVO.Protocol.Registration.Service.Number, MessageTypes.SystemIPAddress)
         {
         }
         public SystemIPAddressMessage(IList<byte> data)
@@ -800,7 +800,7 @@ public class AdditionalServicesMessage : MessageTypeBase
         }
 
         public RemoveServicesMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.RemoveServices)
+            : base(messageClass, EVTEVO.Protocol.Registration.Service.Number, MessageTypes.RemoveServices)
         {
             this.servicesRequested = new BindingList<byte>();
             this.servicesRequested.ListChanged += new ListChangedEventHandler(servicesRequested_ListChanged);
@@ -887,7 +887,7 @@ public class AdditionalServicesMessage : MessageTypeBase
     public class UnregisterRequestMessage : MessageTypeBase
     {
         public UnregisterRequestMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.UnregisterRequest)
+            : base(messageClass, EVTEVO.Protocol.Registration.Service.Number, MessageTypes.UnregisterRequest)
         {
         }
         public UnregisterRequestMessage(IList<byte> data)
@@ -920,7 +920,7 @@ public class AdditionalServicesMessage : MessageTypeBase
     public class UnregisterResponseMessage : MessageTypeBase
     {
         public UnregisterResponseMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.UnregisterResponse)
+            : base(messageClass, EVTEVO.Protocol.Registration.Service.Number, MessageTypes.UnregisterResponse)
         {
         }
         public UnregisterResponseMessage(IList<byte> data)
@@ -950,7 +950,7 @@ public class AdditionalServicesMessage : MessageTypeBase
     public class TestConnectionMessage : MessageTypeBase
     {
         public TestConnectionMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.TestConnection)
+            : base(messageClass, EVTEVO.Protocol.Registration.Service.Number, MessageTypes.TestConnection)
         {
         }
         public TestConnectionMessage(IList<byte> data)

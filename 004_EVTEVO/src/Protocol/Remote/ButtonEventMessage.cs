@@ -37,7 +37,7 @@ namespace EVTEVO.Protocol.Remote
 			}
 		}
 
-		public ButtonEventMessage(Classes messageClass) : base(messageClass, Service.Number, Remote.MessageTypes.ButtonEvent) {}
+		public ButtonEventMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Remote.Service.Number, Remote.MessageTypes.ButtonEvent) {}
 
 		public ButtonEventMessage(IList<byte> data) : base(data) {}
 

@@ -7,7 +7,7 @@ namespace EVTEVO.Protocol.Remote
 	/// </summary>
 	public class KeepAliveMessage : MessageTypeBase
 	{
-		public KeepAliveMessage(Classes messageClass) : base(messageClass, Service.Number, Remote.MessageTypes.KeepAlive) {}
+		public KeepAliveMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Remote.Service.Number, Remote.MessageTypes.KeepAlive) {}
 
 		public KeepAliveMessage(IList<byte> data) : base(data) {}
 

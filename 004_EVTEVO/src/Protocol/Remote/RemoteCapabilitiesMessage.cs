@@ -92,7 +92,7 @@ namespace EVTEVO.Protocol.Remote
 		/// Lists are created and hooked here because the byte-array constructor does not do it;
 		/// ParseData creates them on that path.
 		/// </summary>
-		public RemoteCapabilitiesMessage(Classes messageClass) : base(messageClass, Service.Number, Remote.MessageTypes.RemoteCapabilities) 
+		public RemoteCapabilitiesMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Remote.Service.Number, Remote.MessageTypes.RemoteCapabilities) 
 		{
 			buttons = new BindingList<ItemInfo>();
 			buttons.ListChanged += new ListChangedEventHandler(buttons_ListChanged);

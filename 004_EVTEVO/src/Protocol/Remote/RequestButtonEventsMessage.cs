@@ -11,7 +11,7 @@ namespace EVTEVO.Protocol.Remote
 		private BindingList<byte> events;
 		public IList<byte> Events { get { return events; } }
 
-		public RequestButtonEventsMessage(Classes messageClass) : base(messageClass, Service.Number, Remote.MessageTypes.RequestButtonEvents) 
+		public RequestButtonEventsMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Remote.Service.Number, Remote.MessageTypes.RequestButtonEvents) 
 		{
 			events = new BindingList<byte>();
 			events.ListChanged += new ListChangedEventHandler(events_ListChanged);

@@ -23,7 +23,7 @@ namespace EVTEVO.Protocol.Remote
 			}
 		}
 
-		public RequestButtonEventsResponseMessage(Classes messageClass) : base(messageClass, Service.Number, Remote.MessageTypes.RequestButtonEventsResponse) {}
+		public RequestButtonEventsResponseMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Remote.Service.Number, Remote.MessageTypes.RequestButtonEventsResponse) {}
 
 		public RequestButtonEventsResponseMessage(IList<byte> data) : base(data) {}
 

@@ -14,7 +14,7 @@ namespace EVTEVO.Protocol.Remote
 			get { return indicators;}
 		}
 
-		public SetIndicatorsMessage(Classes messageClass) : base(messageClass, Service.Number, Remote.MessageTypes.SetIndicators) 
+		public SetIndicatorsMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Remote.Service.Number, Remote.MessageTypes.SetIndicators) 
 		{
 			indicators = new BindingList<IndicatorStatus>();
 			indicators.ListChanged += new ListChangedEventHandler(indicators_ListChanged);

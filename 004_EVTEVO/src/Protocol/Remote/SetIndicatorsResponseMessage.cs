@@ -23,7 +23,7 @@ namespace EVTEVO.Protocol.Remote
 			}
 		}
 
-		public SetIndicatorsResponseMessage(Classes messageClass) : base(messageClass, Service.Number, Remote.MessageTypes.SetIndicatorsResponse) {}
+		public SetIndicatorsResponseMessage(Classes messageClass) : base(messageClass, EVTEVO.Protocol.Remote.Service.Number, Remote.MessageTypes.SetIndicatorsResponse) {}
 
 		public SetIndicatorsResponseMessage(IList<byte> data) : base(data) {}
 

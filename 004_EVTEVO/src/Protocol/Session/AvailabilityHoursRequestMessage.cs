@@ -8,7 +8,7 @@ namespace EVTEVO.Protocol.Session
 	public class AvailabilityHoursRequestMessage : MessageTypeBase
 	{
 		public AvailabilityHoursRequestMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.AvailabilityHoursRequest)
+			base(messageClass, EVTEVO.Protocol.Session.Service.Number, MessageTypes.AvailabilityHoursRequest)
 		{ }
 
 		public AvailabilityHoursRequestMessage(IList<byte> data) : base(data) { }

@@ -34,7 +34,7 @@ namespace EVTEVO.Protocol.Session
 		}
 
 		public AvailabilityHoursResponseMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.AvailabilityHoursResponse)
+			base(messageClass, EVTEVO.Protocol.Session.Service.Number, MessageTypes.AvailabilityHoursResponse)
 		{ }
 
 		public AvailabilityHoursResponseMessage(IList<byte> data) : base(data) { }

@@ -108,7 +108,7 @@ namespace EVTEVO.Protocol.Session
 		}
 
 		public LoadSessionMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.LoadSession)
+			base(messageClass, EVTEVO.Protocol.Session.Service.Number, MessageTypes.LoadSession)
 		{ }
 
 		public LoadSessionMessage(IList<byte> data) : base(data) { }

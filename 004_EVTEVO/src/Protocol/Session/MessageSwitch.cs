@@ -66,7 +66,7 @@ namespace EVTEVO.Protocol.Session
             switch (message.MessageType)
             {
                     // 1 - Status Request
-				case (MessageType.StatusRequestMessage):
+				case (MessageTypes.StatusRequest):
 					// All case sections of a switch share one local scope in C#, so each decoded
 					// message needs a name that no other case uses. Reusing a name such as Request
 					// or Response in a new case will not compile.
@@ -82,7 +82,7 @@ namespace EVTEVO.Protocol.Session
 					break;
 
                     // 2 - Status
-				case (MessageType.StatusMessage):
+				case (MessageTypes.Status):
 					StatusMessage Status = new StatusMessage((IList<byte>)message.GetMessage());
 					switch (message.Class)
 					{
@@ -98,7 +98,7 @@ namespace EVTEVO.Protocol.Session
 					break;
 
                     // 3 - Load Session
-				case (MessageType.LoadSessionMessage):
+				case (MessageTypes.LoadSession):
 					LoadSessionMessage LoadSession = new LoadSessionMessage((IList<byte>)message.GetMessage());
 					switch (message.Class)
 					{
@@ -116,7 +116,7 @@ namespace EVTEVO.Protocol.Session
 					break;
 
                     // 4 - Start Session
-				case (MessageType.StartSessionMessage):
+				case (MessageTypes.StartSession):
 					StartSessionMessage StartSession = new StartSessionMessage((IList<byte>)message.GetMessage());
 					switch (message.Class)
 					{
@@ -130,7 +130,7 @@ namespace EVTEVO.Protocol.Session
 					break;
 
                     // 5 - Stop Session
-				case (MessageType.StopSessionMessage):
+				case (MessageTypes.StopSession):
 					StopSessionMessage StopSession = new StopSessionMessage((IList<byte>)message.GetMessage());
 					switch (message.Class)
 					{
@@ -144,7 +144,7 @@ namespace EVTEVO.Protocol.Session
 					break;
 
                     // 6 - Pause Session
-				case (MessageType.PauseSessionMessage):
+				case (MessageTypes.PauseSession):
 					PauseSessionMessage PauseSession = new PauseSessionMessage((IList<byte>)message.GetMessage());
 					switch (message.Class)
 					{
@@ -158,7 +158,7 @@ namespace EVTEVO.Protocol.Session
 					break;
 
                     // 7 - Resume Session
-				case (MessageType.ResumeSessionMessage):
+				case (MessageTypes.ResumeSession):
 					ResumeSessionMessage ResumeSession = new ResumeSessionMessage((IList<byte>)message.GetMessage());
 					switch (message.Class)
 					{
@@ -172,7 +172,7 @@ namespace EVTEVO.Protocol.Session
 					break;
 
                     // 8 - Set Private Mode
-                case (MessageType.SetPrivateModeMessage):
+                case (MessageTypes.SetPrivateMode):
                     SetPrivateModeMessage SetPrivateMode = new SetPrivateModeMessage((IList<byte>)message.GetMessage());
                     switch (message.Class)
                     {
@@ -186,7 +186,7 @@ namespace EVTEVO.Protocol.Session
                     break;
 
                     // 9 - Session Start Error
-				case (MessageType.SessionStartErrorMessage):
+				case (MessageTypes.SessionStartError):
 					// Session errors arrive only as events. The four error kinds each have their
 					// own payload type and their own event, so a handler for one does not see the
 					// others.
@@ -200,7 +200,7 @@ namespace EVTEVO.Protocol.Session
 					break;
 
                     // 10 - Session Stop Error
-				case (MessageType.SessionStopErrorMessage):
+				case (MessageTypes.SessionStopError):
 					SessionStopErrorMessage SessionStopErrorEvent = new SessionStopErrorMessage((IList<byte>)message.GetMessage());
 					switch (message.Class)
 					{
@@ -211,7 +211,7 @@ namespace EVTEVO.Protocol.Session
 					break;
 
                     // 11 - Session Load Error
-				case (MessageType.SessionLoadErrorMessage):
+				case (MessageTypes.SessionLoadError):
 					SessionLoadErrorMessage SessionLoadErrorEvent = new SessionLoadErrorMessage((IList<byte>)message.GetMessage());
 					switch (message.Class)
 					{
@@ -222,7 +222,7 @@ namespace EVTEVO.Protocol.Session
 					break;
 
                     // 12 - Session General Error
-				case (MessageType.SessionGeneralErrorMessage):
+				case (MessageTypes.SessionGeneralError):
 					SessionGeneralErrorMessage SessionGeneralErrorEvent = new SessionGeneralErrorMessage((IList<byte>)message.GetMessage());
 					switch (message.Class)
 					{
@@ -233,7 +233,7 @@ namespace EVTEVO.Protocol.Session
 					break;
 
                     // 13 - Record Availability Warning
-                    case (MessageType.RecordAvailabilityWarningMessage):
+                    case (MessageTypes.RecordAvailabilityWarning):
                     RecordAvailabilityWarningMessage Warning = new RecordAvailabilityWarningMessage((IList<byte>)message.GetMessage());
                     switch(message.Class)
                     {
@@ -244,7 +244,7 @@ namespace EVTEVO.Protocol.Session
                     break;
 
                     // 14 - Record Overridden.
-                    case (MessageType.OverrideAvailabilityMessage):
+                    case (MessageTypes.OverrideAvailability):
                         OverrideAvailabilityMessage Overridden = new OverrideAvailabilityMessage((IList<byte>)message.GetMessage());
                         switch(message.Class)
                         {
@@ -255,7 +255,7 @@ namespace EVTEVO.Protocol.Session
                         break;
 
                     // 15 - Record Availability Warning Suppression
-                    case (MessageType.SuppressAvailabilityWarningsMessage):
+                    case (MessageTypes.SuppressAvailabilityWarnings):
                         SuppressAvailabilityWarningsMessage Suppressed = new SuppressAvailabilityWarningsMessage((IList<byte>)message.GetMessage());
                         switch(message.Class)
                         {
@@ -266,7 +266,7 @@ namespace EVTEVO.Protocol.Session
                         break;
 
                     // 16 - Availability Hours Request
-                    case (MessageType.AvailabilityHoursRequestMessage):
+                    case (MessageTypes.AvailabilityHoursRequest):
                         AvailabilityHoursRequestMessage HoursRequest = new AvailabilityHoursRequestMessage((IList<byte>)message.GetMessage());
                         switch(message.Class)
                         {
@@ -280,7 +280,7 @@ namespace EVTEVO.Protocol.Session
                         break;
 
                     // 17 - Availability Hours Response
-                    case (MessageType.AvailabilityHoursResponseMessage):
+                    case (MessageTypes.AvailabilityHoursResponse):
                         AvailabilityHoursResponseMessage Response = new AvailabilityHoursResponseMessage((IList<byte>)message.GetMessage());
                         switch(message.Class)
                         {

@@ -8,7 +8,7 @@ namespace EVTEVO.Protocol.Session
 	public class OverrideAvailabilityMessage : MessageTypeBase
 	{
 		public OverrideAvailabilityMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.OverrideAvailability)
+			base(messageClass, EVTEVO.Protocol.Session.Service.Number, MessageTypes.OverrideAvailability)
 		{ }
 
 		public OverrideAvailabilityMessage(IList<byte> data) : base(data) { }

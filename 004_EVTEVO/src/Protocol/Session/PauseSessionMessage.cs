@@ -8,7 +8,7 @@ namespace EVTEVO.Protocol.Session
 	public class PauseSessionMessage : MessageTypeBase
 	{
 		public PauseSessionMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.PauseSession)
+			base(messageClass, EVTEVO.Protocol.Session.Service.Number, MessageTypes.PauseSession)
 		{ }
 
 		public PauseSessionMessage(IList<byte> data) : base(data) { }

@@ -23,7 +23,7 @@ namespace EVTEVO.Protocol.Session
 		}
 
 		public RecordAvailabilityWarningMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.RecordAvailabilityWarning)
+			base(messageClass, EVTEVO.Protocol.Session.Service.Number, MessageTypes.RecordAvailabilityWarning)
 		{ }
 
 		public RecordAvailabilityWarningMessage(IList<byte> data) : base(data) { }

@@ -8,7 +8,7 @@ namespace EVTEVO.Protocol.Session
 	public class ResumeSessionMessage : MessageTypeBase
 	{
 		public ResumeSessionMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.ResumeSession)
+			base(messageClass, EVTEVO.Protocol.Session.Service.Number, MessageTypes.ResumeSession)
 		{ }
 
 		public ResumeSessionMessage(IList<byte> data) : base(data) { }

@@ -21,7 +21,7 @@ namespace EVTEVO.Protocol.Session
 		}
 
 		public SessionGeneralErrorMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.SessionGeneralError)
+			base(messageClass, EVTEVO.Protocol.Session.Service.Number, MessageTypes.SessionGeneralError)
 		{
 			// Starts with an empty ErrorInfo so BuildData has something to write if no error is
 			// assigned.

@@ -22,7 +22,7 @@ namespace EVTEVO.Protocol.Session
 		}
 
 		public SessionLoadErrorMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.SessionLoadError)
+			base(messageClass, EVTEVO.Protocol.Session.Service.Number, MessageTypes.SessionLoadError)
 		{
 			// Starts with an empty ErrorInfo so BuildData has something to write if no error is
 			// assigned.

@@ -13,7 +13,7 @@ namespace EVTEVO.Protocol.Session
 		}
 
 		public SessionStartErrorMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.SessionStartError)
+			base(messageClass, EVTEVO.Protocol.Session.Service.Number, MessageTypes.SessionStartError)
 		{
 			// these are always dynamically generated from recording devices
 			// and it's easier to handle this than deal with removing

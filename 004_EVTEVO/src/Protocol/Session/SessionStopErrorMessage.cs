@@ -13,7 +13,7 @@ namespace EVTEVO.Protocol.Session
 		}
 
 		public SessionStopErrorMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.SessionStopError)
+			base(messageClass, EVTEVO.Protocol.Session.Service.Number, MessageTypes.SessionStopError)
 		{
 			// these are always dynamically generated from recording devices
 			// and it's easier to handle this than deal with removing

@@ -23,7 +23,7 @@ namespace EVTEVO.Protocol.Session
 		}
 
 		public SetPrivateModeMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.SetPrivateMode)
+			base(messageClass, EVTEVO.Protocol.Session.Service.Number, MessageTypes.SetPrivateMode)
 		{ }
 
 		public SetPrivateModeMessage(IList<byte> data) : base(data) { }

@@ -8,7 +8,7 @@ namespace EVTEVO.Protocol.Session
 	public class StartSessionMessage : MessageTypeBase
 	{
 		public StartSessionMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.StartSession)
+			base(messageClass, EVTEVO.Protocol.Session.Service.Number, MessageTypes.StartSession)
 		{ }
 
 		public StartSessionMessage(IList<byte> data) : base(data) { }

@@ -137,7 +137,7 @@ namespace EVTEVO.Protocol.Session
 		}
 
 		public StatusMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.Status)
+			base(messageClass, EVTEVO.Protocol.Session.Service.Number, MessageTypes.Status)
 		{ }
 
 		public StatusMessage(IList<byte> data) : base(data) { }

@@ -8,7 +8,7 @@ namespace EVTEVO.Protocol.Session
 	public class StatusRequestMessage : MessageTypeBase
 	{
 		public StatusRequestMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.StatusRequest)
+			base(messageClass, EVTEVO.Protocol.Session.Service.Number, MessageTypes.StatusRequest)
 		{ }
 
 		public StatusRequestMessage(IList<byte> data) : base(data) { }

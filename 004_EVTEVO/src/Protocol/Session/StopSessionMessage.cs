@@ -8,7 +8,7 @@ namespace EVTEVO.Protocol.Session
 	public class StopSessionMessage : MessageTypeBase
 	{
 		public StopSessionMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.StopSession)
+			base(messageClass, EVTEVO.Protocol.Session.Service.Number, MessageTypes.StopSession)
 		{ }
 
 		public StopSessionMessage(IList<byte> data) : base(data) { }

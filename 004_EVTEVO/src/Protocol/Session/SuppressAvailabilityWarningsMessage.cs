@@ -8,7 +8,7 @@ namespace EVTEVO.Protocol.Session
 	public class SuppressAvailabilityWarningsMessage : MessageTypeBase
 	{
 		public SuppressAvailabilityWarningsMessage(Classes messageClass) :
-			base(messageClass, Service.Number, MessageTypes.SuppressAvailabilityWarnings)
+			base(messageClass, EVTEVO.Protocol.Session.Service.Number, MessageTypes.SuppressAvailabilityWarnings)
 		{ }
 
 		public SuppressAvailabilityWarningsMessage(IList<byte> data) : base(data) { }

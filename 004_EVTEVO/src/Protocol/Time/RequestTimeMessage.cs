@@ -11,7 +11,7 @@ namespace EVTEVO.Protocol.Time
         #region Construction
 
         public RequestTimeMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.RequestTime)
+            : base(messageClass, EVTEVO.Protocol.Time.Service.Number, MessageTypes.RequestTime)
         {
         }
 

@@ -36,7 +36,7 @@ namespace EVTEVO.Protocol.Time
         #region Construction
 
         public TimeMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.Time)
+            : base(messageClass, EVTEVO.Protocol.Time.Service.Number, MessageTypes.Time)
         {
         }
 

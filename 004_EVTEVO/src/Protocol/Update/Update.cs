@@ -24,7 +24,7 @@ namespace EVTEVO.Protocol.Update
         }
 
         public RunJUFMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.RunJUF)
+            : base(messageClass, EVTEVO.Protocol.Update.Service.Number, MessageTypes.RunJUF)
         {
         }
 
@@ -117,7 +117,7 @@ namespace EVTEVO.Protocol.Update
             }
         }
         public RunJUFResponseMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.RunJUFResponse)
+            : base(messageClass, EVTEVO.Protocol.Update.Service.Number, MessageTypes.RunJUFResponse)
         {
         }
 
@@ -158,7 +158,7 @@ namespace EVTEVO.Protocol.Update
     public class UpdateStatusRequestMessage : MessageTypeBase
     {
         public UpdateStatusRequestMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.UpdateStatusRequest)
+            : base(messageClass, EVTEVO.Protocol.Update.Service.Number, MessageTypes.UpdateStatusRequest)
         {
         }
 
@@ -252,7 +252,7 @@ namespace EVTEVO.Protocol.Update
         }
 
         public UpdateStatusMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.UpdateStatus)
+            : base(messageClass, EVTEVO.Protocol.Update.Service.Number, MessageTypes.UpdateStatus)
         {
         }
 
@@ -301,7 +301,7 @@ namespace EVTEVO.Protocol.Update
         }
 
         public UpdateFilesResponseMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.UpdateFilesResponse)
+            : base(messageClass, EVTEVO.Protocol.Update.Service.Number, MessageTypes.UpdateFilesResponse)
         {
             files = new BindingList<JUFInfo>();
             files.ListChanged += new ListChangedEventHandler(files_ListChanged);
@@ -372,7 +372,7 @@ namespace EVTEVO.Protocol.Update
     public class UpdateFilesRequestMessage : MessageTypeBase
     {
         public UpdateFilesRequestMessage(Classes messageClass)
-            : base(messageClass, Service.Number, MessageTypes.UpdateFilesRequest)
+            : base(messageClass, EVTEVO.Protocol.Update.Service.Number, MessageTypes.UpdateFilesRequest)
         {
         }
 
