@@ -4,16 +4,10 @@ using System.Net;
 using System.Threading;
 using System.Timers;
 using EVTEVO.IO;
-using EVTEVO.Media;
 using EVTEVO.Protocol;
-using EVTEVO.Protocol.Configure;
 using EVTEVO.Protocol.Device;
 using EVTEVO.Protocol.Discovery;
-using EVTEVO.Protocol.Event;
 using EVTEVO.Protocol.Recording;
-using EVTEVO.Protocol.RemoteRecorderController;
-using EVTEVO.Protocol.Configure.CameraConfiguration;
-using EVTEVO.Protocol.Location;
 using Timer = System.Timers.Timer;
 using System.Linq;
 
@@ -233,7 +227,7 @@ namespace EVTEVO.Networking
         }
         private void udpMessageHandler_MessageReceived(object sender, EVTEVO.IO.GenericEventArgs<EVTEVO.Protocol.Message> e)
         {
-            if (e.Args.Service == Services.Discovery)
+            if (e.Args.Service == EVTEVO.Protocol.Services.Discovery)
             {
                 this.discoverySwitch.HandleMessage(sender, e.Args);
             }

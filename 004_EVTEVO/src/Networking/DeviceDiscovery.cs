@@ -20,7 +20,7 @@ namespace EVTEVO.Networking
         private DiscoveryResponse discoveredPrimary;
 
         private UdpEasyButton udp;
-        private MessageSwitch discoverySwitch;
+        private EVTEVO.Protocol.Discovery.MessageSwitch discoverySwitch;
 
         private Guid locationToDiscover = Guid.Empty;
         private ISynchronizeInvoke syncObject;
@@ -42,7 +42,7 @@ namespace EVTEVO.Networking
             pollTimer.Elapsed += new ElapsedEventHandler(pollTimer_Elapsed);
             timeoutTimer.Enabled = false;
 
-            discoverySwitch = new MessageSwitch();
+            discoverySwitch = new EVTEVO.Protocol.Discovery.MessageSwitch();
             discoverySwitch.IAmHereResponseReceived += new EventHandler<ProtocolMessageArgs<IAmHereMessage>>(discoverySwitch_IAmHereResponseReceived);
             discoverySwitch.AnyAtLocationRequestReceived += new EventHandler<ProtocolMessageArgs<AnyAtLocationMessage>>(discoverySwitch_AnyAtLocationRequestReceived);
             discoverySwitch.AnybodyOutThereRequestReceived += new EventHandler<ProtocolMessageArgs<AnybodyOutThereMessage>>(discoverySwitch_AnybodyOutThereRequestReceived);

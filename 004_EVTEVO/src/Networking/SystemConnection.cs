@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using EVTEVO.Protocol;
-using EVTEVO.Protocol.Smart;
 using EVTEVO.Protocol.Registration;
 using EVTEVO.Protocol.Device;
 
@@ -188,8 +187,8 @@ namespace EVTEVO.Networking
             this.devices = new List<DeviceInfo>();
             this.SetSourceAddress = true;
             this.services = new HashSet<byte>();
-            this.services.Add((byte)Services.Command);
-            this.services.Add((byte)Services.Event);
+            this.services.Add((byte)EVTEVO.Protocol.Classes.Command);
+            this.services.Add((byte)EVTEVO.Protocol.Classes.Event);
             this.servicesProvided = new HashSet<byte>();
             
             this.registrationSwitch = new EVTEVO.Protocol.Registration.MessageSwitch();

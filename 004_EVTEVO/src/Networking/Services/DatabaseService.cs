@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.IO;
-using EVTEVO.Net;
 using EVTEVO.Protocol;
 using EVTEVO.IO;
-using EVTEVO.Utility;
 
 namespace EVTEVO.Networking.Services
 {
@@ -106,7 +104,7 @@ namespace EVTEVO.Networking.Services
 
             // A database error reply also ends this wait. In that case the call throws
             // DatabaseErrorException instead of returning.
-            object response = WaitForResponseOrError((int)EVTEVO.Protocol.Database.DatabaseMessageTypes.DatabaseStatus);
+            object response = WaitForResponseOrError((int)EVTEVO.Protocol.Database.MessageTypes.DatabaseStatus);
             return response as EVTEVO.Protocol.Database.DatabaseStatusMessage;
         }
 
@@ -128,7 +126,7 @@ namespace EVTEVO.Networking.Services
 
             system.SendMessage(req);
 
-            object response = WaitForResponseOrError((int)EVTEVO.Protocol.Database.DatabaseMessageTypes.SessionData);
+            object response = WaitForResponseOrError((int)EVTEVO.Protocol.Database.MessageTypes.SessionData);
             // If the response is not a SessionDataMessage, the "as" cast yields null and reading
             // Session throws NullReferenceException. The same applies to the other request methods
             // that cast their response.
@@ -153,7 +151,7 @@ namespace EVTEVO.Networking.Services
             
             system.SendMessage(req);
 
-            object response = WaitForResponseOrError((int)EVTEVO.Protocol.Database.DatabaseMessageTypes.SessionData);
+            object response = WaitForResponseOrError((int)EVTEVO.Protocol.Database.MessageTypes.SessionData);
             return (response as EVTEVO.Protocol.Database.SessionDataMessage).Session;
         }
 
@@ -175,7 +173,7 @@ namespace EVTEVO.Networking.Services
 
             system.SendMessage(req);
 
-            object response = WaitForResponseOrError((int)EVTEVO.Protocol.Database.DatabaseMessageTypes.SessionData);
+            object response = WaitForResponseOrError((int)EVTEVO.Protocol.Database.MessageTypes.SessionData);
             return (response as EVTEVO.Protocol.Database.SessionDataMessage).Session;
         }
 
@@ -247,7 +245,7 @@ namespace EVTEVO.Networking.Services
 
             system.SendMessage(req);
 
-            object response = WaitForResponseOrError((int)EVTEVO.Protocol.Database.DatabaseMessageTypes.MixerConfiguration);
+            object response = WaitForResponseOrError((int)EVTEVO.Protocol.Database.MessageTypes.MixerConfiguration);
             return (response as EVTEVO.Protocol.Database.MixerConfigurationMessage).Configuration;
         }
 
@@ -264,7 +262,7 @@ namespace EVTEVO.Networking.Services
 
             system.SendMessage(req);
 
-            object response = WaitForResponseOrError((int)EVTEVO.Protocol.Database.DatabaseMessageTypes.MixerConfiguration);
+            object response = WaitForResponseOrError((int)EVTEVO.Protocol.Database.MessageTypes.MixerConfiguration);
             return (response as EVTEVO.Protocol.Database.MixerConfigurationMessage).Configuration;
         }
 
@@ -351,7 +349,7 @@ namespace EVTEVO.Networking.Services
         {
             // Only messages addressed to the database service are passed to the switch. All others
             // are discarded.
-            if (e.Args.Service == (int)ServiceTypes.DatabaseService)
+            if (e.Args.Service == (int)EVTEVO.Protocol.Services.Database)
             {
                 databaseSwitch.HandleMessage(sender, e.Args);
             }
@@ -366,7 +364,7 @@ namespace EVTEVO.Networking.Services
 
         private void databaseSwitch_SessionDataResponseReceived(object sender, ProtocolMessageArgs<EVTEVO.Protocol.Database.SessionDataMessage> e)
         {
-            if (messageTypeWaitingOn == (int)EVTEVO.Protocol.Database.DatabaseMessageTypes.SessionData)
+            if (messageTypeWaitingOn == (int)EVTEVO.Protocol.Database.MessageTypes.SessionData)
             {
                 QueueResponse(e.Message);
             }
@@ -374,7 +372,7 @@ namespace EVTEVO.Networking.Services
 
         private void databaseSwitch_UpdateSessionMediaInfoDurationResponseReceived(object sender, ProtocolMessageArgs<EVTEVO.Protocol.Database.UpdateSessionMediaInfoDurationMessage> e)
         {
-            if (messageTypeWaitingOn == (int)EVTEVO.Protocol.Database.DatabaseMessageTypes.UpdateSessionMediaInfoDurationResponse)
+            if (messageTypeWaitingOn == (int)EVTEVO.Protocol.Database.MessageTypes.UpdateSessionMediaInfoDuration)
             {
                 QueueResponse(e.Message);
             }
@@ -382,7 +380,7 @@ namespace EVTEVO.Networking.Services
 
         private void databaseSwitch_UpdateSessionMediaInfoStatusResponseReceived(object sender, ProtocolMessageArgs<EVTEVO.Protocol.Database.UpdateSessionMediaInfoStatusMessage> e)
         {
-            if (messageTypeWaitingOn == (int)EVTEVO.Protocol.Database.DatabaseMessageTypes.UpdateSessionMediaInfoStatusResponse)
+            if (messageTypeWaitingOn == (int)EVTEVO.Protocol.Database.MessageTypes.UpdateSessionMediaInfoStatus)
             {
                 QueueResponse(e.Message);
             }
@@ -390,7 +388,7 @@ namespace EVTEVO.Networking.Services
 
         private void databaseSwitch_MixerConfigurationResponseReceived(object sender, ProtocolMessageArgs<EVTEVO.Protocol.Database.MixerConfigurationMessage> e)
         {
-            if (messageTypeWaitingOn == (int)EVTEVO.Protocol.Database.DatabaseMessageTypes.MixerConfiguration)
+            if (messageTypeWaitingOn == (int)EVTEVO.Protocol.Database.MessageTypes.MixerConfiguration)
             {
                 QueueResponse(e.Message);
             }
@@ -433,7 +431,7 @@ namespace EVTEVO.Networking.Services
         }
 
         private void databaseSwitch_DatabaseStatusResponseReceived(object sender, ProtocolMessageArgs<EVTEVO.Protocol.Database.DatabaseStatusMessage> e) {
-            if (messageTypeWaitingOn == (int)EVTEVO.Protocol.Database.DatabaseMessageTypes.DatabaseStatus) {
+            if (messageTypeWaitingOn == (int)EVTEVO.Protocol.Database.MessageTypes.DatabaseStatus) {
                 QueueResponse(e.Message);
             }
         }

@@ -183,7 +183,7 @@ namespace EVTEVO.Networking.Services
             if (connection.IsConnected
                 && deviceIDToControl == Guid.Empty
                 && connection.ConnectedDevice != null 
-                && connection.ConnectedDevice.ServicesProvided.Contains((byte)Service.RecordingService))
+                && connection.ConnectedDevice.ServicesProvided.Contains(EVTEVO.Protocol.Services.Recording))
             {
                 deviceIDToControl = connection.ConnectedDevice.ID;
             }
@@ -346,12 +346,12 @@ namespace EVTEVO.Networking.Services
             foreach (DeviceInfo device in connection.Devices)
             {
                 if (device.ID == deviceIDToControl
-                    && device.ServicesProvided.Contains((byte)Service.RecordingService))
+                    && device.ServicesProvided.Contains(EVTEVO.Protocol.Services.Recording))
                 {
                     deviceAddress = new Address();
                     deviceAddress.System = connection.Address.System;
                     deviceAddress.Device = device.DeviceAddress;
-                    deviceAddress.Component = (byte)DeviceComponent.All;
+                    deviceAddress.Component = Components.All;
                     deviceInformation = device;
                     // RequestStatus also checks Available, so for an unavailable match nothing is
                     // sent, though the timer is still enabled.
@@ -711,13 +711,13 @@ namespace EVTEVO.Networking.Services
             // Messages for any other service are ignored.
             switch (e.Args.Service)
             {
-                case (byte)Service.RecordingService:
+                case EVTEVO.Protocol.Services.Recording:
                     recordingSwitch.HandleMessage(sender, e.Args);
                     break;
-                case (byte)Service.Registration:
+                case EVTEVO.Protocol.Services.Registration:
                     registrationSwitch.HandleMessage(sender, e.Args);
                     break;
-                case (byte)Service.RecordingLevelService:
+                case EVTEVO.Protocol.Services.RecordingLevels:
                     recordingLevelsSwitch.HandleMessage(sender, e.Args);
                     break;
             }
@@ -744,7 +744,7 @@ namespace EVTEVO.Networking.Services
         private void connection_DeviceUnavailable(object sender, DeviceEventArgs e)
         {
             if (e.Device.ID == deviceIDToControl
-                && e.Device.ServicesProvided.Contains((byte)Service.RecordingService))
+                && e.Device.ServicesProvided.Contains(EVTEVO.Protocol.Services.Recording))
             {
                 // Clearing deviceAddress makes the address-filtered handlers drop messages until
                 // FindDevice runs again.
@@ -783,7 +783,7 @@ namespace EVTEVO.Networking.Services
             // Acts only while online, so a repeated disconnect does not raise OnlineChanged twice.
             if (deviceAddress != null
                 && this.Online
-                && e.Message.Client.ServicesProvided.Contains((byte)Service.RecordingService)
+                && e.Message.Client.ServicesProvided.Contains(EVTEVO.Protocol.Services.Recording)
                 && e.Message.Client.System == deviceAddress.System
                 && e.Message.Client.Device == deviceAddress.Device)
             {
@@ -802,7 +802,7 @@ namespace EVTEVO.Networking.Services
             // handler, not here.
             if (deviceAddress != null
                 && !this.Online
-                && e.Message.Client.ServicesProvided.Contains((byte)Service.RecordingService)
+                && e.Message.Client.ServicesProvided.Contains(EVTEVO.Protocol.Services.Recording)
                 && e.Message.Client.System == deviceAddress.System
                 && e.Message.Client.Device == deviceAddress.Device)
             {

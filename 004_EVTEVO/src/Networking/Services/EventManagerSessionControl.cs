@@ -50,8 +50,8 @@ namespace EVTEVO.Networking.Services
         /// to null, which lets the connect and device-available handlers ask for status again.
         /// </summary>
         private EVTEVO.Protocol.Address sessionManagerAddress;
-        private Session.MessageSwitch sessionSwitch;
-        private Registration.MessageSwitch registrationSwitch;
+        private EVTEVO.Protocol.Session.MessageSwitch sessionSwitch;
+        private EVTEVO.Protocol.Registration.MessageSwitch registrationSwitch;
 
         public EventManagerSessionControl(SystemConnection connection)
         {
@@ -64,7 +64,7 @@ namespace EVTEVO.Networking.Services
             this.connection.DeviceAvailable += new EventHandler<DeviceEventArgs>(connection_DeviceAvailable);
             this.connection.DeviceUnavailable += new EventHandler<DeviceEventArgs>(connection_DeviceUnavailable);
 
-            sessionSwitch = new Session.MessageSwitch();
+            sessionSwitch = new EVTEVO.Protocol.Session.MessageSwitch();
             sessionSwitch.StatusEventReceived += new EventHandler<ProtocolMessageArgs<StatusMessage>>(sessionSwitch_StatusEventReceived);
             sessionSwitch.StatusResponseReceived += new EventHandler<ProtocolMessageArgs<StatusMessage>>(sessionSwitch_StatusResponseReceived);
             sessionSwitch.LoadSessionEventReceived += new EventHandler<ProtocolMessageArgs<LoadSessionMessage>>(sessionSwitch_LoadSessionEventReceived);
@@ -75,7 +75,7 @@ namespace EVTEVO.Networking.Services
             sessionSwitch.SessionStopErrorEventReceived += new EventHandler<ProtocolMessageArgs<SessionStopErrorMessage>>(sessionSwitch_SessionStopErrorEventReceived);
             sessionSwitch.SessionGeneralErrorEventReceived += new EventHandler<ProtocolMessageArgs<SessionGeneralErrorMessage>>(sessionSwitch_SessionGeneralErrorEventReceived);
             
-            registrationSwitch = new Registration.MessageSwitch();
+            registrationSwitch = new EVTEVO.Protocol.Registration.MessageSwitch();
             registrationSwitch.ClientConnectedEventReceived += new EventHandler<ProtocolMessageArgs<ClientConnectedMessage>>(registrationSwitch_ClientConnectedEventReceived);
             registrationSwitch.ClientDisconnectedEventReceived += new EventHandler<ProtocolMessageArgs<ClientDisconnectedMessage>>(registrationSwitch_ClientDisconnectedEventReceived);
 
@@ -161,7 +161,7 @@ namespace EVTEVO.Networking.Services
                 // answered.
                 if (!available || sessionManagerAddress == null)
                 {
-                    if (e.Message.Client.ServicesProvided.Contains(Protocol.Services.SessionControl.Id))
+                    if (e.Message.Client.ServicesProvided.Contains(Protocol.Services.Session))
                     {
                         RequestStatus();
                     }
@@ -188,7 +188,7 @@ namespace EVTEVO.Networking.Services
             {
                 if (!available || sessionManagerAddress == null)
                 {
-                    if (e.Device.ServicesProvided.Contains(Protocol.Services.SessionControl.Id))
+                    if (e.Device.ServicesProvided.Contains(Protocol.Services.Session))
                     {
                         RequestStatus();
                     }
@@ -397,11 +397,11 @@ namespace EVTEVO.Networking.Services
         /// </summary>
         void connection_MessageReceived(object sender, EVTEVO.IO.GenericEventArgs<Message> e)
         {
-            if (e.Args.Service == Protocol.Services.SessionControl.Id)
+            if (e.Args.Service == Protocol.Services.Session)
             {
                 sessionSwitch.HandleMessage(sender, e.Args);
             }
-            else if (e.Args.Service == Protocol.Services.Registration.Id)
+            else if (e.Args.Service == Protocol.Services.Registration)
             {
                 registrationSwitch.HandleMessage(sender, e.Args);
             }

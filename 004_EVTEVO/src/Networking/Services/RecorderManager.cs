@@ -55,9 +55,9 @@ namespace EVTEVO.Networking.Services
 
 		void connection_MessageReceived(object sender, GenericEventArgs<Message> e)
 		{
-			switch ((ServiceLayers)e.Args.Service)
+			switch (e.Args.Service)
 			{
-				case ServiceLayers.Device:
+				case EVTEVO.Protocol.Services.Device:
 					deviceSwitch.HandleMessage(sender, e.Args);
 					break;
 			}
@@ -85,8 +85,8 @@ namespace EVTEVO.Networking.Services
 				{
 					Guid deviceTypeID = device.DeviceTypeId;
 					// Only recorder and review device types get a handle; other types are ignored.
-					if (deviceTypeID == Guids.DeviceType.DigitalRecorder ||
-						deviceTypeID == Guids.DeviceType.Review)
+					if (deviceTypeID == EVTEVO.Common.Guids.DeviceType.DigitalRecorder ||
+						deviceTypeID == EVTEVO.Common.Guids.DeviceType.Review)
 					{
 						EventManagerRecorder r = new EventManagerRecorder(connection, device.ID);
 						recorders.Add(r);

@@ -441,9 +441,9 @@ namespace EVTEVO.Networking.Services
         {
             try
             {
-                if (e.Args.Service == Services.Session)
+                if (e.Args.Service == EVTEVO.Protocol.Services.Session)
                     _sessionMessageSwitch.HandleMessage(sender, e.Args);
-                else if (e.Args.Service == Services.Database)
+                else if (e.Args.Service == EVTEVO.Protocol.Services.Database)
                     _databaseMessageSwitch.HandleMessage(sender, e.Args);
             }
             catch (Exception ex)
@@ -517,7 +517,7 @@ namespace EVTEVO.Networking.Services
         {
             // Only the recording status counts as local recording; every other status, such as
             // paused, sets it to false.
-            LocalRecording = (args.Status == RecorderStatus.recording);
+            LocalRecording = (args.Status == EVTEVO.Recording.RecorderStatus.recording);
         }
 
         /// <summary>
@@ -529,7 +529,7 @@ namespace EVTEVO.Networking.Services
         {
             OnRecorderOnlineChanged();
 
-            LocalRecording = (_recorderEventObject.RecordStatus == RecorderStatus.recording);
+            LocalRecording = (_recorderEventObject.RecordStatus == EVTEVO.Recording.RecorderStatus.recording);
         }
 
         private void _recorderEventObject_ErrorOccurred(object sender, RecorderErrorArgs args)
