@@ -105,7 +105,7 @@ namespace EVTEVO.Configuration
             get { return SecurePassword.DecryptPassword(globalConfig.GetSetting<string>("General", "Login", "Password", "")); }
             set 
             {
-                globalConfig.SetSetting<string>("General", "Login", "Password", value); 
+                globalConfig.SetSetting<string>("General", "Login", "Password", SecurePassword.EncryptPassword(value)); 
                 OnPropertyChanged("Password");
             }
         }
