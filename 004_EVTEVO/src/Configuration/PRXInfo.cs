@@ -119,9 +119,6 @@ namespace EVTEVO.Configuration
         {
             List < PRXInfo > Profileinfos = new List<PRXInfo>();
 
-            // The first node is consumed before the loop, so the loop starts at the node after it.
-            textReader.Read();
-
             while (textReader.Read())
             {
 
@@ -745,14 +742,13 @@ namespace EVTEVO.Configuration
             string returnstring = "";
             try
             {
-                // Makes the drive name end in ":\": "D" becomes "D:\" and "D:" becomes "D::\". A
-                // name with no colon only gets a backslash added, so "D" becomes "D\".
+                // Makes the drive name end in ":\": "D" becomes "D:\" and "D:" becomes "D:\".
                 if (!DriveLetter.EndsWith(":\\"))
                 {
                     if (!DriveLetter.Contains(":"))
-                        DriveLetter += "\\";
-                    else
                         DriveLetter += ":\\";
+                    else
+                        DriveLetter += "\\";
                 }
                 DriveInfo driveInfo = new DriveInfo(DriveLetter);
                 // Uses GetVideoBitRate, so VBR profiles are measured with the table estimate and
@@ -771,9 +767,9 @@ namespace EVTEVO.Configuration
                 if (!DriveLetter.EndsWith(":\\"))
                 {
                     if (!DriveLetter.Contains(":"))
-                        DriveLetter += "\\";
-                    else
                         DriveLetter += ":\\";
+                    else
+                        DriveLetter += "\\";
                 }
                 DriveInfo driveInfo = new DriveInfo(DriveLetter);
                 // AvailableFreeSpace counts only what the current user may use, so this can be
@@ -792,9 +788,9 @@ namespace EVTEVO.Configuration
                 if (!DriveLetter.EndsWith(":\\"))
                 {
                     if (!DriveLetter.Contains(":"))
-                        DriveLetter += "\\";
-                    else
                         DriveLetter += ":\\";
+                    else
+                        DriveLetter += "\\";
                 }
                 DriveInfo driveInfo = new DriveInfo(DriveLetter);
                 // Used space here is total size minus TotalFreeSpace, the free space of the whole

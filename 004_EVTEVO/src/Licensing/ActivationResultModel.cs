@@ -89,7 +89,7 @@ namespace EVTEVO.Licensing
         /// <returns>XMl converted to this type</returns>
         public static ActivationResultModel FromXml(string Xml)
         {
-            XmlSerializer xs = new XmlSerializer(typeof(ActivationResultModel));
+            XmlSerializer xs = new XmlSerializer(typeof(ActivationResultModel), "http://www.w3.org/2001/XMLSchema");
 
             StringReader sr = new StringReader(Xml);
             XmlTextReader tr = new XmlTextReader(sr);

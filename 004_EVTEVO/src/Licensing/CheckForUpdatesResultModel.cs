@@ -99,7 +99,7 @@ namespace EVTEVO.Licensing
         /// <returns>XMl converted to this type</returns>
         public static CheckForUpdatesResultModel FromXml(string Xml)
         {
-            XmlSerializer xs = new XmlSerializer(typeof(CheckForUpdatesResultModel));
+            XmlSerializer xs = new XmlSerializer(typeof(CheckForUpdatesResultModel), "http://www.w3.org/2001/XMLSchema");
 
             StringReader sr = new StringReader(Xml);
             XmlTextReader tr = new XmlTextReader(sr);

@@ -75,7 +75,7 @@ namespace EVTEVO.Licensing
         /// <returns>XMl converted to this type</returns>
         public static GetProductVersionsResultModel FromXml(string Xml)
         {
-            XmlSerializer xs = new XmlSerializer(typeof(GetProductVersionsResultModel));
+            XmlSerializer xs = new XmlSerializer(typeof(GetProductVersionsResultModel), "http://www.w3.org/2001/XMLSchema");
 
             StringReader sr = new StringReader(Xml);
             XmlTextReader tr = new XmlTextReader(sr);

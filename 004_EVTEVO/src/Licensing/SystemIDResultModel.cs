@@ -73,7 +73,7 @@ namespace EVTEVO.Licensing
         /// <returns>XMl converted to this type</returns>
         public static SystemIDResultModel FromXml(string Xml)
         {
-            XmlSerializer xs = new XmlSerializer(typeof(SystemIDResultModel));
+            XmlSerializer xs = new XmlSerializer(typeof(SystemIDResultModel), "http://www.w3.org/2001/XMLSchema");
 
             StringReader sr = new StringReader(Xml);
             XmlTextReader tr = new XmlTextReader(sr);
