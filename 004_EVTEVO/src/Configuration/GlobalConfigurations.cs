@@ -16,6 +16,11 @@ namespace EVTEVO.Configuration
             // the default shown and saved.
             get { return GlobalFile.GetSetting<int>("General", "Discovery", "DiscoveryPort", 8200); }
         }
+        public string Discovery_Address
+        {
+            // Where discovery requests go: the broadcast address unless set otherwise.
+            get { return GlobalFile.GetSetting<string>("General", "Discovery", "DiscoveryAddress", "255.255.255.255"); }
+        }
         public string CommonConfig_CFLPath
         {
             get { return GlobalFile.GetSetting<string>("General", "CommonConfig", "CFLPath", @"..\"); }

@@ -56,6 +56,12 @@ namespace EVTEVO.Networking
         /// </summary>
         public Encoding Encoding = ASCIIEncoding.ASCII;
 
+        /// <summary>
+        /// Where BroadcastMessage sends: the broadcast address unless a program points it
+        /// elsewhere, from GlobalConfigurations.Discovery_Address.
+        /// </summary>
+        public static IPAddress BroadcastAddress = IPAddress.Broadcast;
+
         public UdpEasyButton()
         {
 
@@ -174,7 +180,7 @@ namespace EVTEVO.Networking
 
                 // Sending to the broadcast address needs EnableBroadcast set above. Connect fixes
                 // the default destination, so BeginSend takes no endpoint.
-                udpClient.Connect(IPAddress.Broadcast, port);
+                udpClient.Connect(BroadcastAddress, port);
                 udpClient.BeginSend(message, message.Length, AsyncSendCallback, udpClient);
             }
             catch (Exception)

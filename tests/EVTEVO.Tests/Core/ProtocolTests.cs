@@ -200,9 +200,9 @@ namespace EVTEVO.Tests.Core
             timer.Start();
             Assert.Equal(WaitTimer.WaitStatus.Timeout, timer.Wait(5000));
 
+            timer.Timeout = 10000;
             timer.Start();
             new Thread(() => { Thread.Sleep(20); timer.Cancel(); }).Start();
-            timer.Timeout = 10000;
             Assert.Equal(WaitTimer.WaitStatus.Cancelled, timer.Wait(5000));
         }
     }
