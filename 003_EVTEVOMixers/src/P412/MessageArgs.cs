@@ -1,5 +1,4 @@
 using System;
-using EVTEVO.Utility;
 
 namespace EVTEVO.Mixers.P412
 {

@@ -240,6 +240,7 @@ namespace EVTEVO.Mixers.P412
                     LicenseID = mProfile.LicenseID,
                     AudioInputsEnable = new byte[12],
                     AudioOutputsEnable = new byte[12],
+                    VideoDevelopmentEnable = mProfile.VideoDevelopmentEnable,
                     VideoInputsEnable = new byte[12],
                     VideoOutputsEnable = new byte[12],
 

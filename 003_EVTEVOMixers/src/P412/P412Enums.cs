@@ -152,4 +152,14 @@ namespace EVTEVO.Mixers.P412
         UsbNotPresent           = 0x0E,
         IncorrectMessage        = 0xFF
     }
+
+    /// <summary>
+    /// Type of an audio input, as its profile byte holds it.
+    /// </summary>
+    public enum AudioInputType : byte
+    {
+        EVTEVOMic = 0,
+        OtherMic = 1,
+        Line = 2
+    }
 }

@@ -1,7 +1,6 @@
 using System.Runtime.InteropServices;
 using System.Linq;
 
-using HidCommunication;
 
 namespace EVTEVO.Mixers.P412
 {

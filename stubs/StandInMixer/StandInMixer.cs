@@ -1,0 +1,237 @@
+// Stand-in for a P306 or Nimble USB mixer, which cannot be had here. HidLibrary's Enumerate finds
+// it when the setting EVTEVO_STANDIN_MIXER names its model. It reads commands from the output
+// reports written to it and answers each one the way the mixers' reply classes read it: the same
+// command ID, Parameters[0] echoed, and the data of that reply. It keeps what Set commands and
+// SetProfile store and gives it back on Get and GetProfile; a command it cannot take gets a
+// CommandError reply.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using EVTEVO.Mixers.HIDMixers;
+using EVTEVO.Mixers.P306;
+using HidLibrary;
+
+namespace EVTEVO.StandIn
+{
+    public class StandInMixer : HidDevice
+    {
+        public const int VendorId = 0x28E8;
+        /// <summary>
+        /// The firmware the stand-in reports; its major version is the tools' major version.
+        /// </summary>
+        public static readonly byte[] FirmwareVersion = { 3, 0, 0 };
+
+        private static readonly Dictionary<string, StandInMixer> mixers = new Dictionary<string, StandInMixer>(StringComparer.OrdinalIgnoreCase);
+
+        private readonly int productId;
+        private readonly int profileSize;
+        private byte[] profile;
+        private readonly Dictionary<int, byte[]> settings = new Dictionary<int, byte[]>();
+        private readonly byte[] micFailures = new byte[12];
+        private readonly List<byte> received = new List<byte>();
+        private readonly BlockingCollection<byte[]> replies = new BlockingCollection<byte[]>();
+        private bool open;
+
+        private StandInMixer(int productId, byte[] defaultProfile)
+        {
+            this.productId = productId;
+            profile = defaultProfile;
+            profileSize = defaultProfile.Length;
+        }
+
+        /// <summary>
+        /// The stand-in of the model the setting names, if it matches the IDs asked for. There is
+        /// one per model, so it keeps its settings from one connection to the next.
+        /// </summary>
+        public static StandInMixer Find(string model, int vendorId, int[] productIds)
+        {
+            lock (mixers)
+            {
+                StandInMixer mixer;
+                if (!mixers.TryGetValue(model, out mixer))
+                {
+                    if (string.Equals(model, "P306", StringComparison.OrdinalIgnoreCase))
+                        mixer = new StandInMixer(2, P306DataStructure.GetBytes(P306DataStructure.GetDefaultProfile()));
+                    else
+                        throw new ArgumentException("No stand-in mixer for model " + model);
+                    mixers[model] = mixer;
+                }
+                return vendorId == VendorId && productIds.Contains(mixer.productId) ? mixer : null;
+            }
+        }
+
+        public bool DemoMode { get; private set; }
+
+        /// <summary>
+        /// What the last Set command of this kind stored, or null.
+        /// </summary>
+        public byte[] StoredSetting(HIDCommandIDs setCommand, byte parameter0, byte parameter1)
+        {
+            byte[] data;
+            lock (settings)
+            {
+                settings.TryGetValue(Key(setCommand.ToString().Substring(3), new[] { parameter0, parameter1 }), out data);
+            }
+            return data;
+        }
+
+        public int SavedSlot { get; private set; }
+
+        public override bool IsOpen
+        {
+            get { return open; }
+        }
+
+        public override bool IsConnected
+        {
+            get { return true; }
+        }
+
+        public override void OpenDevice()
+        {
+            open = true;
+        }
+
+        public override void CloseDevice()
+        {
+            open = false;
+        }
+
+        public override bool Write(byte[] data)
+        {
+            if (!open || data.Length != HIDCommandMessage.ReportLength || data[0] != HIDCommandMessage.ReportId)
+                return false;
+            lock (received)
+            {
+                received.AddRange(data.Skip(1));
+                HIDCommandMessage command = HIDCommandMessage.Parse(received);
+                if (command != null)
+                {
+                    received.Clear();
+                    Answer(command);
+                }
+            }
+            return true;
+        }
+
+        public override HidDeviceData Read(int timeout)
+        {
+            byte[] report;
+            if (!open)
+                return new HidDeviceData(new byte[0], HidDeviceData.ReadStatus.NotConnected);
+            if (replies.TryTake(out report, timeout))
+                return new HidDeviceData(report, HidDeviceData.ReadStatus.Success);
+            return new HidDeviceData(new byte[0], HidDeviceData.ReadStatus.WaitTimedOut);
+        }
+
+        /// <summary>
+        /// Reports a microphone failure as the mixer does, unasked.
+        /// </summary>
+        public void ReportMicrophoneFailure(int input, bool hardware, bool serial)
+        {
+            micFailures[input * 2] = (byte)(hardware ? 1 : 0);
+            micFailures[input * 2 + 1] = (byte)(serial ? 1 : 0);
+            Reply(HIDCommandIDs.MicrophoneFailureEvent, (byte)input, micFailures[input * 2], micFailures[input * 2 + 1]);
+        }
+
+        private void Answer(HIDCommandMessage command)
+        {
+            string name = command.Command.ToString();
+            switch (command.Command)
+            {
+                case HIDCommandIDs.GetFirmwareVersion:
+                    Reply(command.Command, 0, 0, FirmwareVersion[0], FirmwareVersion[1], FirmwareVersion[2], 0, 1, 0, 0);
+                    return;
+                case HIDCommandIDs.GetUpgradeStatus:
+                    Reply(command.Command, 0, new byte[] { (byte)UpgradeStatus.None, 0, FirmwareVersion[0], FirmwareVersion[1], FirmwareVersion[2], profile[0], profile[1], profile[2] }.Concat(new byte[6]).ToArray());
+                    return;
+                case HIDCommandIDs.GetProfile:
+                    Reply(command.Command, 0, profile);
+                    return;
+                case HIDCommandIDs.SetProfile:
+                    int length = (command.Parameters[0] << 8) | command.Parameters[1];
+                    if (length != command.Data.Length || length != profileSize)
+                        Error(command, SuccessCodes.INVALID_PROFILE_SIZE);
+                    else if (!ChecksumValid(command.Data))
+                        Error(command, SuccessCodes.INVALID_CHECKSUM);
+                    else
+                    {
+                        profile = command.Data;
+                        lock (settings) settings.Clear();
+                        Reply(command.Command, 0, profile[0], profile[1], profile[2]);
+                    }
+                    return;
+                case HIDCommandIDs.GetMicrophoneFailuresStatus:
+                    Reply(command.Command, 0, micFailures);
+                    return;
+                case HIDCommandIDs.Save:
+                    SavedSlot = command.Parameters[0];
+                    Reply(command.Command, command.Parameters[0], (byte)SuccessCodes.Success);
+                    return;
+                case HIDCommandIDs.EnableDemoMode:
+                    if (command.Data.Length != 1 || command.Data[0] > 1)
+                    {
+                        Error(command, SuccessCodes.INVALID_PARAMETER);
+                        return;
+                    }
+                    DemoMode = command.Data[0] == 1;
+                    Reply(command.Command, 0, command.Data);
+                    return;
+            }
+            if (!Enum.IsDefined(typeof(HIDCommandIDs), command.Command) || !(name.StartsWith("Set") || name.StartsWith("Get")))
+            {
+                Error(command, SuccessCodes.INVALID_COMMAND);
+                return;
+            }
+            int key = Key(name.Substring(3), command.Parameters);
+            byte[] data;
+            lock (settings)
+            {
+                if (name.StartsWith("Set"))
+                {
+                    if (command.Data.Length == 0)
+                    {
+                        Error(command, SuccessCodes.INVALID_PARAMETER);
+                        return;
+                    }
+                    data = settings[key] = command.Data;
+                }
+                else if (!settings.TryGetValue(key, out data))
+                {
+                    data = new byte[1];
+                }
+            }
+            Send(command.Command, command.Parameters, data);
+        }
+
+        private static int Key(string setting, byte[] parameters)
+        {
+            return (setting.GetHashCode() * 31 + parameters[0]) * 31 + parameters[1];
+        }
+
+        private bool ChecksumValid(byte[] data)
+        {
+            if (productId == 2)
+                return P306DataStructure.IsCecksumValid(P306DataStructure.LoadBytes(data));
+            return true;
+        }
+
+        private void Error(HIDCommandMessage command, SuccessCodes code)
+        {
+            Reply(HIDCommandIDs.CommandError, (byte)command.Command, (byte)code);
+        }
+
+        private void Reply(HIDCommandIDs id, byte parameter, params byte[] data)
+        {
+            Send(id, new byte[] { parameter, 0 }, data);
+        }
+
+        private void Send(HIDCommandIDs id, byte[] parameters, byte[] data)
+        {
+            HIDCommandMessage reply = new HIDCommandMessage { Command = id, Parameters = parameters, Data = data };
+            foreach (byte[] report in reply.GetReports())
+                replies.Add(report);
+        }
+    }
+}
