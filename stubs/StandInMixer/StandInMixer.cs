@@ -9,6 +9,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using EVTEVO.Mixers.HIDMixers;
+using EVTEVO.Mixers.Nimble;
 using EVTEVO.Mixers.P306;
 using HidLibrary;
 
@@ -53,6 +54,8 @@ namespace EVTEVO.StandIn
                 {
                     if (string.Equals(model, "P306", StringComparison.OrdinalIgnoreCase))
                         mixer = new StandInMixer(2, P306DataStructure.GetBytes(P306DataStructure.GetDefaultProfile()));
+                    else if (string.Equals(model, "Nimble", StringComparison.OrdinalIgnoreCase))
+                        mixer = new StandInMixer(3, NimbleDataStructure.GetBytes(NimbleDataStructure.GetDefaultProfile()));
                     else
                         throw new ArgumentException("No stand-in mixer for model " + model);
                     mixers[model] = mixer;
@@ -137,6 +140,8 @@ namespace EVTEVO.StandIn
 
         private void Answer(HIDCommandMessage command)
         {
+            if (productId == 3 && AnswerNimble(command))
+                return;
             string name = command.Command.ToString();
             switch (command.Command)
             {
@@ -205,6 +210,86 @@ namespace EVTEVO.StandIn
             Send(command.Command, command.Parameters, data);
         }
 
+        /// <summary>
+        /// The Nimble keeps its input, microphone, LED and buzzer settings in its profile, so
+        /// these commands read and write the profile bytes, laid out as NimbleDataStructure.
+        /// </summary>
+        private bool AnswerNimble(HIDCommandMessage command)
+        {
+            const int ledsAt = 3 + 6 * 6 + 6 * 9, buzzerAt = ledsAt + 7 * 5 + 2;
+            int inputAt = 3 + 6 * Math.Min((int)command.Parameters[0], 5);
+            int micAt = 3 + 6 * 6 + 9 * Math.Min((int)command.Parameters[0], 5);
+            bool set = command.Command.ToString().StartsWith("Set");
+            if (set && command.Data.Length == 0)
+                return false;
+            byte value = set ? command.Data[0] : (byte)0;
+            switch (command.Command)
+            {
+                case HIDCommandIDs.GetStatus:
+                    Reply(command.Command, 0, (byte)UpgradeStatus.None, 0, FirmwareVersion[0], FirmwareVersion[1], FirmwareVersion[2], profile[0], profile[1], profile[2]);
+                    return true;
+                case HIDCommandIDs.SetInputEnable:
+                case HIDCommandIDs.GetInputEnable:
+                    if (set) profile[inputAt] = value;
+                    Reply(command.Command, command.Parameters[0], profile[inputAt], profile[inputAt + 2], profile[inputAt + 3], profile[inputAt + 1]);
+                    break;
+                case HIDCommandIDs.SetInputType:
+                case HIDCommandIDs.GetInputType:
+                    if (set) profile[inputAt + 2] = value;
+                    Reply(command.Command, command.Parameters[0], profile[inputAt + 2], profile[inputAt + 3], profile[inputAt + 1]);
+                    break;
+                case HIDCommandIDs.SetPreampGain:
+                case HIDCommandIDs.GetPreampGain:
+                    if (set) profile[inputAt + 3] = value;
+                    Reply(command.Command, command.Parameters[0], profile[inputAt + 3], profile[inputAt + 1]);
+                    break;
+                case HIDCommandIDs.GetInputGain:
+                    Reply(command.Command, command.Parameters[0], profile[inputAt + 1]);
+                    break;
+                case HIDCommandIDs.SetButtonAction:
+                case HIDCommandIDs.GetButtonAction:
+                    if (set) profile[micAt] = value;
+                    Reply(command.Command, command.Parameters[0], profile[micAt]);
+                    break;
+                case HIDCommandIDs.SetIndicatorEnable:
+                case HIDCommandIDs.GetIndicatorEnable:
+                    if (set) profile[micAt + 1 + command.Parameters[1]] = value;
+                    Send(command.Command, command.Parameters, new[] { profile[micAt + 1 + command.Parameters[1]] });
+                    break;
+                case HIDCommandIDs.SetMicLEDPattern:
+                case HIDCommandIDs.GetMicLEDPattern:
+                    return Pattern(command, ledsAt + 5 * command.Parameters[0], 5);
+                case HIDCommandIDs.SetBuzzerEnable:
+                case HIDCommandIDs.GetBuzzerEnable:
+                    if (set) profile[buzzerAt] = value;
+                    Reply(command.Command, 0, profile[buzzerAt]);
+                    break;
+                case HIDCommandIDs.SetBuzzerPattern:
+                case HIDCommandIDs.GetBuzzerPattern:
+                    return Pattern(command, buzzerAt + 1 + 6 * command.Parameters[0], 6);
+                default:
+                    return false;
+            }
+            profile = NimbleDataStructure.GetBytes(NimbleDataStructure.LoadBytes(profile));
+            return true;
+        }
+
+        private bool Pattern(HIDCommandMessage command, int at, int length)
+        {
+            if (command.Command.ToString().StartsWith("Set"))
+            {
+                if (command.Data.Length != length)
+                {
+                    Error(command, SuccessCodes.INVALID_PARAMETER);
+                    return true;
+                }
+                command.Data.CopyTo(profile, at);
+                profile = NimbleDataStructure.GetBytes(NimbleDataStructure.LoadBytes(profile));
+            }
+            Reply(command.Command, command.Parameters[0], profile.Skip(at).Take(length).ToArray());
+            return true;
+        }
+
         private static int Key(string setting, byte[] parameters)
         {
             return (setting.GetHashCode() * 31 + parameters[0]) * 31 + parameters[1];
@@ -214,7 +299,7 @@ namespace EVTEVO.StandIn
         {
             if (productId == 2)
                 return P306DataStructure.IsCecksumValid(P306DataStructure.LoadBytes(data));
-            return true;
+            return NimbleDataStructure.IsCecksumValid(NimbleDataStructure.LoadBytes(data));
         }
 
         private void Error(HIDCommandMessage command, SuccessCodes code)

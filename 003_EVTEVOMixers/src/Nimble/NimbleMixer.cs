@@ -6,7 +6,6 @@ using System.Text;
 using System.Threading.Tasks;
 using hid = System.IO;
 using HidLibrary;
-using EVTEVOCore;
 using System.Management;
 using System.Windows.Forms;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using hid = System.IO;
 using HidLibrary;
-using EVTEVOCore;
 using System.Management;
 using System.Windows.Forms;
 
