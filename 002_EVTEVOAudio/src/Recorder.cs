@@ -662,6 +662,8 @@ namespace EVTEVO.Audio {
             try {
                 switch (eventData.EventType) {
                     case Audio.RecorderEvent.STATUS_CHANGED:
+                    case Audio.RecorderEvent.FILE_START:
+                    case Audio.RecorderEvent.FILE_COMPLETE:
                     case Audio.RecorderEvent.ERROR:
                         FireRecorderEvent(eventData);
                         break;

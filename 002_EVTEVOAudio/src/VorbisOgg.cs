@@ -16,7 +16,7 @@ namespace EVTEVO.Audio {
 			process.StartInfo.CreateNoWindow = true;
 			process.StartInfo.UseShellExecute = false;
 
-			process.StartInfo.FileName = "ffmpeg.exe";
+			process.StartInfo.FileName = Environment.OSVersion.Platform == PlatformID.Unix ? "ffmpeg" : "ffmpeg.exe";
 			// Invariant culture keeps the decimal point a period, so 12.5 stays "12.5" on any
 			// locale; duration is end minus start, e.g. 30 and 42.5 give 12.5.
 			process.StartInfo.Arguments = string.Format(CultureInfo.InvariantCulture, "-ss {0} -i \"{1}\" -t {2} -codec copy \"{3}\" -y", startSeconds, inputFile, endSeconds - startSeconds, outputFile);
