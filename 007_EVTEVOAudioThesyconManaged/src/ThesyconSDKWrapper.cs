@@ -425,8 +425,11 @@ namespace EVTEVO.Audio.ThesyconManaged
 
         public TSTATUS_Codes SetCurrentASIOBufferSize(int bufferSize)
         {
-            TSTATUS_Codes t = TSTATUS_Codes.TSTATUS_SUCCESS;
-            return t;
+            int result = TUSBAUDIO_SetASIOBufferSize(bufferSize);
+            TSTATUS_Codes sCode = GetStatusCode(result);
+            if (sCode != TSTATUS_Codes.TSTATUS_SUCCESS)
+                throw new TSTATUS_Exception(result);
+            return sCode;
         }
 
         public TSTATUS_Codes SetCurrentASIOBufferSize(ASIOBufferSizes bufferSize)

@@ -62,7 +62,30 @@ namespace EVTEVO.Audio.ThesyconManaged.Controls
             {
                 MessageBox.Show(new Form { TopMost = true }, "There was an error querying the Master volume. The exception was " + tStat.StatusCode + ": " + tStat.Message);
             }
+            try
+            {
+                this.isMuted = wrapper.GetChannelMute(handle, Master);
+                this.btnMute.Text = isMuted ? "Unmute" : "Mute";
+                this.btnMute.Enabled = true;
+            }
+            catch (TSTATUS_Exception tStat)
+            {
+                MessageBox.Show(new Form { TopMost = true }, "There was an error querying the Master mute. The exception was " + tStat.StatusCode + ": " + tStat.Message);
+            }
             this.isLoading = false;
+        }
+
+        /// <summary>
+        /// The master channel is logical channel 0 of the feature unit.
+        /// </summary>
+        private TUsbAudioChannelProperty Master
+        {
+            get
+            {
+                TUsbAudioChannelProperty master = x;
+                master.featureUnitLogicalChannel = 0;
+                return master;
+            }
         }
 
         private void tbGain_ValueChanged(object sender, EventArgs e)
@@ -86,6 +109,18 @@ namespace EVTEVO.Audio.ThesyconManaged.Controls
 
         private void btnMute_Click(object sender, EventArgs e)
         {
+            try
+            {
+                if (wrapper.SetChannelMute(deviceHandle, Master, !isMuted) == 0)
+                {
+                    isMuted = !isMuted;
+                    btnMute.Text = isMuted ? "Unmute" : "Mute";
+                }
+            }
+            catch (TSTATUS_Exception tStat)
+            {
+                MessageBox.Show(new Form { TopMost = true }, "There was an error setting the Master mute. The exception was " + tStat.StatusCode + ": " + tStat.Message);
+            }
         }
 
         /// <summary>
