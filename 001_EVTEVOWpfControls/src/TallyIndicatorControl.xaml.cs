@@ -9,11 +9,8 @@ namespace EVTEVO.Wpf.Controls
     {
         #region DependencyProps
 
-        /// <summary>
-        /// The null default metadata does not match the bool and int property types.
-        /// </summary>
         public static DependencyProperty TallyProperty =
-            DependencyProperty.Register("Tally", typeof(bool), typeof(TallyIndicatorControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("Tally", typeof(bool), typeof(TallyIndicatorControl), new UIPropertyMetadata(false));
 
         /// <summary>
         /// The rectangle's Fill binds to this property through the control's x:Name.
@@ -22,16 +19,16 @@ namespace EVTEVO.Wpf.Controls
             DependencyProperty.Register("TallyColor", typeof(Brush), typeof(TallyIndicatorControl), new UIPropertyMetadata(null));
 
         public static DependencyProperty ControlsVisibleProperty =
-            DependencyProperty.Register("ControlsVisible", typeof(bool), typeof(TallyIndicatorControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("ControlsVisible", typeof(bool), typeof(TallyIndicatorControl), new UIPropertyMetadata(false));
 
         public static DependencyProperty SliderValueProperty =
-            DependencyProperty.Register("SliderValue", typeof(int), typeof(TallyIndicatorControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("SliderValue", typeof(int), typeof(TallyIndicatorControl), new UIPropertyMetadata(0));
 
         public static DependencyProperty SliderMinimumProperty =
-            DependencyProperty.Register("SliderMinimum", typeof(int), typeof(TallyIndicatorControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("SliderMinimum", typeof(int), typeof(TallyIndicatorControl), new UIPropertyMetadata(0));
 
         public static DependencyProperty SliderMaximumProperty =
-            DependencyProperty.Register("SliderMaximum", typeof(int), typeof(TallyIndicatorControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("SliderMaximum", typeof(int), typeof(TallyIndicatorControl), new UIPropertyMetadata(0));
 
         #endregion
 
