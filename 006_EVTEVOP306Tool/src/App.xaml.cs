@@ -1,3 +1,5 @@
+using Caliburn.Micro;
+using EVTEVO.P306Tool.ViewModels;
 using Microsoft.Shell;
 using System;
 using System.Collections.Generic;
@@ -38,6 +40,9 @@ namespace EVTEVO.P306Tool
         {
             InitializeComponent();
 
+            // The root view-model is activated, which connects to the mixer, and shown in its
+            // MainView; closing the window asks its CanClose.
+            new WindowManager().ShowWindowAsync(new MainViewModel());
         }
         // #### ISingleInstanceApp 
 

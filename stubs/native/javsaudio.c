@@ -521,6 +521,7 @@ void javsaudio_recorder_delete(recorder_t *r)
 {
     if (!r)
         return;
+    r->callback = NULL; /* as for the player: no events from a delete */
     javsaudio_recorder_stop(r);
     free(r->filename);
     free(r->backup_filename);
@@ -629,7 +630,8 @@ void javsaudio_player_close_files(player_t *p)
     player_status(p, PLAY_NO_FILES);
 }
 
-void javsaudio_player_delete(player_t *p) { if (p) { javsaudio_player_close_files(p); free(p); } }
+/* Deleting reports no status: it runs from the managed finalizer, when the owner is gone. */
+void javsaudio_player_delete(player_t *p) { if (p) { p->status_callback = NULL; javsaudio_player_close_files(p); free(p); } }
 
 /* Decodes one buffer from every file and mixes the enabled channels down to the output. */
 static void *player_clock(void *arg)

@@ -20,6 +20,7 @@ namespace EVTEVO.Mixers.P306
         /// </summary>
         public int Position { get; set; }
         public bool IsEnabled { get; set; }
+        public bool IsMuted { get; set; }
         public int Gain { get; set; }
         public AudioInputTypes Type { get; set; }
         public DefaultColors Color { get; set; }

@@ -228,6 +228,25 @@ namespace EVTEVO.P306Tool.Controls
         }
 
         /// <summary>
+        /// Wired is another name for EVTEVOMic, so each value is listed once.
+        /// </summary>
+        public Dictionary<AudioInputTypes, string> AvailableInputTypes
+        {
+            get
+            {
+                Dictionary<AudioInputTypes, string> availableTypes = new Dictionary<AudioInputTypes, string>();
+                foreach (AudioInputTypes type in Enum.GetValues(typeof(AudioInputTypes)))
+                {
+                    if (!availableTypes.ContainsKey(type))
+                    {
+                        availableTypes.Add(type, EnumHelper.GetDescription(type));
+                    }
+                }
+                return availableTypes;
+            }
+        }
+
+        /// <summary>
         /// Each read builds a new dictionary, so assign it once as ItemsSource rather than
         /// rebinding on every access. Keys are the enum values and the texts come from
         /// EnumHelper.GetDescription.

@@ -10,7 +10,7 @@ namespace EVTEVO.P306Tool.SupportFiles
         /// Returns the DescriptionAttribute text of an enum value, or its name when it has none;
         /// combined flag values or undefined numbers fall back to ToString.
         /// </summary>
-        public static string GetDescription(Enum en)
+        public static string GetDescription(this Enum en)
         {
             Type type = en.GetType();
             MemberInfo[] memInfo = type.GetMember(en.ToString());

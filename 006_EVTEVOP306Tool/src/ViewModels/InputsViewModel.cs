@@ -1,8 +1,6 @@
 using System;
 using Caliburn.Micro;
 using EVTEVO.Mixers.HIDMixers;
-using ThesyconManaged;
-using Thesycon.DriverLab.FrameworkLib;
 using EVTEVO.P306Tool.Models;
 using EVTEVO.P306Tool.SupportFiles;
 using System.Windows;

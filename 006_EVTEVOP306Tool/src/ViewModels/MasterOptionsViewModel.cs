@@ -46,7 +46,7 @@ namespace EVTEVO.P306Tool.ViewModels
         /// This initial value is not sent to the driver; it only stands until InitialBufferSetting
         /// reads the current size.
         /// </summary>
-        private ThesyconSDKWrapper.ASIOBufferSizes testBufferSize = ThesyconSDKWrapper.ASIOBufferSizes.Size_64;
+        private ThesyconSDKWrapper.ASIOBufferSizes testBufferSize = ThesyconSDKWrapper.ASIOBufferSizes.Samples64;
         private string updateStatusString                       = string.Empty;
         private Brush updateStatusColor                         = (new BrushConverter().ConvertFromString("Black") as SolidColorBrush);
         private Visibility updateStatusVisibility               = Visibility.Collapsed;
@@ -878,7 +878,7 @@ namespace EVTEVO.P306Tool.ViewModels
                 // rebuilt on every read of this property.
                 foreach (ThesyconSDKWrapper.ASIOBufferSizes value in Enum.GetValues(typeof(ThesyconSDKWrapper.ASIOBufferSizes)))
                 {
-                    if (value != ThesyconSDKWrapper.ASIOBufferSizes.None)
+                    if (value != ThesyconSDKWrapper.ASIOBufferSizes.Auto)
                     {
                         // Splitting on every 's' and then using only the first two pieces turns a
                         // description "12s34" into "34 12s". A description with no 's' in it
@@ -890,7 +890,7 @@ namespace EVTEVO.P306Tool.ViewModels
                     }
                     else
                     {
-                        // None has no description to reformat, so it is shown by its member name.
+                        // Auto has no sample count to reformat, so it is shown by its member name.
                         divertedSizes.Add(value, value.ToString());
                     }
                 }
@@ -909,7 +909,7 @@ namespace EVTEVO.P306Tool.ViewModels
             {
                 // The setter is used so that the size read from the driver is also written back
                 // through SetCurrentASIOBufferSize and the view is notified. On any exception the
-                // field keeps its initial Size_64.
+                // field keeps its initial Samples64.
                 this.SelectedBufferSize = (ThesyconSDKWrapper.ASIOBufferSizes)thesyconWrapper.GetCurrentASIOBufferSize();
             }
             catch
