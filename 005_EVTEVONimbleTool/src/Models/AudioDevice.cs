@@ -9,7 +9,6 @@ using EVTEVO.Mixers.HIDMixers;
 using EVTEVO.Mixers.Nimble;
 using EVTEVO.NimbleTool.SupportFiles;
 using System.Management;
-using EVTEVO.HID;
 using Timer = System.Timers.Timer;
 
 namespace EVTEVO.NimbleTool.Models

@@ -7,7 +7,7 @@ namespace EVTEVO.NimbleTool.SupportFiles
     public static class EnumHelper
     {
         // Here for 4.5 to give that description as we want it.
-        public static String GetDescription(Enum en)
+        public static String GetDescription(this Enum en)
         {
             Type type = en.GetType();
 

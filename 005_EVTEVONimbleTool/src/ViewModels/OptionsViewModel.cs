@@ -36,7 +36,7 @@ namespace EVTEVO.NimbleTool.ViewModels
         /// The field starts at the 64 size, but InitialBufferSetting replaces it with the SDK's
         /// current value.
         /// </summary>
-        private ThesyconSDKWrapper.ASIOBufferSizes testBufferSize = ThesyconSDKWrapper.ASIOBufferSizes.BufferSize_64;
+        private ThesyconSDKWrapper.ASIOBufferSizes testBufferSize = ThesyconSDKWrapper.ASIOBufferSizes.Samples64;
         private string mixerFirmwareUpdatePath = string.Empty;
         private string updateStatusString = string.Empty;
         private bool canUseTabs = true;
@@ -565,7 +565,7 @@ namespace EVTEVO.NimbleTool.ViewModels
                 // walk.
                 foreach( ThesyconSDKWrapper.ASIOBufferSizes varSize in Enum.GetValues( typeof( ThesyconSDKWrapper.ASIOBufferSizes ) ) )
                 {
-                    if( varSize != ThesyconSDKWrapper.ASIOBufferSizes.BufferSize_Invalid )
+                    if( varSize != ThesyconSDKWrapper.ASIOBufferSizes.Auto )
                     {
                         // Splits the description on lowercase 's', then joins the second piece, a
                         // space, the first piece and "s". For a description "As B" the pieces are

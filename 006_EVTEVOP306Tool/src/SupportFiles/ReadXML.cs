@@ -1,4 +1,3 @@
-using EVTEVO.Mixers.P306;
 using System;
 using System.IO;
 using System.Text;
@@ -8,13 +7,13 @@ using System.Xml.Serialization;
 namespace EVTEVO.P306Tool.SupportFiles
 {
     /// <summary>
-    /// Class to read Profiles
+    /// Class to read Profiles; each tool names its profile type and how it is checked.
     /// </summary>
-    public class ReadXML : IDisposable
+    public abstract class ReadXML<TProfile> : IDisposable where TProfile : class, new()
     {
         #region Data Members
         string filePath;
-        P306Profile profile;
+        TProfile profile;
         StreamReader reader;
         FileStream fsCrypt;
         CryptoStream cs;
@@ -22,17 +21,17 @@ namespace EVTEVO.P306Tool.SupportFiles
         #endregion
 
         #region Constructor
-        public ReadXML()
+        protected ReadXML()
         {
 
         }
         #endregion
 
         #region Methods
-        public P306Profile ReadIn(string _filePath)
+        public TProfile ReadIn(string _filePath)
         {
             filePath = _filePath;
-            profile = new P306Profile();
+            profile = new TProfile();
             Read();
             return profile;
         }
@@ -41,17 +40,17 @@ namespace EVTEVO.P306Tool.SupportFiles
         {
             if (File.Exists(filePath))
             {
-                string tempFileNameNoDirectory = filePath.Replace(".p306", "Temp.p306");
+                string tempFileNameNoDirectory = Path.ChangeExtension(filePath, null) + "Temp" + Path.GetExtension(filePath);
                 try
                 {
                     //Decrypt the file to a temporary file so we can read the XML
                     DecryptFile(filePath, tempFileNameNoDirectory);
 
-                    XmlSerializer s = new XmlSerializer(typeof(P306Profile));
+                    XmlSerializer s = new XmlSerializer(typeof(TProfile));
                     reader = new StreamReader(tempFileNameNoDirectory);
-                    profile = (P306Profile)s.Deserialize(reader);
+                    profile = (TProfile)s.Deserialize(reader);
                     //Will convert back to internal data Structures
-                    profile.ConvertToDataStructure();
+                    ConvertToDataStructure(profile);
                     reader.Dispose();
                     reader.Close();
                 }
@@ -68,6 +67,11 @@ namespace EVTEVO.P306Tool.SupportFiles
                 File.Delete(tempFileNameNoDirectory);
             }
         }
+
+        /// <summary>
+        /// Builds the profile's device layout, which throws for a profile that does not fit it.
+        /// </summary>
+        protected abstract void ConvertToDataStructure(TProfile _profile);
 
         private void DecryptFile(string inputFile, string outputFile)
         {

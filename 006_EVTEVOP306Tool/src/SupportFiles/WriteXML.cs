@@ -1,4 +1,3 @@
-using EVTEVO.Mixers.P306;
 using System;
 using System.IO;
 using System.Text;
@@ -10,10 +9,10 @@ namespace EVTEVO.P306Tool.SupportFiles
     /// <summary>
     /// Class to Write Profile in XML format
     /// </summary>
-    public class WriteXML : IDisposable
+    public class WriteXML<TProfile> : IDisposable
     {
         #region Data Members
-        P306Profile profile;
+        TProfile profile;
         string filePath;
         TextWriter writer;
         FileStream fsCrypt;
@@ -26,7 +25,7 @@ namespace EVTEVO.P306Tool.SupportFiles
         #endregion
 
         #region Constructor
-        public WriteXML(P306Profile _profile, string _filepath)
+        public WriteXML(TProfile _profile, string _filepath)
         {
             profile = _profile;
             filePath = _filepath;
@@ -46,8 +45,8 @@ namespace EVTEVO.P306Tool.SupportFiles
             }
             try
             {
-                string tempFileNameNoDirectory = filePath.Replace(".p306", "Temp.p306");
-                XmlSerializer s = new XmlSerializer(typeof(P306Profile));
+                string tempFileNameNoDirectory = Path.ChangeExtension(filePath, null) + "Temp" + Path.GetExtension(filePath);
+                XmlSerializer s = new XmlSerializer(typeof(TProfile));
                 writer = new StreamWriter(tempFileNameNoDirectory);
                 s.Serialize(writer, profile);
                 writer.Dispose();
