@@ -1,41 +1,8 @@
 using EVTEVO.NimbleTool.ViewModels;
-using System;
-using System.Windows.Input;
+using EVTEVO.P306Tool.Commands;
 
 namespace EVTEVO.NimbleTool.Commands
 {
-    /// <summary>
-    /// A command of the options page: Execute calls a method of the OptionsViewModel and
-    /// CanExecute reads the Can* property beside it.
-    /// </summary>
-    public abstract class OptionsCommand : ICommand
-    {
-        private readonly Action execute;
-        private readonly Func<bool> canExecute;
-
-        protected OptionsCommand(Action _execute, Func<bool> _canExecute)
-        {
-            execute = _execute;
-            canExecute = _canExecute;
-        }
-
-        public event EventHandler CanExecuteChanged
-        {
-            add { CommandManager.RequerySuggested += value; }
-            remove { CommandManager.RequerySuggested -= value; }
-        }
-
-        public bool CanExecute(object parameter)
-        {
-            return canExecute();
-        }
-
-        public void Execute(object parameter)
-        {
-            execute();
-        }
-    }
-
     public class OptionsBrowseFirmwareCommand : OptionsCommand
     {
         public OptionsBrowseFirmwareCommand(OptionsViewModel vm) : base(vm.SetFirmwarePath, () => vm.CanBrowseForFirmware) { }

@@ -1,26 +1,18 @@
-using EVTEVO.Audio;
 using EVTEVO.P306Tool.Models;
 
 namespace EVTEVO.P306Tool.SupportFiles
 {
     /// <summary>
-    /// Binds one input of the profile to a level control, with the recorder's peak for that input
-    /// as its meter level.
+    /// Binds one P306 input of the profile to a level row, with the recorder's peak for that input as
+    /// its meter level.
     /// </summary>
-    public class AudioInputSource : LevelControlInputWrapper
+    public class AudioInputSource : InputLevelSource
     {
         private AudioDevice device;
-        private int inputNumber;
-        private float level;
 
-        public AudioInputSource(AudioDevice _device, int _inputNumber)
+        public AudioInputSource(AudioDevice _device, int _inputNumber) : base(_device.AudioLevels, _inputNumber)
         {
             device = _device;
-            inputNumber = _inputNumber;
-            if (device.AudioLevels != null)
-            {
-                device.AudioLevels.LevelsEvent += AudioLevels_LevelsEvent;
-            }
         }
 
         public override int Position
@@ -39,30 +31,6 @@ namespace EVTEVO.P306Tool.SupportFiles
         {
             get { return device.Profile.AudioInputs[inputNumber].Gain; }
             set { device.Profile.AudioInputs[inputNumber].Gain = value; }
-        }
-
-        public override int GainMax
-        {
-            get { return 0; }
-        }
-
-        public override int GainMin
-        {
-            get { return -60; }
-        }
-
-        public override float Level
-        {
-            get { return level; }
-        }
-
-        private void AudioLevels_LevelsEvent(object sender, AudioLevelsEventArgs e)
-        {
-            if (inputNumber < e.Levels.NumberChannels)
-            {
-                level = e.Levels.Peaks[inputNumber];
-                NotifyOfPropertyChange(nameof(Level));
-            }
         }
     }
 }
