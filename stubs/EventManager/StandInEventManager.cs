@@ -38,8 +38,6 @@ namespace EVTEVO.StandIn
 
         public Guid LocationID { get; set; }
 
-        public Guid DatabaseDeviceID { get; set; }
-
         public SystemServer Server
         {
             get { return server; }
@@ -142,7 +140,7 @@ namespace EVTEVO.StandIn
                     break;
                 case Protocol.Device.MessageTypes.RegisterWithDatabase:
                     RegisterWithDatabaseMessage database = new RegisterWithDatabaseMessage(message.GetMessage());
-                    Reply(from, new RegisterWithDatabaseStatusMessage(Classes.Event) { DeviceID = DatabaseDeviceID, Success = database.DatabaseName.Length > 0 && database.IPPort > 0 });
+                    Reply(from, new RegisterWithDatabaseStatusMessage(Classes.Event) { Success = database.DatabaseName.Length > 0 && database.IPPort > 0 });
                     break;
             }
         }
@@ -150,11 +148,17 @@ namespace EVTEVO.StandIn
         private void Unregister(SystemConnection from, UnregisterDeviceMessage request)
         {
             int removed;
+            DeviceListMessage remaining = new DeviceListMessage(Classes.Event);
             lock (Devices)
             {
                 removed = Devices.RemoveAll(d => d.ID == request.DeviceID);
+                foreach (DeviceInfo device in Devices)
+                    remaining.Devices.Add(device);
             }
             Reply(from, new UnregisterDeviceStatusMessage(Classes.Response) { DeviceID = request.DeviceID, Success = removed > 0 });
+            remaining.Source = server.Address;
+            remaining.Destination = Addresses.SystemBroadcast;
+            server.RouteMessage(remaining);
         }
 
         private void server_ClientDisconnected(object sender, Server<SystemConnection, SystemMessageHandler, Message>.ClientConnectionArgs e)

@@ -78,7 +78,9 @@ namespace EVTEVO.StandIn
                 status.CurrentMasterIdentifier = e.Message.MasterIdentifier;
                 status.CurrentMasterTitle = e.Message.MasterTitle;
                 status.SessionLoaded = true;
-                Announce(new LoadSessionMessage(e.Message.GetMessage()));
+                LoadSessionMessage loaded = new LoadSessionMessage(e.Message.GetMessage());
+                loaded.Class = Classes.Event;
+                Announce(loaded);
                 if (e.Message.StartNow)
                     StartSession();
             };
@@ -95,6 +97,7 @@ namespace EVTEVO.StandIn
             {
                 status.IsPrivate = e.Message.Private;
                 Announce(new SetPrivateModeMessage(Classes.Event) { Private = e.Message.Private });
+                AnnounceStatus();
             };
 
             recording.RecordStatusRequestReceived += (s, e) => Reply(e.Message, new RecordStatusMessage(Classes.Response) { Status = recorder });
@@ -143,6 +146,11 @@ namespace EVTEVO.StandIn
                 StartFile();
             else if (!isRecording)
                 StopFile();
+            AnnounceStatus();
+        }
+
+        private void AnnounceStatus()
+        {
             StatusMessage changed = new StatusMessage(status.GetMessage());
             changed.Class = Classes.Event;
             Announce(changed);

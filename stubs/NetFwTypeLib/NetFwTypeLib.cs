@@ -7,16 +7,13 @@ namespace NetFwTypeLib
 {
     public enum NET_FW_SCOPE_
     {
-        NET_FW_SCOPE_ALL = 0,
-        NET_FW_SCOPE_LOCAL_SUBNET = 1,
-        NET_FW_SCOPE_CUSTOM = 2
+        NET_FW_SCOPE_ALL = 0
     }
 
     public enum NET_FW_IP_PROTOCOL_
     {
         NET_FW_IP_PROTOCOL_TCP = 6,
-        NET_FW_IP_PROTOCOL_UDP = 17,
-        NET_FW_IP_PROTOCOL_ANY = 256
+        NET_FW_IP_PROTOCOL_UDP = 17
     }
 
     public interface INetFwMgr

@@ -1,3 +1,5 @@
+using System;
+
 namespace EVTEVO.Configuration
 {
     /// <summary>
@@ -42,11 +44,12 @@ namespace EVTEVO.Configuration
     }
 
     /// <summary>
-    /// Video quality of an HD recorder.
+    /// Video quality of an HD recorder, as flags: both may be asked for at once.
     /// </summary>
+    [Flags]
     public enum VideoQuality
     {
-        StandardDef,
-        HiDef
+        StandardDef = 1,
+        HiDef = 2
     }
 }

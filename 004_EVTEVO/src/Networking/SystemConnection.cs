@@ -187,8 +187,8 @@ namespace EVTEVO.Networking
             this.devices = new List<DeviceInfo>();
             this.SetSourceAddress = true;
             this.services = new HashSet<byte>();
-            this.services.Add((byte)EVTEVO.Protocol.Classes.Command);
-            this.services.Add((byte)EVTEVO.Protocol.Classes.Event);
+            this.services.Add((byte)EVTEVO.Protocol.Services.Registration);
+            this.services.Add((byte)EVTEVO.Protocol.Services.Device);
             this.servicesProvided = new HashSet<byte>();
             
             this.registrationSwitch = new EVTEVO.Protocol.Registration.MessageSwitch();

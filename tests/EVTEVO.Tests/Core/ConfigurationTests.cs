@@ -154,6 +154,9 @@ namespace EVTEVO.Tests.Core
             Assert.Equal(320, info.OutputSize.Width);
             Assert.True(info.IsForRecorder(RecorderType.Recorder7_Standard, VideoQuality.StandardDef));
             Assert.False(info.IsForRecorder(RecorderType.Recorder7_Audio, VideoQuality.StandardDef));
+            // The HD recorder takes a 4:3 profile only when standard definition is asked for.
+            Assert.False(info.IsForRecorder(RecorderType.Recorder7_HD, VideoQuality.HiDef));
+            Assert.True(info.IsForRecorder(RecorderType.Recorder7_HD, VideoQuality.StandardDef));
             // 100 GiB at 532 kbit/s: 104857.6 MB / 233.8 MB an hour.
             Assert.Equal("449", info.GetHourString(100d * 1024 * 1024 * 1024, info.AudioBitRate + info.GetVideoBitRate()));
         }

@@ -165,6 +165,11 @@ namespace EVTEVO.Tests.Networking
             using (StandInEventManager manager = new StandInEventManager(Loopback.EventManagerPort))
             {
                 manager.Devices.Add(new DeviceInfo { ID = deviceId, Available = true, IP = "127.0.0.1" });
+                SystemConnection client = new SystemConnection();
+                List<DeviceInfo> gone = new List<DeviceInfo>();
+                client.DeviceUnavailable += (s, e) => gone.Add(e.Device);
+                Assert.True(client.Connect("127.0.0.1", Loopback.EventManagerPort));
+                Assert.True(Loopback.Until(() => client.Devices.Count == 1));
                 Assert.True(DeviceRegistration.RegisterDeviceToLocation(IPAddress.Loopback, location, true));
                 Assert.Equal(location, manager.LocationID);
                 Assert.True(DeviceRegistration.RegisterDeviceToDevice(IPAddress.Loopback, IPAddress.Parse("127.0.0.2")));
@@ -172,7 +177,12 @@ namespace EVTEVO.Tests.Networking
                 Assert.False(DeviceRegistration.RegisterDeviceToDatabase(IPAddress.Loopback, IPAddress.Loopback, 1433, "", "", "sa", "pw"));
                 Assert.True(DeviceRegistration.UnRegisterDevice(IPAddress.Loopback, deviceId));
                 Assert.Empty(manager.Devices);
+                // A client made with the default subscriptions hears the list without the device.
+                Assert.True(Loopback.Until(() => gone.Count == 1));
+                Assert.Equal(deviceId, gone[0].ID);
+                Assert.Empty(client.Devices);
                 Assert.False(DeviceRegistration.UnRegisterDevice(IPAddress.Loopback, deviceId));
+                client.Disconnect();
             }
         }
 

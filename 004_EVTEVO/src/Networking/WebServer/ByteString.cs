@@ -18,11 +18,6 @@ namespace EVTEVO.Networking.WebServer
             _length = length;
         }
 
-        public int Length
-        {
-            get { return _length; }
-        }
-
         public override string ToString()
         {
             return Encoding.UTF8.GetString(_bytes, _offset, _length);

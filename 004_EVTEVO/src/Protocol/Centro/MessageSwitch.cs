@@ -404,8 +404,7 @@ namespace EVTEVO.Protocol.Centro
         /// </summary>
         public virtual void HandleMessage(object sender, Message message)
         {
-            // MessageType is cast straight to the enum, so a number with no named member is still
-            // a valid value here; it just matches no case and is ignored.
+            // A number with no named member matches no case and is ignored.
             switch (message.MessageType)
             {
                 case MessageTypes.GeneralStatusRequest:

@@ -60,8 +60,8 @@ namespace EVTEVO.Protocol.Registration
 			// with no event fired.
 			switch (message.MessageType)
 			{
-				// Message identifiers are compared as bytes, so every ProtocolMessageId value used
-				// here must fit in a single byte.
+				// Message identifiers are compared as bytes, so every MessageTypes value used here
+				// must fit in a single byte.
 				case (byte)MessageTypes.RegisterRequest:
 					RegisterRequestMessage regMessage = new RegisterRequestMessage(message.GetMessage());
 					if (message.Class == Classes.Request)
