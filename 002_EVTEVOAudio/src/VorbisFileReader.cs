@@ -76,11 +76,13 @@ namespace EVTEVO.Audio
         /// <summary>
         /// Copies every sample out of the native buffer into a managed AudioBuffer, so the result
         /// stays valid after the next read; the returned count may be below numSamples near end of
-        /// file.
+        /// file, and past the end the buffer is empty and marked EndOfStream.
         /// </summary>
         public AudioBuffer Read(int numSamples)
         {
             Buffer buffer = reader.Read(numSamples);
+            if (buffer == null)
+                return new AudioBuffer(NumberChannels, 0) { EndOfStream = true };
 
             AudioBuffer result = new AudioBuffer(buffer.NumberChannels, buffer.NumberSamples);
             for (int c = 0; c < buffer.NumberChannels; c++)

@@ -32,7 +32,7 @@ namespace EVTEVO.Audio {
                 // before exiting.
                 while ((output = process.StandardError.ReadLine()) != null)
                 {
-                    int idx = output.IndexOf("time");
+                    int idx = output.IndexOf("time=");
                     if (idx > 0)
                     {                        
                         // Any exception here, from the child start, parsing or reading, falls

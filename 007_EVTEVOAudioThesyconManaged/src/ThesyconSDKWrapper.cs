@@ -1004,16 +1004,16 @@ namespace EVTEVO.Audio.ThesyconManaged
 
         #region DoWork Functions
         /// <summary>
-        /// The completion handler reports cancellation both for a cancelled run and for a run that
-        /// returned false, so listeners get either Cancelled or Completed, but never both.
+        /// The completion handler reports cancellation for a cancelled run, for a run that ended in
+        /// an error (such as a firmware file that fails to load) and for a run that returned false,
+        /// so listeners get either Cancelled or Completed, but never both.
         /// </summary>
         void bwUploadFirmware_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
 
-            // Cancelled must be checked before Result is read, because
-            // RunWorkerCompletedEventArgs.Result throws InvalidOperationException when the work
-            // was cancelled.
-            if (e.Cancelled)
+            // Cancelled and Error must be checked before Result is read, because
+            // RunWorkerCompletedEventArgs.Result throws when the work was cancelled or failed.
+            if (e.Cancelled || e.Error != null)
             {
                 OnFirmwareUploadCancelled();
                 return;

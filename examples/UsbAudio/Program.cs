@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using EVTEVO.Audio.ThesyconManaged;
 using EVTEVO.Audio.ThesyconManaged.Controls;
@@ -25,15 +26,21 @@ namespace EVTEVO.Examples.UsbAudio
             TUsbAudioDeviceProperties properties = wrapper.GetDeviceProperties(handle);
             Console.WriteLine("Opened {0} {1} (API {2})", properties.manufacturerString, properties.productString, wrapper.GetAPIVersion());
 
-            Form form = new Form { Text = properties.productString, AutoSize = true };
-            FlowLayoutPanel panel = new FlowLayoutPanel { AutoSize = true, Dock = DockStyle.Fill };
+            Form form = new Form { Text = properties.productString, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
+            FlowLayoutPanel panel = new FlowLayoutPanel { AutoSize = true, WrapContents = false };
             form.Controls.Add(panel);
             var outputs = wrapper.GetChannels(handle, false);
-            panel.Controls.Add(new MasterChannelControl(handle, outputs[0]));
+            List<Control> controls = new List<Control> { new MasterChannelControl(handle, outputs[0]) };
             foreach (TUsbAudioChannelProperty channel in outputs)
-                panel.Controls.Add(new ChannelControl(handle, channel));
+                controls.Add(new ChannelControl(handle, channel));
             foreach (TUsbAudioChannelProperty channel in wrapper.GetChannels(handle, true))
-                panel.Controls.Add(new ChannelControl(handle, channel));
+                controls.Add(new ChannelControl(handle, channel));
+            // Each control keeps its designed size: Mono's auto-size would stretch it to the row.
+            foreach (Control control in controls)
+            {
+                control.AutoSize = false;
+                panel.Controls.Add(control);
+            }
             Console.WriteLine("Showing the master and {0} channel controls", panel.Controls.Count - 1);
 
             if (args.Length > 0)

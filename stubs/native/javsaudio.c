@@ -37,20 +37,17 @@ typedef struct { double duration; int seekable, number_channels, sample_rate, bi
 typedef struct { const char *name, *driver_type; int number_inputs, number_outputs, default_sample_rate, has_control_panel; } javsaudio_device_info;
 typedef struct { int num_channels; float peaks[MAX_CHANNELS]; float decibels[MAX_CHANNELS]; } javsaudio_frame_stats;
 typedef struct { uint64_t sample_count; int event_type, new_status, error; void *data; } javsaudio_recorder_event_data;
-typedef struct { int event_type, new_status, error; } javsaudio_reader_event_data;
 typedef struct { int status_code, percentage; } javsaudio_transcode_status;
 
 typedef int (*device_callback)(void *device, javsaudio_buffer *in, javsaudio_buffer *out, void *data);
-typedef int (*buffer_callback)(javsaudio_buffer *buffer, void *data);
 typedef int (*recorder_event_callback)(void *recorder, javsaudio_recorder_event_data *data, void *user);
-typedef int (*reader_event_callback)(void *reader, javsaudio_reader_event_data *data, void *user);
 typedef void (*player_status_callback)(void *player, int status, void *user);
 typedef void (*player_stats_callback)(void *player, javsaudio_frame_stats *stats, void *user);
 typedef void (*transcode_callback)(javsaudio_transcode_status *status);
 typedef void (*cut_progress)(int progress, void *context);
 
 enum { CODEC_VORBIS = 2 };
-enum { CONTAINER_WAV = 1, CONTAINER_OGG = 2, CONTAINER_OGG_MULTI = 3 };
+enum { CONTAINER_OGG = 2, CONTAINER_OGG_MULTI = 3 };
 enum { REC_NOT_READY = 1, REC_PREPARED, REC_RECORDING, REC_STOPPED, REC_ERROR };
 enum { EV_STATUS = 0, EV_FILE_START, EV_FILE_COMPLETE, EV_ERROR, EV_STATS };
 enum { PLAY_NO_FILES = 0, PLAY_PLAYING, PLAY_PAUSED, PLAY_END };
@@ -256,13 +253,9 @@ typedef struct {
     SNDFILE *file;
     SF_INFO info;
     sf_count_t position;
-    reader_event_callback callback;
-    void *user;
 } reader_t;
 
 reader_t *javsaudio_reader_create_auto(int codec, int container) { (void)codec; (void)container; return calloc(1, sizeof(reader_t)); }
-
-void javsaudio_reader_set_event_callback(reader_t *r, reader_event_callback callback, void *user) { r->callback = callback; r->user = user; }
 
 int javsaudio_reader_close(reader_t *r)
 {
@@ -271,8 +264,6 @@ int javsaudio_reader_close(reader_t *r)
     r->file = NULL;
     return 0;
 }
-
-void javsaudio_reader_delete(reader_t *r) { if (r) { javsaudio_reader_close(r); free(r); } }
 
 int javsaudio_reader_open(reader_t *r, const char *filename)
 {
@@ -341,7 +332,7 @@ typedef struct {
     volatile uint64_t sample_count;
     recorder_event_callback callback;
     void *user;
-    buffer_callback monitor;
+    pthread_mutex_t lock;          /* guards the files between the clock and start/stop */
     pthread_t thread;
     volatile int running;
 } recorder_t;
@@ -361,6 +352,7 @@ recorder_t *javsaudio_recorder_create(void)
     r->device = -1;
     r->quality = 0.4f;
     r->status = REC_NOT_READY;
+    pthread_mutex_init(&r->lock, NULL);
     for (int c = 0; c < MAX_CHANNELS; c++)
         r->enabled[c] = 1;
     return r;
@@ -378,9 +370,7 @@ int javsaudio_recorder_set_input(recorder_t *r, const char *driver_type, const c
 
 int javsaudio_recorder_set_format(recorder_t *r, int codec, int container)
 {
-    if (container == CONTAINER_WAV)
-        r->format = SF_FORMAT_WAV | SF_FORMAT_FLOAT;
-    else if (codec == CODEC_VORBIS && (container == CONTAINER_OGG || container == CONTAINER_OGG_MULTI))
+    if (codec == CODEC_VORBIS && (container == CONTAINER_OGG || container == CONTAINER_OGG_MULTI))
         r->format = SF_FORMAT_OGG | SF_FORMAT_VORBIS;
     else
         return -1;
@@ -390,10 +380,8 @@ int javsaudio_recorder_set_format(recorder_t *r, int codec, int container)
 static void set_string(char **target, const char *value) { free(*target); *target = value ? strdup(value) : NULL; }
 void javsaudio_recorder_set_filename(recorder_t *r, const char *name) { set_string(&r->filename, name); }
 void javsaudio_recorder_set_backup_filename(recorder_t *r, const char *name) { set_string(&r->backup_filename, name); }
-int javsaudio_recorder_get_status(recorder_t *r) { return r->status; }
 int javsaudio_recorder_get_sample_rate(recorder_t *r) { (void)r; return RATE; }
 uint64_t javsaudio_recorder_get_sample_count(recorder_t *r) { return r->sample_count; }
-void javsaudio_recorder_add_monitor(recorder_t *r, buffer_callback callback) { r->monitor = callback; }
 void javsaudio_recorder_set_quality(recorder_t *r, float quality) { r->quality = quality; }
 float javsaudio_recorder_get_quality(recorder_t *r) { return r->quality; }
 int javsaudio_recorder_get_number_input_channels(recorder_t *r) { return r->device >= 0 ? devices[r->device].number_inputs : 0; }
@@ -411,23 +399,32 @@ int javsaudio_recorder_is_channel_enabled(recorder_t *r, int channel)
     return channel >= 0 && channel < javsaudio_recorder_get_number_input_channels(r) && r->enabled[channel];
 }
 
+/* The enabled inputs; with none chosen, every input of the device counts. */
 static int enabled_channels(recorder_t *r, int *map)
 {
-    int n = 0;
-    for (int c = 0; c < javsaudio_recorder_get_number_input_channels(r); c++)
+    int n = 0, inputs = javsaudio_recorder_get_number_input_channels(r);
+    for (int c = 0; c < inputs; c++)
         if (r->enabled[c])
             map[n++] = c;
-    return n;
+    for (int c = 0; n == 0 && c < inputs; c++)
+        map[c] = c;
+    return n > 0 ? n : inputs;
 }
 
+static void *recorder_clock(void *arg);
+
+/* A recorder with no file meters its input: the clock starts here and sends levels from then on. */
 int javsaudio_recorder_prepare(recorder_t *r)
 {
-    int map[MAX_CHANNELS];
-    if (r->device < 0 || !r->filename || !r->format || enabled_channels(r, map) == 0) {
+    if (r->device < 0 || (r->filename && !r->format)) {
         recorder_event(r, EV_STATUS, REC_ERROR, 0, NULL);
         return -1;
     }
     recorder_event(r, EV_STATUS, REC_PREPARED, 0, NULL);
+    if (!r->running) {
+        r->running = 1;
+        pthread_create(&r->thread, NULL, recorder_clock, r);
+    }
     return 0;
 }
 
@@ -445,34 +442,41 @@ static SNDFILE *open_output(recorder_t *r, const char *name, int channels)
     return file;
 }
 
+/* Runs from prepare to delete: levels of the kept channels every buffer, written while a file is open. */
 static void *recorder_clock(void *arg)
 {
     recorder_t *r = arg;
-    int map[MAX_CHANNELS], channels = enabled_channels(r, map), inputs = javsaudio_recorder_get_number_input_channels(r);
+    int map[MAX_CHANNELS], channels, inputs = javsaudio_recorder_get_number_input_channels(r);
     javsaudio_buffer *in = javsaudio_buffer_create(inputs, FRAMES);
-    javsaudio_buffer *kept = javsaudio_buffer_create(channels, FRAMES);
-    float *interleaved = malloc(sizeof(float) * FRAMES * (size_t)channels);
+    javsaudio_buffer *kept = javsaudio_buffer_create(inputs, FRAMES);
+    float *interleaved = malloc(sizeof(float) * FRAMES * (size_t)(inputs > 0 ? inputs : 1));
     javsaudio_frame_stats stats;
     struct timespec next;
+    uint64_t phase = 0;
     int error = 0;
     clock_gettime(CLOCK_MONOTONIC, &next);
     while (r->running) {
-        generate(in, r->sample_count);
+        generate(in, phase);
+        phase += FRAMES;
+        pthread_mutex_lock(&r->lock);
+        channels = enabled_channels(r, map);
         for (int c = 0; c < channels; c++)
             memcpy(kept->data[c], in->data[map[c]], sizeof(float) * FRAMES);
-        for (int i = 0; i < FRAMES; i++)
-            for (int c = 0; c < channels; c++)
-                interleaved[i * channels + c] = kept->data[c][i];
-        if (sf_writef_float(r->file, interleaved, FRAMES) != FRAMES && !error) {
-            error = 1;
-            recorder_event(r, EV_ERROR, r->status, 1, NULL);
+        if (r->file) {
+            for (int i = 0; i < FRAMES; i++)
+                for (int c = 0; c < channels; c++)
+                    interleaved[i * channels + c] = kept->data[c][i];
+            if (sf_writef_float(r->file, interleaved, FRAMES) != FRAMES && !error) {
+                error = 1;
+                recorder_event(r, EV_ERROR, r->status, 1, NULL);
+            }
+            if (r->backup)
+                sf_writef_float(r->backup, interleaved, FRAMES);
+            r->sample_count += FRAMES;
         }
-        if (r->backup)
-            sf_writef_float(r->backup, interleaved, FRAMES);
-        r->sample_count += FRAMES;
-        if (r->monitor)
-            r->monitor(kept, NULL);
-        peaks(kept, &stats);
+        pthread_mutex_unlock(&r->lock);
+        javsaudio_buffer view = { channels, FRAMES, FRAMES, 0, kept->data };
+        peaks(&view, &stats);
         recorder_event(r, EV_STATS, r->status, 0, &stats);
         tick(&next);
     }
@@ -485,33 +489,34 @@ static void *recorder_clock(void *arg)
 int javsaudio_recorder_start(recorder_t *r)
 {
     int map[MAX_CHANNELS], channels = enabled_channels(r, map);
-    if (r->running || (r->status != REC_PREPARED && r->status != REC_STOPPED))
+    if (r->file || !r->filename || (r->status != REC_PREPARED && r->status != REC_STOPPED))
         return -1;
+    pthread_mutex_lock(&r->lock);
     r->file = open_output(r, r->filename, channels);
+    r->backup = r->file && r->backup_filename && *r->backup_filename ? open_output(r, r->backup_filename, channels) : NULL;
+    r->sample_count = 0;
+    pthread_mutex_unlock(&r->lock);
     if (!r->file) {
         recorder_event(r, EV_ERROR, REC_ERROR, 1, NULL);
         recorder_event(r, EV_STATUS, REC_ERROR, 1, NULL);
         return -1;
     }
-    r->backup = r->backup_filename && *r->backup_filename ? open_output(r, r->backup_filename, channels) : NULL;
-    r->sample_count = 0;
     recorder_event(r, EV_FILE_START, r->status, 0, NULL);
     recorder_event(r, EV_STATUS, REC_RECORDING, 0, NULL);
-    r->running = 1;
-    return pthread_create(&r->thread, NULL, recorder_clock, r);
+    return 0;
 }
 
 int javsaudio_recorder_stop(recorder_t *r)
 {
-    if (!r->running)
+    if (!r->file)
         return -1;
-    r->running = 0;
-    pthread_join(r->thread, NULL);
+    pthread_mutex_lock(&r->lock);
     sf_close(r->file);
     r->file = NULL;
     if (r->backup)
         sf_close(r->backup);
     r->backup = NULL;
+    pthread_mutex_unlock(&r->lock);
     recorder_event(r, EV_FILE_COMPLETE, r->status, 0, NULL);
     recorder_event(r, EV_STATUS, REC_STOPPED, 0, NULL);
     return 0;
@@ -522,6 +527,10 @@ void javsaudio_recorder_delete(recorder_t *r)
     if (!r)
         return;
     r->callback = NULL; /* as for the player: no events from a delete */
+    if (r->running) {
+        r->running = 0;
+        pthread_join(r->thread, NULL);
+    }
     javsaudio_recorder_stop(r);
     free(r->filename);
     free(r->backup_filename);
@@ -720,7 +729,6 @@ double javsaudio_player_seek(player_t *p, double position)
     return javsaudio_player_get_position(p);
 }
 
-int javsaudio_player_get_status(player_t *p) { return p->status; }
 void javsaudio_player_set_volume(player_t *p, float volume) { p->volume = volume; }
 float javsaudio_player_get_volume(player_t *p) { return p->volume; }
 int javsaudio_player_get_out_mix(player_t *p) { return p->mix; }

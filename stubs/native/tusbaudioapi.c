@@ -413,12 +413,14 @@ int TUSBAUDIO_GetUsbConfigDescriptor(int handle, unsigned char *buffer, int size
 
 int TUSBAUDIO_GetUsbStringDescriptorString(int handle, uint8_t index, int language, wchar16 *text, int max)
 {
-    static const char *strings[] = { "", "EVTEVO", "EVTEVO USB Audio", "SA0000" };
+    char serial[32];
+    const char *strings[] = { "", "EVTEVO", "EVTEVO USB Audio", serial };
     (void)language;
     if (!by_handle(handle))
         return TSTATUS_INVALID_HANDLE;
     if (index == 0 || index >= sizeof strings / sizeof *strings)
         return TSTATUS_INVALID_INDEX;
+    snprintf(serial, sizeof serial, "SA%04d", handle - 1);
     widen(text, strings[index], max);
     return TSTATUS_SUCCESS;
 }

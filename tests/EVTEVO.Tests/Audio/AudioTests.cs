@@ -167,6 +167,13 @@ namespace EVTEVO.Tests.Audio
             Assert.InRange(buffer.Channels[0].Buffer.Max(), 0.4f, 0.6f);
             vorbis.PositionSeconds = 0.25;
             Assert.Equal(0.25, vorbis.PositionSeconds, 3);
+            // Read to the end as a caller loops on EOF: every sample, then an empty end buffer.
+            int samples = 0;
+            AudioBuffer last = null;
+            while (!vorbis.EOF)
+                samples += (last = vorbis.Read(1000)).BufferSize;
+            Assert.Equal(12000, samples);
+            Assert.True(last.EndOfStream);
             vorbis.Close();
             Assert.Throws<Exception>(() => new VorbisFileReader().Open(Path.Combine(dir, "none.ogg")));
         }
@@ -245,7 +252,8 @@ namespace EVTEVO.Tests.Audio
         [Fact]
         public void CuttingKeepsTheTimeSpan()
         {
-            string ogg = Ogg("long.ogg", 3.0, 1), cut = Path.Combine(dir, "cut.ogg");
+            // A name holding "time" must not be taken for ffmpeg's time= progress field.
+            string ogg = Ogg("overtime.ogg", 3.0, 1), cut = Path.Combine(dir, "cut.ogg");
             double start;
             Assert.True(VorbisOgg.Cut(ogg, cut, 1.0, 2.0, out start));
             Reader reader = new Reader(AudioCodec.Vorbis, MediaContainer.Ogg);

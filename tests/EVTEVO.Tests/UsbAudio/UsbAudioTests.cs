@@ -151,6 +151,7 @@ namespace EVTEVO.Tests.UsbAudio
                 Assert.Equal(100.0, progress.Last().GetPercentage());
                 Assert.Contains(progress, p => p.ProcessState == TUsbAudioDfuProcState.DfuProcState_InProgress && p.GetPercentage() < 100);
                 Assert.All(progress, p => Assert.Equal(3000, p.TotalBytes));
+                Assert.Equal("cancelled", Upload(new ThesyconSDKWrapper(), file + ".missing", new List<DFUOperationStatus>()));
 
                 Environment.SetEnvironmentVariable("EVTEVO_USB_AUDIO_DEVICES", "0");
                 wrapper.EnumerateDevices();
