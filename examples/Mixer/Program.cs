@@ -31,7 +31,7 @@ namespace EVTEVO.Examples.Mixer
             };
             mixer.SetOutputAttenuationResponseReceived += (s, e) =>
             {
-                Console.WriteLine("Output {0} attenuation set to {1}", e.Message.Parameters[0], e.IntegerValue);
+                Console.WriteLine("Output {0} attenuation set to {1}", e.Message.Parameters[0] + 1, e.IntegerValue);
                 replied.Set();
             };
             mixer.CommandErrorResponseReceived += (s, e) => Console.WriteLine("Mixer error {0} for {1}", e.ErrorMessage, e.Command);

@@ -1,9 +1,9 @@
 // Stand-in for a P306 or Nimble USB mixer, which cannot be had here. HidLibrary's Enumerate finds
 // it when the setting EVTEVO_STANDIN_MIXER names its model. It reads commands from the output
 // reports written to it and answers each one the way the mixers' reply classes read it: the same
-// command ID, Parameters[0] echoed, and the data of that reply. It keeps what Set commands and
-// SetProfile store and gives it back on Get and GetProfile; a command it cannot take gets a
-// CommandError reply.
+// command ID, Parameters[0] echoed, and the data of that reply. Set commands and SetProfile
+// change its profile, and Get and GetProfile answer from it; the mutes and playback mode, which
+// no profile holds, are kept apart. A command it cannot take gets a CommandError reply.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -42,8 +42,9 @@ namespace EVTEVO.StandIn
         }
 
         /// <summary>
-        /// The stand-in of the model the setting names, if it matches the IDs asked for. There is
-        /// one per model, so it keeps its settings from one connection to the next.
+        /// The stand-in of the model the setting names, if it matches the IDs asked for; none for a
+        /// model it does not know. There is one per model, so it keeps its settings from one
+        /// connection to the next.
         /// </summary>
         public static StandInMixer Find(string model, int vendorId, int[] productIds)
         {
@@ -57,7 +58,7 @@ namespace EVTEVO.StandIn
                     else if (string.Equals(model, "Nimble", StringComparison.OrdinalIgnoreCase))
                         mixer = new StandInMixer(3, NimbleDataStructure.GetBytes(NimbleDataStructure.GetDefaultProfile()));
                     else
-                        throw new ArgumentException("No stand-in mixer for model " + model);
+                        return null;
                     mixers[model] = mixer;
                 }
                 return vendorId == VendorId && productIds.Contains(mixer.productId) ? mixer : null;
@@ -65,19 +66,6 @@ namespace EVTEVO.StandIn
         }
 
         public bool DemoMode { get; private set; }
-
-        /// <summary>
-        /// What the last Set command of this kind stored, or null.
-        /// </summary>
-        public byte[] StoredSetting(HIDCommandIDs setCommand, byte parameter0, byte parameter1)
-        {
-            byte[] data;
-            lock (settings)
-            {
-                settings.TryGetValue(Key(setCommand.ToString().Substring(3), new[] { parameter0, parameter1 }), out data);
-            }
-            return data;
-        }
 
         public int SavedSlot { get; private set; }
 
@@ -140,7 +128,7 @@ namespace EVTEVO.StandIn
 
         private void Answer(HIDCommandMessage command)
         {
-            if (productId == 3 && AnswerNimble(command))
+            if (productId == 3 ? AnswerNimble(command) : AnswerP306(command))
                 return;
             string name = command.Command.ToString();
             switch (command.Command)
@@ -163,7 +151,6 @@ namespace EVTEVO.StandIn
                     else
                     {
                         profile = command.Data;
-                        lock (settings) settings.Clear();
                         Reply(command.Command, 0, profile[0], profile[1], profile[2]);
                     }
                     return;
@@ -211,6 +198,80 @@ namespace EVTEVO.StandIn
         }
 
         /// <summary>
+        /// The P306 keeps its filters, output and headphone mixing, LED brightness and advanced
+        /// settings in its profile, so these commands read and write the profile, laid out as
+        /// P306DataStructure. An input or output it does not have gets a CommandError reply.
+        /// </summary>
+        private bool AnswerP306(HIDCommandMessage command)
+        {
+            bool set = command.Command.ToString().StartsWith("Set");
+            if (set && command.Data.Length == 0)
+                return false;
+            P306DataStructure data = P306DataStructure.LoadBytes(profile);
+            int first = command.Parameters[0], second = command.Parameters[1];
+            byte value = set ? command.Data[0] : (byte)0;
+            bool input = first < data.AudioInputs.Length, output = first < data.AudioOutputs.Length;
+            switch (command.Command)
+            {
+                case HIDCommandIDs.SetHPF:
+                case HIDCommandIDs.GetHPF:
+                    if (!input) return Refuse(command);
+                    if (set) data.AudioInputs[first].HPF = (HighPassFilterValues)value;
+                    value = (byte)data.AudioInputs[first].HPF;
+                    break;
+                case HIDCommandIDs.SetLPF:
+                case HIDCommandIDs.GetLPF:
+                    if (!input) return Refuse(command);
+                    if (set) data.AudioInputs[first].LPF = (LowPassFilterValues)value;
+                    value = (byte)data.AudioInputs[first].LPF;
+                    break;
+                case HIDCommandIDs.SetOutputAttenuation:
+                    if (!output) return Refuse(command);
+                    data.AudioOutputs[first].OutputAttenuation = value;
+                    break;
+                case HIDCommandIDs.SetInputOutputEnable:
+                    if (!output || second >= data.AudioInputs.Length) return Refuse(command);
+                    data.AudioOutputs[first].AudioInputEnables[second] = value;
+                    break;
+                case HIDCommandIDs.SetInputOutputAttenuation:
+                    if (!output || second >= data.AudioInputs.Length) return Refuse(command);
+                    data.AudioOutputs[first].AudioInputAttenuations[second] = value;
+                    break;
+                case HIDCommandIDs.SetUSBInputOutputEnable:
+                    if (!output || second > 1) return Refuse(command);
+                    if (second == 0) data.AudioOutputs[first].USBChannelLMixEnable = value;
+                    else data.AudioOutputs[first].USBChannelRMixEnable = value;
+                    break;
+                case HIDCommandIDs.SetUSBInputHeadphonesEnable:
+                    if (first > 1) return Refuse(command);
+                    if (first == 0) data.Headphones.USBChannelLMixEnable = value;
+                    else data.Headphones.USBChannelRMixEnable = value;
+                    break;
+                case HIDCommandIDs.SetFrontPanelLEDBrightness:
+                    data.FrontPanelLEDBrightness = value;
+                    break;
+                case HIDCommandIDs.SetCommonModeRejection:
+                    data.Advanced.CommonModeRejection = value;
+                    break;
+                case HIDCommandIDs.SetMicrophoneActivationLevel:
+                    data.Advanced.MicrophoneActivationLevel = value;
+                    break;
+                default:
+                    return false;
+            }
+            if (set)
+                profile = P306DataStructure.GetBytes(data);
+            Send(command.Command, command.Parameters, new[] { value });
+            return true;
+        }
+
+        private bool Refuse(HIDCommandMessage command)
+        {
+            Error(command, SuccessCodes.INVALID_PARAMETER);
+            return true;
+        }
+
+        /// <summary>
         /// The Nimble keeps its input, microphone, LED and buzzer settings in its profile, so
         /// these commands read and write the profile bytes, laid out as NimbleDataStructure.
         /// </summary>
@@ -253,11 +314,13 @@ namespace EVTEVO.StandIn
                     break;
                 case HIDCommandIDs.SetIndicatorEnable:
                 case HIDCommandIDs.GetIndicatorEnable:
+                    if (!Enum.IsDefined(typeof(MicrophoneIndicatorIDs), command.Parameters[1])) return Refuse(command);
                     if (set) profile[micAt + 1 + command.Parameters[1]] = value;
                     Send(command.Command, command.Parameters, new[] { profile[micAt + 1 + command.Parameters[1]] });
                     break;
                 case HIDCommandIDs.SetMicLEDPattern:
                 case HIDCommandIDs.GetMicLEDPattern:
+                    if (!Enum.IsDefined(typeof(MicLEDPatternIDs), command.Parameters[0])) return Refuse(command);
                     return Pattern(command, ledsAt + 5 * command.Parameters[0], 5);
                 case HIDCommandIDs.SetBuzzerEnable:
                 case HIDCommandIDs.GetBuzzerEnable:
@@ -266,6 +329,7 @@ namespace EVTEVO.StandIn
                     break;
                 case HIDCommandIDs.SetBuzzerPattern:
                 case HIDCommandIDs.GetBuzzerPattern:
+                    if (!Enum.IsDefined(typeof(BuzzerPatternIDs), command.Parameters[0])) return Refuse(command);
                     return Pattern(command, buzzerAt + 1 + 6 * command.Parameters[0], 6);
                 default:
                     return false;

@@ -121,10 +121,11 @@ namespace EVTEVO.Tests.Mixers
             mixer.SetFrontPanelLEDBrightness(250).Wait();
             mixer.SetCommonModeRejection(0).Wait();
             mixer.SetMicrophoneActivationLevel(5).Wait();
-            Assert.True(SpinWait.SpinUntil(() => Device.StoredSetting(HIDCommandIDs.SetMicrophoneActivationLevel, 0, 0) != null, 5000));
-            Assert.Equal(new byte[] { 100 }, Device.StoredSetting(HIDCommandIDs.SetFrontPanelLEDBrightness, 0, 0));
-            Assert.Equal(new byte[] { 1 }, Device.StoredSetting(HIDCommandIDs.SetCommonModeRejection, 0, 0));
-            Assert.Equal(new byte[] { 10 }, Device.StoredSetting(HIDCommandIDs.SetMicrophoneActivationLevel, 0, 0));
+            // The values are clamped before they are sent, and the mixer keeps them in its profile.
+            P306Profile profile = Await<P306ProfileReceivedArgs>(h => mixer.GetProfileResponseReceived += h, mixer.GetProfile).Profile;
+            Assert.Equal(100, profile.FrontPanelLEDBrightness);
+            Assert.Equal(1, profile.AdvancedConfiguration.CommonModeRejection);
+            Assert.Equal(10 - 50, profile.AdvancedConfiguration.MicrophoneActivationLevel);
         }
 
         [Fact]
