@@ -222,7 +222,7 @@ namespace EVTEVO.Wpf.Controls
                 _peakRolloffStep = ActualHeight / 20;
             }
 
-            ThresholdSize = Decibels.DecibelsToLinear(ThresholdDecibles) * ActualWidth;
+            ThresholdSize = Decibels.DecibelsToLinear(ThresholdDecibles) * (MeterOrientation == MeterOrientation.Horizontal ? ActualWidth : ActualHeight);
             if (EnforceRolloff)
             {
                 // The rolling level drops by 4/58 (about 0.069) per step, so a fall from 1.0 to 0

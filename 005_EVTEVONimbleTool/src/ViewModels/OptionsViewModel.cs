@@ -28,6 +28,7 @@ namespace EVTEVO.NimbleTool.ViewModels
         private Visibility advancedGroupVisibility = Visibility.Hidden;
         private Visibility updateStatusVisibility = Visibility.Collapsed;
         private Visibility progressBarVisibility = Visibility.Collapsed;
+        private double updateProgress;
         /// <summary>
         /// The initial status colour is black until SetFirmwareStatus replaces it.
         /// </summary>
@@ -341,7 +342,18 @@ namespace EVTEVO.NimbleTool.ViewModels
         }
 
         // ************************************************************************
-        public double UpdateProgress { get; set; }
+        public double UpdateProgress
+        {
+            get
+            {
+                return updateProgress;
+            }
+            set
+            {
+                updateProgress = value;
+                NotifyOfPropertyChange(() => UpdateProgress);
+            }
+        }
 
         // ************************************************************************
         public bool CanUpdateFirmware

@@ -4,8 +4,8 @@ namespace EVTEVO.P306Tool.SupportFiles
 {
     /// <summary>
     /// A level row for one mixer input, in either tool: its meter follows the recorder's peak for
-    /// that input and its gain runs from -60 to 0; each tool's AudioInputSource reads the rest
-    /// from its own profile.
+    /// that input and its gain is the profile's raw gain byte (40 shows as 0 dB); each tool's
+    /// AudioInputSource reads the rest from its own profile.
     /// </summary>
     public abstract class InputLevelSource : LevelControlInputWrapper
     {
@@ -23,12 +23,12 @@ namespace EVTEVO.P306Tool.SupportFiles
 
         public override int GainMax
         {
-            get { return 0; }
+            get { return byte.MaxValue; }
         }
 
         public override int GainMin
         {
-            get { return -60; }
+            get { return byte.MinValue; }
         }
 
         public override float Level

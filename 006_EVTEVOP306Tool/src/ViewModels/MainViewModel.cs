@@ -433,6 +433,8 @@ namespace EVTEVO.P306Tool.ViewModels
                 myOptions.CanUseTabPages = false;
             }
 
+            // The buffer size list shows the size the driver is at now.
+            myOptions.InitialBufferSetting();
             ActivateItem(myOptions);
             ChangeSelection(null, true);
         }

@@ -42,6 +42,7 @@ namespace EVTEVO.P306Tool.ViewModels
         private string mixerFirmwareUpdatePath                  = string.Empty;
         private bool canUseTabs                                 = true;
         private Visibility progressBarVisibility                = Visibility.Collapsed;
+        private double updateProgress;
         /// <summary>
         /// This initial value is not sent to the driver; it only stands until InitialBufferSetting
         /// reads the current size.
@@ -397,7 +398,15 @@ namespace EVTEVO.P306Tool.ViewModels
         /// <summary>
         /// Gets or sets update progress
         /// </summary>
-        public double UpdateProgress { get; set; }
+        public double UpdateProgress
+        {
+            get { return this.updateProgress; }
+            set
+            {
+                this.updateProgress = value;
+                NotifyOfPropertyChange(() => this.UpdateProgress);
+            }
+        }
 
         /// <summary>
         /// Gets or sets update status string color
