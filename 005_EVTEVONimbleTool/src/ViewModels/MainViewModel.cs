@@ -338,6 +338,8 @@ namespace EVTEVO.NimbleTool.ViewModels
 				myOptions.CanUseTabPages = false;
 			}
 			
+			// The buffer size list shows the size the driver is at now.
+			myOptions.InitialBufferSetting();
 			ActivateItem(myOptions);
 		}
 

@@ -7,6 +7,7 @@ using EVTEVO.NimbleTool.Models;
 using EVTEVO.NimbleTool.SupportFiles;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
@@ -279,6 +280,15 @@ namespace EVTEVO.NimbleTool.ViewModels
                 device.Profile.Buzzer.BuzzerEnabled = value;
                 NotifyOfPropertyChange(() => SoundNotificationEnabled );
             }
+        }
+
+        // ************************************************************************
+        /// <summary>
+        /// Wired is another name for EVTEVOMic, so each value is listed once.
+        /// </summary>
+        public IEnumerable<AudioInputTypes> AvailableInputTypes
+        {
+            get { return Enum.GetValues(typeof(AudioInputTypes)).Cast<AudioInputTypes>().Distinct(); }
         }
 
         // ************************************************************************
