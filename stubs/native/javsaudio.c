@@ -460,6 +460,8 @@ static void *recorder_clock(void *arg)
         phase += FRAMES;
         pthread_mutex_lock(&r->lock);
         channels = enabled_channels(r, map);
+        while (channels > 0 && map[channels - 1] >= inputs) /* a device set since has more inputs */
+            channels--;
         for (int c = 0; c < channels; c++)
             memcpy(kept->data[c], in->data[map[c]], sizeof(float) * FRAMES);
         if (r->file) {
