@@ -112,7 +112,7 @@ namespace EVTEVO.StandIn
 
             ClientConnectedMessage connected = new ClientConnectedMessage(Classes.Event);
             connected.Client = ClientOf(from);
-            Broadcast(from, connected);
+            Broadcast(from.Address, connected);
         }
 
         private void AnswerDevice(SystemConnection from, Message message)
@@ -156,16 +156,14 @@ namespace EVTEVO.StandIn
                     remaining.Devices.Add(device);
             }
             Reply(from, new UnregisterDeviceStatusMessage(Classes.Response) { DeviceID = request.DeviceID, Success = removed > 0 });
-            remaining.Source = server.Address;
-            remaining.Destination = Addresses.SystemBroadcast;
-            server.RouteMessage(remaining);
+            Broadcast(server.Address, remaining);
         }
 
         private void server_ClientDisconnected(object sender, Server<SystemConnection, SystemMessageHandler, Message>.ClientConnectionArgs e)
         {
             ClientDisconnectedMessage disconnected = new ClientDisconnectedMessage(Classes.Event);
             disconnected.Client = ClientOf(e.Client);
-            Broadcast(e.Client, disconnected);
+            Broadcast(e.Client.Address, disconnected);
         }
 
         private static Client ClientOf(SystemConnection connection)
@@ -187,9 +185,9 @@ namespace EVTEVO.StandIn
             to.SendMessage(message);
         }
 
-        private void Broadcast(SystemConnection about, Message message)
+        private void Broadcast(Address source, Message message)
         {
-            message.Source = about.Address;
+            message.Source = source;
             message.Destination = Addresses.SystemBroadcast;
             server.RouteMessage(message);
         }

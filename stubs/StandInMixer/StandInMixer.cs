@@ -320,8 +320,7 @@ namespace EVTEVO.StandIn
                     break;
                 case HIDCommandIDs.SetMicLEDPattern:
                 case HIDCommandIDs.GetMicLEDPattern:
-                    if (!Enum.IsDefined(typeof(MicLEDPatternIDs), command.Parameters[0])) return Refuse(command);
-                    return Pattern(command, ledsAt + 5 * command.Parameters[0], 5);
+                    return Pattern(command, typeof(MicLEDPatternIDs), ledsAt + 5 * command.Parameters[0], 5);
                 case HIDCommandIDs.SetBuzzerEnable:
                 case HIDCommandIDs.GetBuzzerEnable:
                     if (set) profile[buzzerAt] = value;
@@ -329,8 +328,7 @@ namespace EVTEVO.StandIn
                     break;
                 case HIDCommandIDs.SetBuzzerPattern:
                 case HIDCommandIDs.GetBuzzerPattern:
-                    if (!Enum.IsDefined(typeof(BuzzerPatternIDs), command.Parameters[0])) return Refuse(command);
-                    return Pattern(command, buzzerAt + 1 + 6 * command.Parameters[0], 6);
+                    return Pattern(command, typeof(BuzzerPatternIDs), buzzerAt + 1 + 6 * command.Parameters[0], 6);
                 default:
                     return false;
             }
@@ -338,15 +336,17 @@ namespace EVTEVO.StandIn
             return true;
         }
 
-        private bool Pattern(HIDCommandMessage command, int at, int length)
+        /// <summary>
+        /// A pattern of the kind the ID enum names, at its place in the profile.
+        /// </summary>
+        private bool Pattern(HIDCommandMessage command, Type ids, int at, int length)
         {
+            if (!Enum.IsDefined(ids, command.Parameters[0]))
+                return Refuse(command);
             if (command.Command.ToString().StartsWith("Set"))
             {
                 if (command.Data.Length != length)
-                {
-                    Error(command, SuccessCodes.INVALID_PARAMETER);
-                    return true;
-                }
+                    return Refuse(command);
                 command.Data.CopyTo(profile, at);
                 profile = NimbleDataStructure.GetBytes(NimbleDataStructure.LoadBytes(profile));
             }
