@@ -359,11 +359,21 @@ recorder_t *javsaudio_recorder_create(void)
 }
 
 void javsaudio_recorder_set_event_callback(recorder_t *r, recorder_event_callback callback, void *user) { r->callback = callback; r->user = user; }
+/* The clock is sized for its device, so a new input stops it until the next prepare. */
+static void stop_clock(recorder_t *r)
+{
+    if (r->running) {
+        r->running = 0;
+        pthread_join(r->thread, NULL);
+    }
+}
+
 int javsaudio_recorder_set_input(recorder_t *r, const char *driver_type, const char *name)
 {
     int found = find_device(driver_type, name, 1);
     if (found < 0)
         return -1;
+    stop_clock(r);
     r->device = found;
     return 0;
 }
@@ -460,8 +470,6 @@ static void *recorder_clock(void *arg)
         phase += FRAMES;
         pthread_mutex_lock(&r->lock);
         channels = enabled_channels(r, map);
-        while (channels > 0 && map[channels - 1] >= inputs) /* a device set since has more inputs */
-            channels--;
         for (int c = 0; c < channels; c++)
             memcpy(kept->data[c], in->data[map[c]], sizeof(float) * FRAMES);
         if (r->file) {
@@ -529,10 +537,7 @@ void javsaudio_recorder_delete(recorder_t *r)
     if (!r)
         return;
     r->callback = NULL; /* as for the player: no events from a delete */
-    if (r->running) {
-        r->running = 0;
-        pthread_join(r->thread, NULL);
-    }
+    stop_clock(r);
     javsaudio_recorder_stop(r);
     free(r->filename);
     free(r->backup_filename);
