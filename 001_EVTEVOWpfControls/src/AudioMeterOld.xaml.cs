@@ -43,6 +43,7 @@ namespace EVTEVO.Wpf.Controls
         public AudioMeterOld()
         {
             this.Focusable = false;
+            _ValueRange = Maximum - Minimum;
             rolloffTimer.Interval = new TimeSpan(0, 0, 0, 0, 33);
             // This timer runs for the control's whole life. Each tick lowers the level and, once
             // the hold has ended, the peak.
@@ -158,16 +159,16 @@ namespace EVTEVO.Wpf.Controls
         {
             // The longest side sets the full-scale length. The rolloff step is a fifteenth of it,
             // so a full bar drains in 15 ticks, about half a second.
-            _MaxSize = Math.Max(Height, Width);
-            _HeightCoefficient = Height / 2;
-            _WidthCoeefficient = Width / 2;
+            _MaxSize = Math.Max(sizeInfo.NewSize.Height, sizeInfo.NewSize.Width);
+            _HeightCoefficient = sizeInfo.NewSize.Height / 2;
+            _WidthCoeefficient = sizeInfo.NewSize.Width / 2;
             _RolloffStep = _MaxSize / 15;
 
-            if (Height == Width)
+            if (sizeInfo.NewSize.Height == sizeInfo.NewSize.Width)
                 MeterOrientation = EVTEVO.Wpf.Controls.MeterOrientation.Circular;
-            if (Height > Width)
+            if (sizeInfo.NewSize.Height > sizeInfo.NewSize.Width)
                 MeterOrientation = EVTEVO.Wpf.Controls.MeterOrientation.Vertical;
-            if (Height < Width)
+            if (sizeInfo.NewSize.Height < sizeInfo.NewSize.Width)
                 MeterOrientation = EVTEVO.Wpf.Controls.MeterOrientation.Horizontal;
 
             // Re-runs the setter so the threshold position follows the new _MaxSize.
@@ -205,7 +206,7 @@ namespace EVTEVO.Wpf.Controls
         private void rolloffTimer_Tick(object sender, EventArgs e)
         {
             if (LevelSize > 0)
-                LevelSize -= _RolloffStep;
+                LevelSize = Math.Max(0, LevelSize - _RolloffStep);
 
             if (!peakTimer.IsEnabled && PeakSize > 0)
             {
