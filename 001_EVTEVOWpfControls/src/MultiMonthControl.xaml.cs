@@ -34,6 +34,13 @@ namespace EVTEVO.Wpf.Controls
             this.list = new List<Calendar>();
             this.startDate = DateTime.Now;
             calendarItemStyle = FindResource("CalendarItemStyle") as Style;
+            this.Loaded += (s, e) =>
+            {
+                if (this.ValidDays != null)
+                {
+                    ImportantDayConverter.ImportantDayList = this.ValidDays;
+                }
+            };
         }
 
         protected override void OnRenderSizeChanged(SizeChangedInfo sizeInfo)
@@ -306,15 +313,15 @@ namespace EVTEVO.Wpf.Controls
         }
 
         /// <summary>
-        /// Clear empties the list object itself, so it also empties the list that was passed in as
-        /// ValidDays.
+        /// Releases the shared list only when it is this control's ValidDays; the list object that
+        /// was passed in is left intact and is shared again when the control is loaded.
         /// </summary>
         private void UserControl_Unloaded(object sender, RoutedEventArgs e)
         {
-            // Clear the static list
-            if (ImportantDayConverter.ImportantDayList != null)
+            // Release the static list
+            if (ImportantDayConverter.ImportantDayList != null && ReferenceEquals(ImportantDayConverter.ImportantDayList, this.ValidDays))
             {
-                ImportantDayConverter.ImportantDayList.Clear();
+                ImportantDayConverter.ImportantDayList = null;
             }
         }
     }
