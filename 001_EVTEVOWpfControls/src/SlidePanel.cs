@@ -68,8 +68,8 @@ namespace EVTEVO.Wpf.Controls
                         a.To = (double)p.GetValue(ClosedWidthProperty);
                     }, TimeSpan.FromMilliseconds(175), WidthProperty);
             var opacityAnim = AnimationHelper.DoubleAnimation(0.0, 1.0, currentState, TimeSpan.FromMilliseconds(175), OpacityProperty);
-            // Targeting by Name requires the panel to have a Name set.
-            Storyboard.SetTargetName(opacityAnim, sp.Name);
+            // Targeting the panel object directly does not require a Name.
+            Storyboard.SetTarget(opacityAnim, sp);
             Storyboard.SetTargetProperty(opacityAnim, new PropertyPath(OpacityProperty));
 
             storyboard.Children.Add(opacityAnim);
