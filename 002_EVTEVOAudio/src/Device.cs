@@ -163,7 +163,8 @@ namespace EVTEVO.Audio
         /// </summary>
         private Int32 OnDeviceCallback(IntPtr device, ref javsaudio_buffer input_buffer, ref javsaudio_buffer output_buffer, IntPtr data)
         {
-            if (deviceDataHandler != null)
+            var handler = deviceDataHandler;
+            if (handler != null)
             {
                 var args = new DeviceDataArgs(inputBuffer, outputBuffer);
 
@@ -172,7 +173,7 @@ namespace EVTEVO.Audio
                     inputBuffer.MarshalDataFromNative(ref input_buffer);
                 }
 
-                deviceDataHandler(this, args);
+                handler(this, args);
 
                 if (outputBuffer.NumberChannels > 0)
                 {
