@@ -101,7 +101,7 @@ namespace EVTEVO.Audio
         }
 
         /// <summary>
-        /// The native player is freed only here in the finalizer; Dispose does not release it.
+        /// The native player is freed here in the finalizer unless Dispose has already released it.
         /// </summary>
         ~Player()
         {
@@ -293,6 +293,12 @@ namespace EVTEVO.Audio
 
         public void Dispose()
         {
+            if (playerHandle.Handle != IntPtr.Zero)
+            {
+                javsaudio_player_delete(playerHandle);
+                playerHandle = new System.Runtime.InteropServices.HandleRef(this, IntPtr.Zero);
+            }
+            GC.SuppressFinalize(this);
         }
     }
 }

@@ -646,7 +646,7 @@ void javsaudio_player_close_files(player_t *p)
     player_status(p, PLAY_NO_FILES);
 }
 
-/* Deleting reports no status: it runs from the managed finalizer, when the owner is gone. */
+/* Deleting reports no status: it runs from Dispose or the managed finalizer, when the owner is done. */
 void javsaudio_player_delete(player_t *p) { if (p) { p->status_callback = NULL; javsaudio_player_close_files(p); free(p); } }
 
 /* Decodes one buffer from every file and mixes the enabled channels down to the output. */
