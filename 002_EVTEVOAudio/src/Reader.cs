@@ -23,8 +23,8 @@ namespace EVTEVO.Audio
     };
 
     /// <summary>
-    /// Wraps one native reader handle created in the constructor. Read and SeekTime take stateLock,
-    /// while SeekAhead, GetTime and Close call the native reader without it.
+    /// Wraps one native reader handle created in the constructor. Read, SeekTime and SeekAhead take
+    /// stateLock, while GetTime and Close call the native reader without it.
     /// </summary>
     public class Reader : IDisposable
     {
@@ -95,8 +95,8 @@ namespace EVTEVO.Audio
         static private extern void javsaudio_reader_set_event_callback(HandleRef reader, javsaudio_reader_event callback, System.IntPtr user_data);
 
         /// <summary>
-        /// Guards Read and SeekTime, so a read and a time seek never reach the native reader at the
-        /// same moment.
+        /// Guards Read, SeekTime and SeekAhead, so a read and a time seek never reach the native
+        /// reader at the same moment.
         /// </summary>
         object stateLock = new object();
 
@@ -179,8 +179,8 @@ namespace EVTEVO.Audio
 
                 if (sampleCountRead <= 0) {
                     // End of file is recorded only on the managed copy, so EOF turns true once a
-                    // read returns nothing and then stays true; a later SeekTime does not clear
-                    // it. In that case Read returns null.
+                    // read returns nothing and stays true until a later seek clears it. In that
+                    // case Read returns null.
                     reader.eof = 1;
                 } else {
                     // Samples must be copied into managed memory here, before the native buffer is
@@ -207,16 +207,20 @@ namespace EVTEVO.Audio
         /// <returns>True if the unmanaged seek returned a non-zero value.</returns>
         public bool SeekTime(double s) {
             lock (stateLock) {
+                reader.eof = 0;
                 return (javsaudio_reader_seek_time(readerHandle, s) != 0);
             }
         }
 
         public bool SeekAhead(double s) {
             // Seeks relative to the position the native side reports. For example, at 12.5 s,
-            // SeekAhead(2) asks for 14.5 s. The read and the seek are two separate calls and are
-            // not locked together.
-            double currentTime = javsaudio_reader_get_position_time(readerHandle);
-            return (javsaudio_reader_seek_time(readerHandle, currentTime + s) != 0);
+            // SeekAhead(2) asks for 14.5 s. The read and the seek are two separate calls, made
+            // together under stateLock.
+            lock (stateLock) {
+                reader.eof = 0;
+                double currentTime = javsaudio_reader_get_position_time(readerHandle);
+                return (javsaudio_reader_seek_time(readerHandle, currentTime + s) != 0);
+            }
         }
 
         public double GetTime() {
@@ -280,10 +284,18 @@ namespace EVTEVO.Audio
         /// Performs application-defined tasks associated with freeing, releasing, or resetting unmanaged resources.
         /// </summary>
         public void Dispose() {
-            // Only sets the flag. The native reader handle is not deleted here.
-            if (!disposed) {
-                disposed = true;
+            // Sets the flag and deletes the native reader handle once.
+            lock (stateLock) {
+                if (!disposed) {
+                    disposed = true;
+                    javsaudio_reader_delete(readerHandle);
+                    GC.SuppressFinalize(this);
+                }
             }
+        }
+
+        ~Reader() {
+            Dispose();
         }
 
     };

@@ -319,6 +319,8 @@ long long javsaudio_reader_seek_time(reader_t *r, double seconds)
 
 double javsaudio_reader_get_position_time(reader_t *r) { return r->file ? (double)r->position / r->info.samplerate : 0; }
 
+void javsaudio_reader_delete(reader_t *r) { if (r) { javsaudio_reader_close(r); free(r); } }
+
 /* ---- the recorder ---- */
 
 typedef struct {

@@ -156,7 +156,10 @@ namespace EVTEVO.Tests.Audio
             Assert.Equal(4800, reader.Read(10000).NumberSamples);
             Assert.Null(reader.Read(10));
             Assert.True(reader.EOF);
+            Assert.True(reader.SeekTime(0.4));
+            Assert.False(reader.EOF);
             reader.Close();
+            reader.Dispose();
 
             VorbisFileReader vorbis = new VorbisFileReader();
             vorbis.Open(Ogg("tone.ogg", 0.5, 1));
