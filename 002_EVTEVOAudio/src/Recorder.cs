@@ -221,12 +221,14 @@ namespace EVTEVO.Audio {
 
             // Stored in fields before being handed to native code; see the note on the fields.
             eventCallback = OnRecorderEvent;
-            // dataCallback is created here, but this class never registers it with
-            // javsaudio_recorder_add_monitor.
+            // dataCallback is created here and registered with
+            // javsaudio_recorder_add_monitor below.
             dataCallback = OnDataCallback;
 
             javsaudio_recorder_set_event_callback(recorderHandle, eventCallback, IntPtr.Zero);
+            javsaudio_recorder_add_monitor(recorderHandle, dataCallback);
             status = RecorderStatus.NOT_READY;
+            prepared = false;
         }
 
         public void SetOutputFormat(AudioCodec codec, MediaContainer container) {
@@ -554,7 +556,8 @@ namespace EVTEVO.Audio {
 
         private int OnDataCallback(ref javsaudio_buffer buffer, IntPtr data) {
             // Fire DataEvent
-            if (eventDataEvent != null) {
+            var handler = eventDataEvent;
+            if (handler != null) {
                 // The buffer is made once, from the shape of the first callback, and reused. Later
                 // callbacks with more samples than that depend on how Buffer handles the size.
                 if (monitorBuffer == null) {
@@ -567,7 +570,7 @@ namespace EVTEVO.Audio {
 
                 // Runs on the native callback thread, not the event queue. Every call passes the
                 // same reused buffer, so handlers must copy the data if they keep it.
-                eventDataEvent(this, new DataEventArgs() {
+                handler(this, new DataEventArgs() {
                     AudioData = monitorBuffer
                 });
             }

@@ -41,6 +41,7 @@ typedef struct { int status_code, percentage; } javsaudio_transcode_status;
 
 typedef int (*device_callback)(void *device, javsaudio_buffer *in, javsaudio_buffer *out, void *data);
 typedef int (*recorder_event_callback)(void *recorder, javsaudio_recorder_event_data *data, void *user);
+typedef int (*buffer_callback)(javsaudio_buffer *buffer, void *data);
 typedef void (*player_status_callback)(void *player, int status, void *user);
 typedef void (*player_stats_callback)(void *player, javsaudio_frame_stats *stats, void *user);
 typedef void (*transcode_callback)(javsaudio_transcode_status *status);
@@ -334,6 +335,7 @@ typedef struct {
     volatile uint64_t sample_count;
     recorder_event_callback callback;
     void *user;
+    buffer_callback monitor;
     pthread_mutex_t lock;          /* guards the files between the clock and start/stop */
     pthread_t thread;
     volatile int running;
@@ -361,6 +363,7 @@ recorder_t *javsaudio_recorder_create(void)
 }
 
 void javsaudio_recorder_set_event_callback(recorder_t *r, recorder_event_callback callback, void *user) { r->callback = callback; r->user = user; }
+void javsaudio_recorder_add_monitor(recorder_t *r, buffer_callback callback) { r->monitor = callback; }
 /* The clock is sized for its device, so a new input stops it until the next prepare. */
 static void stop_clock(recorder_t *r)
 {
@@ -454,7 +457,7 @@ static SNDFILE *open_output(recorder_t *r, const char *name, int channels)
     return file;
 }
 
-/* Runs from prepare to delete: levels of the kept channels every buffer, written while a file is open. */
+/* Runs from prepare to delete: levels and the monitor get the kept channels every buffer, written while a file is open. */
 static void *recorder_clock(void *arg)
 {
     recorder_t *r = arg;
@@ -490,6 +493,8 @@ static void *recorder_clock(void *arg)
         javsaudio_buffer view = { channels, FRAMES, FRAMES, 0, kept->data };
         peaks(&view, &stats);
         recorder_event(r, EV_STATS, r->status, 0, &stats);
+        if (r->monitor)
+            r->monitor(&view, NULL);
         tick(&next);
     }
     free(interleaved);
@@ -539,6 +544,7 @@ void javsaudio_recorder_delete(recorder_t *r)
     if (!r)
         return;
     r->callback = NULL; /* as for the player: no events from a delete */
+    r->monitor = NULL;
     stop_clock(r);
     javsaudio_recorder_stop(r);
     free(r->filename);

@@ -76,6 +76,8 @@ namespace EVTEVO.Tests.Audio
             List<float[]> levels = new List<float[]>();
             recorder.RecorderEvent += (s, e) => { lock (events) events.Add(e.EventType + ":" + e.Status); };
             recorder.LevelsEvent += (s, e) => { lock (levels) levels.Add(e.Levels.Peaks); };
+            int monitored = 0;
+            recorder.DataEvent += (s, e) => monitored = e.AudioData.NumberChannels;
             recorder.SetInputDevice("EVTEVO P306 ASIO Driver");
             Assert.Equal("ASIO", recorder.AudioDriverType);
             Assert.Equal(6, recorder.InputChannelsCount);
@@ -98,6 +100,7 @@ namespace EVTEVO.Tests.Audio
             Assert.NotEmpty(levels);
             Assert.All(levels, peaks => Assert.Equal(2, peaks.Length));
             Assert.InRange(levels.Last()[0], 0.24f, 0.26f);
+            Assert.Equal(2, monitored);
 
             Reader reader = new Reader(AudioCodec.Vorbis, MediaContainer.Ogg);
             Assert.Equal(0, reader.OpenFile(recorder.Filename));
