@@ -35,10 +35,12 @@ namespace EVTEVO.Audio {
                     int idx = output.IndexOf("time=");
                     if (idx > 0)
                     {                        
-                        // Any exception here, from the child start, parsing or reading, falls
+                        // Any exception here, from the child start or reading, falls
                         // through to returning false.
-                        string time = output.Substring(idx, 16).Split('=')[1];
-                        TimeSpan.Parse(time);
+                        string[] parts = output.Substring(idx, Math.Min(16, output.Length - idx)).Split('=');
+                        TimeSpan parsed;
+                        if (parts.Length > 1)
+                            TimeSpan.TryParse(parts[1], out parsed);
                     }
                 }
 
