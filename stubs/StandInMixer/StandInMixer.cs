@@ -287,7 +287,7 @@ namespace EVTEVO.StandIn
             switch (command.Command)
             {
                 case HIDCommandIDs.GetStatus:
-                    Reply(command.Command, 0, (byte)UpgradeStatus.None, 0, FirmwareVersion[0], FirmwareVersion[1], FirmwareVersion[2], profile[0], profile[1], profile[2]);
+                    Reply(command.Command, 0, new byte[] { (byte)UpgradeStatus.None, 0, FirmwareVersion[0], FirmwareVersion[1], FirmwareVersion[2], profile[0], profile[1], profile[2] }.Concat(Enumerable.Range(0, 6).Select(i => profile[3 + 6 * i + 2])).ToArray());
                     return true;
                 case HIDCommandIDs.SetInputEnable:
                 case HIDCommandIDs.GetInputEnable:

@@ -109,11 +109,11 @@ namespace EVTEVO.Mixers.Nimble
 			get
 			{
 				List<AudioInputTypes> statuses = new List<AudioInputTypes>();
-				// Bytes 0 to 5 are read as the six input types. These overlap the upgrade,
+				// Bytes 8 to 13 are read as the six input types. They follow the upgrade,
 				// firmware and profile bytes read by the other properties.
 				for (Int32 x = 0; x < 6; x++)
 				{
-					statuses.Add((AudioInputTypes)Message.Data[x]);
+					statuses.Add((AudioInputTypes)Message.Data[0x08 + x]);
 				}
 				return statuses;
 			}

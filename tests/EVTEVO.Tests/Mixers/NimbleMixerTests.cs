@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using EVTEVO.Mixers.HIDMixers;
 using EVTEVO.Mixers.Nimble;
@@ -53,6 +54,7 @@ namespace EVTEVO.Tests.Mixers
             StatusReceivedArgs status = Await<StatusReceivedArgs>(h => mixer.GetStatusReceived += h, mixer.GetStatus);
             Assert.True(status.IsStatusOK);
             Assert.Equal("3.0.0", status.FirmwareVersion);
+            Assert.Equal(Await<NimbleProfileReceivedArgs>(h => mixer.GetProfileResponseReceived += h, mixer.GetProfile).Profile.AudioInputs.Select(i => i.Type), status.MicStatuses);
         }
 
         [Fact]
