@@ -225,8 +225,8 @@ namespace EVTEVO.Mixers.P412
         {
             P412ProfileStruct_412 output = new P412ProfileStruct_412();
             // Any failure here, such as a channel list with fewer than 12 entries (the case for a
-            // profile built with forceEmpty and never filled), is shown in a message box and the
-            // partly filled struct is returned instead of throwing.
+            // profile built with forceEmpty and never filled), is shown in a message box and then
+            // rethrown, so a partly filled struct is never returned.
             try
             {
                 /// assemble output struct
@@ -299,7 +299,7 @@ namespace EVTEVO.Mixers.P412
                     output.VideoOut[i] = mVideoOut[i].GetStruct();
                 }
             }
-            catch (Exception ex) { MessageBox.Show(new Form() { TopMost = true }, ex.ToString()); }
+            catch (Exception ex) { MessageBox.Show(new Form() { TopMost = true }, ex.ToString()); throw; }
 
             return output;
         }
