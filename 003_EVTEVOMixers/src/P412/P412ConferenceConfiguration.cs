@@ -102,10 +102,10 @@ namespace EVTEVO.Mixers.P412
         {
             get
             {
-                // The result has 12 entries while the byte array is created with 13, so the loop
-                // reaching index 12 would throw.
+                // The result has 12 entries while the byte array is created with 13, so only the
+                // first 12 bytes are read.
                 int[] ret = new int[12];
-                for (int i = 0; i < InputAttenuationsBytes.Length; i++)
+                for (int i = 0; i < ret.Length && i < InputAttenuationsBytes.Length; i++)
                 {
                     ret[i] = (-1) * InputAttenuationsBytes[i];
                 }
