@@ -538,10 +538,6 @@ namespace EVTEVO.Mixers
         public ColorPattern DemoColorPattern;
         public ColorPattern NotifyPattern;
 
-        /// <summary>
-        /// Order matters: ButtonOptionPattern is assigned twice, and the demo pattern written last
-        /// is the one kept.
-        /// </summary>
         public static ColorSettings GetDefaultObject()
         {
             ColorSettings settings;
@@ -553,7 +549,6 @@ namespace EVTEVO.Mixers
             settings.NotifyPattern = ColorPattern.GetDefaultNotifyPattern();
             settings.ButtonOptionPattern = ColorPattern.GetDefaultButtonOptionPattern();
             settings.DemoColorPattern = ColorPattern.GetDefaultDemoPattern();
-            settings.ButtonOptionPattern = ColorPattern.GetDefaultDemoPattern();
 
             return settings;
         }
