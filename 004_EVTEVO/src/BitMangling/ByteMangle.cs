@@ -35,7 +35,7 @@ namespace EVTEVO.BitMangling
 
 		public static string FormatTimestamp(DateTime ts)
 		{
-			return ts.ToString(dateTimeFormat);			
+			return ts.ToString(dateTimeFormat, CultureInfo.InvariantCulture);			
 		}
 
 		public static byte[] GetBytes(DateTime ts)
@@ -58,7 +58,7 @@ namespace EVTEVO.BitMangling
 
 		public static string FormatDate(DateTime date)
 		{
-			return date.ToString(dateFormat);
+			return date.ToString(dateFormat, CultureInfo.InvariantCulture);
 		}
 
 		public static byte[] FormatByteDate(DateTime date)
@@ -86,10 +86,10 @@ namespace EVTEVO.BitMangling
 			bytes.AddRange(ASCIIEncoding.ASCII.GetBytes(str));
 
 			// Output is always length+1 bytes, with a final 0. For example "AB" with length 4 and
-			// filler ' ' gives 41 42 20 20 20 00.
+			// filler ' ' gives 41 42 20 20 00.
 			if(bytes.Count <= length)
 			{
-				while(bytes.Count <= length)
+				while(bytes.Count < length)
 					bytes.Add((byte)filler);
 				
 				bytes.Add((byte)0);

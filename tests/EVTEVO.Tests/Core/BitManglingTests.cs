@@ -80,7 +80,7 @@ namespace EVTEVO.Tests.Core
             Assert.Equal(0x1D, bits.Value);
             Assert.Equal(new byte[] { 0x34, 0x12 }, new BitCollection(0x1234, 12).ToArray());
 
-            Assert.Equal(new byte[] { 0x41, 0x42, 0x20, 0x20, 0x20, 0 }, ByteMangle.StringToBytesPadRight("AB", 4, ' '));
+            Assert.Equal(new byte[] { 0x41, 0x42, 0x20, 0x20, 0 }, ByteMangle.StringToBytesPadRight("AB", 4, ' '));
             Assert.Equal(new byte[] { 0x41, 0x42, 0 }, ByteMangle.StringToBytesPadRight("ABCD", 2, ' '));
             Assert.Equal("AB", ByteMangle.UnicodeToString(ByteMangle.StringToUnicode("AB", 8, '\0')));
             Assert.Equal(new byte[] { 0x00, 0x1D, 0xFF }, ByteMangle.HexStringToBytes("001DFF"));
