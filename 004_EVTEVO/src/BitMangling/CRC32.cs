@@ -27,7 +27,7 @@ namespace EVTEVO.BitMangling
 		{
 			// I know this is inefficient, 
 			// but it is only done once, so who cares
-			crc_table = new uint[256];
+			uint[] table = new uint[256];
 
 			for(ushort i=0; i < 256; i++)
 			{
@@ -43,8 +43,9 @@ namespace EVTEVO.BitMangling
 					else
 						crc_accum <<= 1;
 				}
-				crc_table[i] = crc_accum;
+				table[i] = crc_accum;
 			}
+			crc_table = table;
 		}
 
 		//	Updates the CRC32, I do prefer the static approach
