@@ -35,9 +35,9 @@ namespace EVTEVO.BitMangling
 
 			try
             {
-				// Passing true frees any old contents at the target first. The memory was just
+				// Passing false skips freeing old contents at the target. The memory was just
 				// allocated, so it holds no valid structure.
-				Marshal.StructureToPtr(obj, pintRawData, true);
+				Marshal.StructureToPtr(obj, pintRawData, false);
 				Marshal.Copy(pintRawData, rawData, 0, Marshal.SizeOf(obj));
 			}
 			catch(System.Exception ex)
