@@ -136,8 +136,8 @@ namespace EVTEVO.Configuration
         ///</summary>
         public bool WatchFile
         {
-            get { return _fileWatcher.EnableRaisingEvents; }
-            set { _fileWatcher.EnableRaisingEvents = value; }
+            get { return _fileWatcher != null && _fileWatcher.EnableRaisingEvents; }
+            set { if (_fileWatcher != null) _fileWatcher.EnableRaisingEvents = value; }
         }
         /// <summary>
         /// Event to notify that a setting type misMatch occured.
@@ -512,7 +512,7 @@ namespace EVTEVO.Configuration
         {
             Setting s = new Setting();
             s.Name = settingName;
-            s.Value = value.ToString();
+            s.Value = value == null ? null : value.ToString();
             // The editor type is picked from T. Every type other than bool, int and DateTime is
             // edited as text.
             if (typeof(T) == typeof(bool)) s.EditorType = SettingEditorType.Checkbox;
