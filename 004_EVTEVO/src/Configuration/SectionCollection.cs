@@ -23,8 +23,7 @@ namespace EVTEVO.Configuration
         }
 
         /// <summary>
-        /// Removing an item shifts later items down and i still goes up, so the item right after a
-        /// match is skipped; of two adjacent matches only the first is removed.
+        /// Removes every section whose name matches without regard to case.
         /// </summary>
         public void Remove(string name)
         {
@@ -33,6 +32,7 @@ namespace EVTEVO.Configuration
                 if (this[i].Name.ToLower() == name.ToLower())
                 {
                     this.Remove(this[i]);
+                    i--;
                 }
             }
         }

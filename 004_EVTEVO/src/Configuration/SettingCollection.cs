@@ -37,8 +37,7 @@ namespace EVTEVO.Configuration
         }
 
         /// <summary>
-        /// After a removal the loop index still goes up, so the item that moved into the removed
-        /// slot is not checked.
+        /// Removes every setting whose name matches without regard to case.
         /// </summary>
         public void Remove(string name)
         {
@@ -47,6 +46,7 @@ namespace EVTEVO.Configuration
                 if (this[i].Name.ToLower() == name.ToLower())
                 {
                     this.Remove(this[i]);
+                    i--;
                 }
             }
         }
