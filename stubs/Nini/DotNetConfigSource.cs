@@ -47,8 +47,13 @@ namespace Nini.Config
 
         public string GetString(string key)
         {
+            return GetString(key, null);
+        }
+
+        public string GetString(string key, string defaultValue)
+        {
             string value;
-            return Keys.TryGetValue(key, out value) ? value : null;
+            return Keys.TryGetValue(key, out value) ? value : defaultValue;
         }
 
         public bool GetBoolean(string key)

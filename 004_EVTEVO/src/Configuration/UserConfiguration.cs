@@ -73,7 +73,7 @@ namespace EVTEVO.Configuration
             {
                 CheckAndLoadFile();
                 // Any failure, such as a missing section or a load error, returns defaultValue.
-                value = config.Configs[section].GetString(key);
+                value = config.Configs[section].GetString(key, defaultValue);
             }
             catch { }
             

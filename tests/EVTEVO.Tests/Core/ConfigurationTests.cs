@@ -140,6 +140,7 @@ namespace EVTEVO.Tests.Core
             Assert.True(again.StopCaseConfirmation);
             Assert.Equal("Main", again.GetString("Window", "Title"));
             Assert.Equal("none", again.GetString("Missing", "Key", "none"));
+            Assert.Equal("none", again.GetString("Window", "Missing", "none"));
             Assert.True(File.Exists(user.ConfigFilePath));
             File.Delete(user.ConfigFilePath);
         }
