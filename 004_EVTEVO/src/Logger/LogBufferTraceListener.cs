@@ -25,8 +25,8 @@ namespace EVTEVO.Logger
         public int BufferMaximumSize
         {
             get { return bufferMaximumSize; }
-            // Entries are removed only here, oldest first. For example, 25 entries and a new size
-            // of 20 drops the first five. Add in TraceEvent does not trim.
+            // Entries are removed here and after each add in TraceEvent, oldest first. For example,
+            // 25 entries and a new size of 20 drops the first five.
             set
             {
                 bufferMaximumSize = value;
@@ -95,6 +95,11 @@ namespace EVTEVO.Logger
                 logBuffer.Add(msg);
             }
 
+            while (logBuffer.Count > bufferMaximumSize)
+            {
+                logBuffer.RemoveAt(0);
+            }
+
             base.TraceEvent(eventCache, source, eventType, id, message);
         }
 
@@ -120,6 +125,11 @@ namespace EVTEVO.Logger
                 LogMessage msg = new LogMessage(LogLevels.warning, string.Format(format, args));
                 msg.Ts = eventCache.DateTime;
                 logBuffer.Add(msg);  
+            }
+
+            while (logBuffer.Count > bufferMaximumSize)
+            {
+                logBuffer.RemoveAt(0);
             }
 
             base.TraceEvent(eventCache, source, eventType, id, string.Format(format,args));

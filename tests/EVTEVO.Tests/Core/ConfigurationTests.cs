@@ -194,6 +194,7 @@ namespace EVTEVO.Tests.Core
                 Assert.True(File.Exists(Path.Combine(dir, "test.log.5")));
                 Assert.False(File.Exists(Path.Combine(dir, "test.log.6")));
                 Assert.True(new FileInfo(Path.Combine(dir, "test.log")).Length <= 50 * 1024);
+                Assert.Equal(buffer.BufferMaximumSize, buffer.LogBuffer.Count);
             }
             finally
             {
