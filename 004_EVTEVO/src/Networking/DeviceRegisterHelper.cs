@@ -14,7 +14,7 @@ namespace EVTEVO.Networking
     /// Drives one registration exchange over a BasicConnection: connect, send a register request,
     /// wait for acceptance, send the specific command, then report the status or a timeout. Each
     /// Register or UnRegister call restarts the exchange, and Cleanup then sets connection to null,
-    /// so a second call on the same instance has no connection to use.
+    /// so a later call on the same instance creates a new connection.
     /// </summary>
     public class DeviceRegisterHelper
     {
@@ -61,6 +61,15 @@ namespace EVTEVO.Networking
             messageSwitch = new ClientMessageSwitch();
             messageSwitch.Device.RegisterWithDatabaseStatusEventReceived += new EventHandler<ProtocolMessageArgs<RegisterWithDatabaseStatusMessage>>(Device_RegisterWithDatabaseStatusEventReceived);
 
+            EnsureConnection();
+
+            address = new Address();
+        }
+
+        private void EnsureConnection()
+        {
+            if (connection != null)
+                return;
             connection = new BasicConnection();
             connection.Connected += new EventHandler<EventArgs>(connection_Connected);
             connection.MessageReceived += new EventHandler<EVTEVO.IO.GenericEventArgs<Message>>(connection_MessageReceived);
@@ -68,8 +77,6 @@ namespace EVTEVO.Networking
             // connection_MessageReceived, while acceptance and database status go through the
             // switch's typed events.
             connection.MessageReceived += new EventHandler<EVTEVO.IO.GenericEventArgs<Message>>(messageSwitch.HandleMessage);
-
-            address = new Address();
         }
 
         /// <summary>
@@ -214,6 +221,7 @@ namespace EVTEVO.Networking
 
             this.locationID = locationID;
             firstDevice = first;
+            EnsureConnection();
 
             // Each request type attaches its own acceptance handler. Cleanup detaches all four, so
             // the one attached here stays live until a status message or the timeout arrives.
@@ -238,6 +246,7 @@ namespace EVTEVO.Networking
             success = false;
 
             deviceToRegisterWith = ip;
+            EnsureConnection();
 
             messageSwitch.Registration.RegistrationAcceptedResponseReceived += new EventHandler<ProtocolMessageArgs<EVTEVO.Protocol.Registration.RegistrationAcceptedMessage>>(connection_Registered_RegisterWithDevice);
 
@@ -262,6 +271,7 @@ namespace EVTEVO.Networking
             this.instance = instance;
             this.userName = userName;
             this.password = password;
+            EnsureConnection();
 
             messageSwitch.Registration.RegistrationAcceptedResponseReceived += new EventHandler<ProtocolMessageArgs<EVTEVO.Protocol.Registration.RegistrationAcceptedMessage>>(connection_Registered_RegisterWithDatabase);
 
@@ -279,6 +289,7 @@ namespace EVTEVO.Networking
             success = false;
 
             this.deviceID = deviceID;
+            EnsureConnection();
 
             messageSwitch.Registration.RegistrationAcceptedResponseReceived += new EventHandler<ProtocolMessageArgs<EVTEVO.Protocol.Registration.RegistrationAcceptedMessage>>(connection_Registered_UnregisterResponseReceived);
 

@@ -173,6 +173,13 @@ namespace EVTEVO.Tests.Networking
                 Assert.True(DeviceRegistration.RegisterDeviceToLocation(IPAddress.Loopback, location, true));
                 Assert.Equal(location, manager.LocationID);
                 Assert.True(DeviceRegistration.RegisterDeviceToDevice(IPAddress.Loopback, IPAddress.Parse("127.0.0.2")));
+                // One helper runs a second exchange after the first has ended.
+                DeviceRegisterHelper helper = new DeviceRegisterHelper(IPAddress.Loopback);
+                for (int i = 0; i < 2; i++)
+                {
+                    helper.RegisterWithDevice(IPAddress.Parse("127.0.0.2"));
+                    Assert.True(helper.WaitAndGetResult());
+                }
                 Assert.True(DeviceRegistration.RegisterDeviceToDatabase(IPAddress.Loopback, IPAddress.Loopback, 1433, "EVTEVO", "", "sa", "pw"));
                 Assert.False(DeviceRegistration.RegisterDeviceToDatabase(IPAddress.Loopback, IPAddress.Loopback, 1433, "", "", "sa", "pw"));
                 Assert.True(DeviceRegistration.UnRegisterDevice(IPAddress.Loopback, deviceId));
