@@ -100,11 +100,11 @@ namespace EVTEVO.Networking
 
                 INetFwProfile currentProfile = manager.LocalPolicy.CurrentProfile;
 
-                // Any existing global port with the same number counts as already open, whatever
-                // its protocol. So after opening TCP 6110, a call to open UDP 6110 adds nothing.
+                // An existing global port with the same number and protocol counts as already open.
+                // So after opening TCP 6110, a call to open UDP 6110 still adds a UDP rule.
                 foreach (INetFwOpenPort p in currentProfile.GloballyOpenPorts)
                 {
-                    if (p.Port == port)
+                    if (p.Port == port && p.Protocol == protocol)
                         return;
                 }
 
