@@ -277,11 +277,15 @@ namespace EVTEVO.Networking.Services
             // This value must be set before the wait starts, so that handlers can accept the reply
             // as soon as it arrives. A reply that comes before this line is dropped and the call
             // times out.
+            lock (responses)
+            {
+                responses.Clear();
+            }
             messageTypeWaitingOn = messageType;
 
             // The event is cleared before waiting, so a Set left over from an earlier reply does
-            // not end this wait early. That earlier reply can still be sitting in the queue,
-            // though, and Dequeue would return it instead of this call's reply.
+            // not end this wait early. Any earlier reply was removed from the queue above, so
+            // Dequeue returns this call's reply.
             messageEvent.Reset();
             if (messageEvent.WaitOne(timeout))
             {
