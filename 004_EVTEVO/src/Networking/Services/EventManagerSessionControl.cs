@@ -533,8 +533,8 @@ namespace EVTEVO.Networking.Services
         }
 
         /// <summary>
-        /// The session identity is compared first. When it differs, the four fields are copied and
-        /// SessionChanged fires. The pending flag is compared only when the identity is unchanged.
+        /// The session identity is compared first. When it differs, the four fields and the pending
+        /// flag are copied and SessionChanged fires. Otherwise a changed pending flag alone fires it.
         /// With fireEventIfChanged false the values are stored silently, so the caller can raise
         /// the events itself.
         /// </summary>
@@ -548,6 +548,7 @@ namespace EVTEVO.Networking.Services
                     this.currentSession.MasterTitle = masterTitle;
                     this.currentSession.MasterName = masterName;
                     this.currentSession.SessionID = sessionID;
+                    this.StatusPending = pending;
                     if (fireEventIfChanged)
                     {
                         FireSessionChanged();
