@@ -40,7 +40,7 @@ namespace EVTEVO.Networking.Services
                 if (device != value)
                 {
                     device = value;
-                    FirePropertyChanged("System");
+                    FirePropertyChanged("Device");
                 }
             }
         }
