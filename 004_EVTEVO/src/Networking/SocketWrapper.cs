@@ -35,6 +35,7 @@ namespace EVTEVO.Networking
                 // The old connection is torn down before the new socket is taken over, so events
                 // from the old stream cannot reach the new one.
                 Disconnect();
+                socketClosing = false;
                 socket = value;
                 // The NetworkStream is built with ownsSocket false, so closing the stream leaves
                 // the socket to CloseSocket or Disconnect.
@@ -401,7 +402,7 @@ namespace EVTEVO.Networking
 
                 }
             }
-            else
+            else if (!socketClosing)
             {
                 // Lost connection
                 CloseSocket(DisconnectedReason.LostConnection);
