@@ -108,7 +108,7 @@ namespace EVTEVO.Protocol {
         /// </summary>
         public Int32 Length {
             get {
-                return header.Length + data.Count;
+                return header.Length + Data.Count;
             }
         }
 
@@ -292,9 +292,9 @@ namespace EVTEVO.Protocol {
                 return data;
             }
             // Assigning a payload parses it into the fields and clears dirty; the header length
-            // bytes are not updated on this path.
+            // bytes are updated through the base setter.
             set {
-                data = value;
+                base.Data = value;
                 ParseData();
                 dirty = false;
             }

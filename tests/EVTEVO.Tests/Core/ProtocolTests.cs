@@ -46,6 +46,12 @@ namespace EVTEVO.Tests.Core
             Assert.Equal("ann", back.User);
             Assert.Equal(new DateTime(2024, 1, 2, 3, 4, 5, 600), back.Time);
             Assert.Equal(new Address { System = 4, Device = 5, Component = 6 }, back.Source);
+            // A new payload, and a new message read before its bytes, give their real length.
+            Assert.Equal(Chat("hi").GetMessageArray().Length, Chat("hi").Length);
+            back.Data = Chat("hi").Data;
+            byte[] again = back.GetMessageArray();
+            Assert.Equal(again.Length - Message.HeaderLength, (again[(int)Message.HeaderIndex.MsgLength1] << 8) | again[(int)Message.HeaderIndex.MsgLength2]);
+            Assert.Equal("hi", back.Text);
             Assert.Throws<MessageFormatException>(() => new Message(new byte[5]));
         }
 
