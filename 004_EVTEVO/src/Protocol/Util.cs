@@ -28,8 +28,8 @@ namespace EVTEVO.Protocol {
         }
 
         public static String FormatTimestamp(DateTime ts) {
-            // Formats with the current culture, unlike the parse, which uses a fixed culture.
-            return ts.ToString(dateTimeFormat);
+            // Formats with a fixed culture, matching the parse.
+            return ts.ToString(dateTimeFormat, CultureInfo.InvariantCulture);
         }
 
         public static Byte[] FormatByteTimestamp(DateTime ts) {
@@ -46,7 +46,7 @@ namespace EVTEVO.Protocol {
         }
 
         public static String FormatDate(DateTime date) {
-            return date.ToString(dateFormat);
+            return date.ToString(dateFormat, CultureInfo.InvariantCulture);
         }
 
         public static Byte[] FormatByteDate(DateTime date) {
