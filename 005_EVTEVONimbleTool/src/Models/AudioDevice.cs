@@ -324,7 +324,7 @@ namespace EVTEVO.NimbleTool.Models
                             // A device counts only when both the manufacturer and the name match.
                             // With no match nothing is created and no error is raised. Only an
                             // exception from the WMI query reaches the user.
-                            if (oReturn.GetPropertyValue("Manufacturer").ToString().Contains("Justice AV Solutions") &&
+                            if (Convert.ToString(oReturn.GetPropertyValue("Manufacturer")).Contains("Justice AV Solutions") &&
                                 oReturn.GetPropertyValue("Name").ToString().Equals("EVTEVO Nimble"))
                             {
                                 CreateListAndEvents();
@@ -400,11 +400,11 @@ namespace EVTEVO.NimbleTool.Models
         {
             // There are three paths. A saved profile is pushed to the device. A pull requested by
             // SaveProfile replaces the profile and clears the flag. Any other reply, such as the
-            // first load after the firmware version, is shown as is. Only that last path swaps a
-            // null profile for the default.
+            // first load after the firmware version, is shown as is. Every path swaps a null
+            // profile for the default.
             if (_isSavedProfile || pullProfile)
             {
-                profile = _profile;
+                profile = _profile ?? NimbleProfile.GetDefaultProfile();
                 pullProfile = false;
                 if (_isSavedProfile)
                 {
