@@ -89,7 +89,7 @@ namespace EVTEVO.NimbleTool.SupportFiles
                     device.Profile.AudioInputs[position].Type = value;
                     // A type change makes the mixer reply with its own gains; until that reply
                     // arrives, gain changes are kept in the profile but not sent.
-                    mandatedChange = true;
+                    mandatedChange = device.Mixer != null && device.Mixer.IsConnected;
                     SetMicType(value);
                 }
             }
