@@ -394,6 +394,8 @@ namespace EVTEVO.NimbleTool.ViewModels
 			if (myMixer == null)
 			{
 				myMixer = new AudioDevice();                
+				myMixer.FinishLoading += myMixer_FinishLoading;
+				myMixer.ErrorOccured += myMixer_ErrorOccured;
 			}
 
 			
@@ -496,7 +498,7 @@ namespace EVTEVO.NimbleTool.ViewModels
 					// Settings are saved only when the mixer is still connected.
 					if (myMixer.Mixer.IsConnected)
 					{
-						Task.Run(() => myMixer.Mixer.Save(1));
+						Task.Run(() => myMixer.Mixer.Save(1)).Wait();
 					}
 				}
 				DeactivateItem(myInputs, true);
