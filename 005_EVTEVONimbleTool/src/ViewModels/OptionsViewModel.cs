@@ -753,8 +753,9 @@ namespace EVTEVO.NimbleTool.ViewModels
                     SaveFilePath = string.Empty;
                     NotifyOfPropertyChange( () => SaveFilePath );
                 }
-                catch
+                catch( Exception ex )
                 {
+                    MessageBox.Show( "The profile could not be saved: " + ex.Message, "Save Nimble Profile", MessageBoxButton.OK, MessageBoxImage.Error );
                 }
             }
         }
