@@ -380,7 +380,7 @@ namespace EVTEVO.P306Tool.Models
           {
             foreach (ManagementObject mo in moCollection)
             {
-              if (mo.GetPropertyValue("Manufacturer").ToString().Contains("Justice AV Solutions") &&
+              if (Convert.ToString(mo.GetPropertyValue("Manufacturer")).Contains("Justice AV Solutions") &&
                 mo.GetPropertyValue("Name").ToString().Equals("EVTEVO P306"))
               {
                 CreateListAndEvents();
@@ -461,7 +461,7 @@ namespace EVTEVO.P306Tool.Models
       //pull profile after saving
       if (_isSavedProfile || pullProfile)
       {
-        profile = _profile;
+        profile = _profile ?? P306Profile.GetDefaultProfile();
 
         pullProfile = false;
         if (_isSavedProfile)//save
