@@ -113,6 +113,26 @@ namespace EVTEVO.P306Tool.SupportFiles
             {
                 throw new Exception(e.Message, e.InnerException);
             }
+            finally
+            {
+                if (fsOut != null)
+                {
+                    fsOut.Dispose();
+                    fsOut = null;
+                }
+
+                if (cs != null)
+                {
+                    cs.Dispose();
+                    cs = null;
+                }
+
+                if (fsCrypt != null)
+                {
+                    fsCrypt.Dispose();
+                    fsCrypt = null;
+                }
+            }
         }
 
         #endregion
