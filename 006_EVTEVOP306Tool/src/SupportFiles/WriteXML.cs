@@ -63,6 +63,10 @@ namespace EVTEVO.P306Tool.SupportFiles
                     writer.Dispose();
                     writer.Close();
                 }
+                if (ErrorOccured == null)
+                {
+                    throw;
+                }
                 fire.FireEvent(ErrorOccured, new GeneralErrorArgs(ue.Source, ue.Message));
             }
             catch (IOException ioe)
@@ -72,6 +76,10 @@ namespace EVTEVO.P306Tool.SupportFiles
                     writer.Dispose();
                     writer.Close();
                 }
+                if (ErrorOccured == null)
+                {
+                    throw;
+                }
                 fire.FireEvent(ErrorOccured, new GeneralErrorArgs(ioe.Source, ioe.Message));
             }
             catch (Exception e)
@@ -80,6 +88,10 @@ namespace EVTEVO.P306Tool.SupportFiles
                 {
                     writer.Dispose();
                     writer.Close();
+                }
+                if (ErrorOccured == null)
+                {
+                    throw;
                 }
                 fire.FireEvent(ErrorOccured, new GeneralErrorArgs(e.Source, e.Message));
             }
