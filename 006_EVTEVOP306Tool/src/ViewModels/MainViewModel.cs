@@ -521,6 +521,8 @@ namespace EVTEVO.P306Tool.ViewModels
             if (myMixer == null)
             {
                 myMixer = new AudioDevice();
+                myMixer.FinishLoading += myMixer_FinishLoading;
+                myMixer.ErrorOccured += myMixer_ErrorOccured;
             }
 
             myMixer.CreateDevice();
@@ -598,12 +600,12 @@ namespace EVTEVO.P306Tool.ViewModels
                 //Check if connected
                 if (myMixer.Mixer != null && myMixer.Mixer.IsConnected)
                 {
-                    // The save runs on a worker task and is not awaited. The 100 ms sleep only
-                    // gives it a head start before the device is disposed below.
-                    Task.Run(() => myMixer.Mixer.Save(1));
+                    // The save runs on a worker task and is waited for before the device is
+                    // disposed below.
+                    Task.Run(() => myMixer.Mixer.Save(1)).Wait();
                     System.Threading.Thread.Sleep(100);
 
-                    // The return value is true only when a save was started, not when it finished.
+                    // The return value is true only when a save was run.
                     sentData = true;
                 }
 
