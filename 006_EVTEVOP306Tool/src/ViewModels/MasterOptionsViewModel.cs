@@ -816,8 +816,9 @@ namespace EVTEVO.P306Tool.ViewModels
                     this.SaveFilePath = string.Empty;
                     NotifyOfPropertyChange(() => this.SaveFilePath);
                 }
-               catch
+               catch (Exception ex)
                {
+                   MessageBox.Show("The profile could not be saved: " + ex.Message, "Save P306 Profile", MessageBoxButton.OK, MessageBoxImage.Error);
                }
             }
         }
