@@ -116,9 +116,9 @@ namespace EVTEVO.P306Tool.Views
                     
                     }
 
-                    // The progress window is hidden even when CloseConnection returns false, in
+                    // The progress window is closed even when CloseConnection returns false, in
                     // which case the bar is skipped entirely.
-                    transitionWindow.Hide();
+                    transitionWindow.Close();
                     base.OnClosing(e);
                     
                 }
