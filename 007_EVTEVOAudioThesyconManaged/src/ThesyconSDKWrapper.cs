@@ -223,6 +223,19 @@ namespace EVTEVO.Audio.ThesyconManaged
 
         [DllImport("tusbaudioapi.dll", CallingConvention = CallingConvention.Cdecl)]
         [return: MarshalAs(UnmanagedType.I4)]
+        private static extern int TUSBAUDIO_AudioControlRequestGet(
+            [In, MarshalAs(UnmanagedType.I4)]int deviceHandle
+            , [In, MarshalAs(UnmanagedType.U1)]byte entityID
+            , [In, MarshalAs(UnmanagedType.U1)]byte request
+            , [In, MarshalAs(UnmanagedType.U1)]byte controlSelector
+            , [In, MarshalAs(UnmanagedType.U1)]byte channelOrMixerControl
+            , IntPtr paramBlock
+            , [In, MarshalAs(UnmanagedType.U4)]uint paramBlockLength
+            , [In, Out,  MarshalAs(UnmanagedType.U4)]ref uint bytesTransferred
+            , [In, MarshalAs(UnmanagedType.U4)]uint timeoutMillisecs);
+
+        [DllImport("tusbaudioapi.dll", CallingConvention = CallingConvention.Cdecl)]
+        [return: MarshalAs(UnmanagedType.I4)]
         public static extern int TUSBAUDIO_GetDriverInfo([In, Out, MarshalAs(UnmanagedType.Struct)] ref TUsbAudioDriverInfo driverInfo);
 
         
@@ -554,7 +567,7 @@ namespace EVTEVO.Audio.ThesyconManaged
                 throw new TSTATUS_Exception(result);
 
             //Note: We take only the low word of the volume setting, as the range for one channel is 16bit
-            return (short)(int)p;
+            return (short)p.ToInt64();
         }
 
         public int GetTranslatedVolume(int handle, TUsbAudioChannelProperty channel)
@@ -628,7 +641,7 @@ namespace EVTEVO.Audio.ThesyconManaged
 
             // Only the low byte of the value written into m is tested. Any nonzero byte counts as
             // muted.
-            if ((byte)(int)m == 0)
+            if ((byte)m.ToInt64() == 0)
                 return false;
 
             return true;
@@ -663,7 +676,7 @@ namespace EVTEVO.Audio.ThesyconManaged
             // individual channel.
             int result = TUSBAUDIO_AudioControlRequestGet(handle, featureUnitId, TUSBAUDIO_CONTROL_MESSAGE_GET_RANGE, TUSBAUDIO_CONTROL_SELECTOR_VOLUME
             , 0
-            , ref p //Makes only sense if channelOrMixerControl is used as a mixer control
+            , p //Makes only sense if channelOrMixerControl is used as a mixer control
             , (uint)(Marshal.SizeOf(typeof(T_UsbClsAudio20_AC_RangeBlock2ByteS)))
             , ref bytesTransferred
             , TUSBAUDIO_COMMON_TIMEOUT_MS);
@@ -695,7 +708,7 @@ namespace EVTEVO.Audio.ThesyconManaged
                 throw new TSTATUS_Exception(result);
 
             //Note: We take only the low word of the volume setting, as the range for one channel is 16bit
-            return (short)(int)p;
+            return (short)p.ToInt64();
         }
 
         public TSTATUS_Codes SetMasterVolume(int handle, byte featureUnitId, short value)
@@ -1114,6 +1127,11 @@ namespace EVTEVO.Audio.ThesyconManaged
                     return;
                 }
 
+                e.Cancel = true;
+                e.Result = false;
+            }
+            else
+            {
                 e.Cancel = true;
                 e.Result = false;
             }
