@@ -1,17 +1,16 @@
 using System.Collections.Generic;
-using System.Xml.Serialization;
-using EVTEVO.IO;
 
 namespace EVTEVO.Protocol.Recording
 {
     /// <summary>
-    /// Status request of the recording service with no payload; its service and type numbers are
-    /// written inline rather than taken from constants.
+    /// Status request from a client; it has no payload, and the recorder answers with a
+    /// RecordStatusMessage.
     /// </summary>
     public class RecordStatusRequestMessage : MessageTypeBase
     {
+        #region Constructors
         public RecordStatusRequestMessage(Classes messageClass)
-            : base(messageClass, 7, 1)
+            : base(messageClass, EVTEVO.Protocol.Recording.Service.Number, MessageTypes.RecordStatusRequest)
         {
         }
 
@@ -19,7 +18,9 @@ namespace EVTEVO.Protocol.Recording
             : base(data)
         {
         }
+        #endregion
 
+        #region Data
         protected override void BuildData()
         {
         }
@@ -27,5 +28,6 @@ namespace EVTEVO.Protocol.Recording
         protected override void ParseData()
         {
         }
+        #endregion
     }
 }
