@@ -181,32 +181,29 @@ namespace EVTEVO.Networking
                 } while (h != c);
             }
         }
-        /// <summary>
-        /// Named apart from the timeoutEvent wait handle, which already uses that name.
-        /// </summary>
-        EventHandler<EventArgs> timeoutEvent2; // has to be different because of the above.
+        EventHandler<EventArgs> timeoutElapsedEvent;
         public event EventHandler<EventArgs> TimeoutElapsed
         {
             add
             {
-                EventHandler<EventArgs> h = timeoutEvent2;
+                EventHandler<EventArgs> h = timeoutElapsedEvent;
                 EventHandler<EventArgs> c;
                 do
                 {
                     c = h;
                     EventHandler<EventArgs> h2 = (EventHandler<EventArgs>)Delegate.Combine(c, value);
-                    h = System.Threading.Interlocked.CompareExchange(ref timeoutEvent2, h2, c);
+                    h = System.Threading.Interlocked.CompareExchange(ref timeoutElapsedEvent, h2, c);
                 } while (h != c);
             }
             remove
             {
-                EventHandler<EventArgs> h = timeoutEvent2;
+                EventHandler<EventArgs> h = timeoutElapsedEvent;
                 EventHandler<EventArgs> c;
                 do
                 {
                     c = h;
                     EventHandler<EventArgs> h2 = (EventHandler<EventArgs>)Delegate.Remove(c, value);
-                    h = System.Threading.Interlocked.CompareExchange(ref timeoutEvent2, h2, c);
+                    h = System.Threading.Interlocked.CompareExchange(ref timeoutElapsedEvent, h2, c);
                 } while (h != c);
             }
         }
@@ -366,7 +363,7 @@ namespace EVTEVO.Networking
             // The wait handle is signalled before the event is raised, so a thread blocked in
             // WaitAndGetResult is released even if a TimeoutElapsed handler throws.
             timeoutEvent.Set();
-            FireEvent(timeoutEvent2, EventArgs.Empty);
+            FireEvent(timeoutElapsedEvent, EventArgs.Empty);
         }
 
         void connection_Connected(object sender, EventArgs e)
