@@ -20,10 +20,6 @@ namespace EVTEVO.P306Tool.SupportFiles
         CryptoStream cs;
         #endregion
 
-        #region Events
-        public event EventHandler<GeneralErrorArgs> ErrorOccured;
-        #endregion
-
         #region Constructor
         public WriteXML(TProfile _profile, string _filepath)
         {
@@ -36,8 +32,6 @@ namespace EVTEVO.P306Tool.SupportFiles
         #region Methods
         private void Write()
         {
-            FireEvents fire = new FireEvents();
-
             DirectoryInfo dir = new DirectoryInfo(Path.GetDirectoryName(filePath));
             if (!dir.Exists)
             {
@@ -56,44 +50,16 @@ namespace EVTEVO.P306Tool.SupportFiles
 
                 File.Delete(tempFileNameNoDirectory);
             }
-            catch (UnauthorizedAccessException ue)
+            // The writer is released on any failure, and the error goes on to the caller, which
+            // tells the user.
+            catch
             {
                 if (writer != null)
                 {
                     writer.Dispose();
                     writer.Close();
                 }
-                if (ErrorOccured == null)
-                {
-                    throw;
-                }
-                fire.FireEvent(ErrorOccured, new GeneralErrorArgs(ue.Source, ue.Message));
-            }
-            catch (IOException ioe)
-            {
-                if (writer != null)
-                {
-                    writer.Dispose();
-                    writer.Close();
-                }
-                if (ErrorOccured == null)
-                {
-                    throw;
-                }
-                fire.FireEvent(ErrorOccured, new GeneralErrorArgs(ioe.Source, ioe.Message));
-            }
-            catch (Exception e)
-            {
-                if (writer != null)
-                {
-                    writer.Dispose();
-                    writer.Close();
-                }
-                if (ErrorOccured == null)
-                {
-                    throw;
-                }
-                fire.FireEvent(ErrorOccured, new GeneralErrorArgs(e.Source, e.Message));
+                throw;
             }
         }
 
