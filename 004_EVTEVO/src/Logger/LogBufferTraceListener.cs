@@ -32,12 +32,17 @@ namespace EVTEVO.Logger
                 bufferMaximumSize = value;
                 // A negative size empties the list, and then RemoveAt(0) throws
                 // ArgumentOutOfRangeException.
-                while (logBuffer.Count > bufferMaximumSize)
-                {
-                    logBuffer.RemoveAt(0);                    
-                }
+                TrimBuffer();
             }
         
+        }
+
+        private void TrimBuffer()
+        {
+            while (logBuffer.Count > bufferMaximumSize)
+            {
+                logBuffer.RemoveAt(0);
+            }
         }
 
 		/// <summary>
@@ -95,10 +100,7 @@ namespace EVTEVO.Logger
                 logBuffer.Add(msg);
             }
 
-            while (logBuffer.Count > bufferMaximumSize)
-            {
-                logBuffer.RemoveAt(0);
-            }
+            TrimBuffer();
 
             base.TraceEvent(eventCache, source, eventType, id, message);
         }
@@ -127,10 +129,7 @@ namespace EVTEVO.Logger
                 logBuffer.Add(msg);  
             }
 
-            while (logBuffer.Count > bufferMaximumSize)
-            {
-                logBuffer.RemoveAt(0);
-            }
+            TrimBuffer();
 
             base.TraceEvent(eventCache, source, eventType, id, string.Format(format,args));
         }
