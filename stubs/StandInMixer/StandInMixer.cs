@@ -137,7 +137,7 @@ namespace EVTEVO.StandIn
                     Reply(command.Command, 0, 0, FirmwareVersion[0], FirmwareVersion[1], FirmwareVersion[2], 0, 1, 0, 0);
                     return;
                 case HIDCommandIDs.GetUpgradeStatus:
-                    Reply(command.Command, 0, new byte[] { (byte)UpgradeStatus.None, 0, FirmwareVersion[0], FirmwareVersion[1], FirmwareVersion[2], profile[0], profile[1], profile[2] }.Concat(new byte[6]).ToArray());
+                    Reply(command.Command, 0, StatusFollowedBy(new byte[6]));
                     return;
                 case HIDCommandIDs.GetProfile:
                     Reply(command.Command, 0, profile);
@@ -287,7 +287,7 @@ namespace EVTEVO.StandIn
             switch (command.Command)
             {
                 case HIDCommandIDs.GetStatus:
-                    Reply(command.Command, 0, new byte[] { (byte)UpgradeStatus.None, 0, FirmwareVersion[0], FirmwareVersion[1], FirmwareVersion[2], profile[0], profile[1], profile[2] }.Concat(Enumerable.Range(0, 6).Select(i => profile[3 + 6 * i + 2])).ToArray());
+                    Reply(command.Command, 0, StatusFollowedBy(Enumerable.Range(0, 6).Select(i => profile[3 + 6 * i + 2])));
                     return true;
                 case HIDCommandIDs.SetInputEnable:
                 case HIDCommandIDs.GetInputEnable:
@@ -364,6 +364,14 @@ namespace EVTEVO.StandIn
             if (productId == 2)
                 return P306DataStructure.IsCecksumValid(P306DataStructure.LoadBytes(data));
             return NimbleDataStructure.IsCecksumValid(NimbleDataStructure.LoadBytes(data));
+        }
+
+        /// <summary>
+        /// A status reply: no upgrade, the firmware and profile versions, then a byte per input.
+        /// </summary>
+        private byte[] StatusFollowedBy(IEnumerable<byte> inputs)
+        {
+            return new byte[] { (byte)UpgradeStatus.None, 0, FirmwareVersion[0], FirmwareVersion[1], FirmwareVersion[2], profile[0], profile[1], profile[2] }.Concat(inputs).ToArray();
         }
 
         private void Error(HIDCommandMessage command, SuccessCodes code)
