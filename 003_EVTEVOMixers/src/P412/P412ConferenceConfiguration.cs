@@ -165,18 +165,20 @@ namespace EVTEVO.Mixers.P412
         /// This property is not ignored by XML serializer.<br />
         /// Use <see cref="InputEnablesBytes"/> to bypass XML serializer to prevent losing PUV attenuation value.
         /// </remarks>
-        public List<byte> InputEnables
+        [XmlArrayItem("unsignedByte")]
+        public byte[] InputEnables
         {
             get
             {
                 List<byte> list = new List<byte>();
-                // Copies into a new list, so changing the returned list does not change the
-                // struct.
+                // Copies into a new array, so changing the returned array does not change the
+                // struct. An array, unlike a list, reaches the setter when the XML serializer reads
+                // it; the item name keeps the XML a list of bytes gave.
                 foreach (byte by in InputEnablesBytes)
                 {
                     list.Add(by);
                 }
-                return list;
+                return list.ToArray();
             }
             set
             {

@@ -92,7 +92,7 @@ namespace EVTEVO.Mixers.P412
         /// This property is not ignored by XML serializer.<br />
         /// Use <see cref="SwitcherVInputsEnableBytes"/> to bypass XML serializer to prevent losing PUV attenuation value.
         /// </remarks>
-        public List<bool> SwitcherVInputsEnable
+        public bool[] SwitcherVInputsEnable
         {
             get
             {
@@ -102,7 +102,7 @@ namespace EVTEVO.Mixers.P412
                     // Only byte 1 reads as enabled.
                     ret.Add(b == 1);
                 }
-                return ret;
+                return ret.ToArray();
             }
             set
             {

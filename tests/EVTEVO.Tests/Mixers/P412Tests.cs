@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Xml.Serialization;
 using EVTEVO.Mixers.P412;
 using Xunit;
 
@@ -21,6 +23,31 @@ namespace EVTEVO.Tests.Mixers
             Exception refused = Assert.ThrowsAny<Exception>(() => P412Profile.FromBytes(bytes));
             Assert.Contains("CRC32", refused.Message);
             Assert.Throws<ArgumentException>(() => P412Profile.FromBytes(new byte[100]));
+        }
+
+        [Fact]
+        public void EnableListsComeBackFromXml()
+        {
+            P412VideoOutputs output = new P412VideoOutputs(0);
+            output.SwitcherVInputsEnableBytes = new byte[] { 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 1 };
+            P412ConferenceConfiguration conference = new P412ConferenceConfiguration();
+            byte[] enables = new byte[conference.InputEnablesBytes.Length];
+            enables[2] = 1;
+            conference.InputEnablesBytes = enables;
+
+            string xml;
+            Assert.Equal(output.SwitcherVInputsEnableBytes, XmlRoundTrip(output, out xml).SwitcherVInputsEnableBytes);
+            Assert.Equal(enables, XmlRoundTrip(conference, out xml).InputEnablesBytes);
+            Assert.Contains("<unsignedByte>1</unsignedByte>", xml);
+        }
+
+        static T XmlRoundTrip<T>(T value, out string xml)
+        {
+            XmlSerializer serializer = new XmlSerializer(typeof(T));
+            StringWriter writer = new StringWriter();
+            serializer.Serialize(writer, value);
+            xml = writer.ToString();
+            return (T)serializer.Deserialize(new StringReader(xml));
         }
 
         [Fact]
