@@ -178,16 +178,6 @@ namespace EVTEVO.Logger
                 // above.
                 EventLog.Filter = traceFilter;
                 Trace.Listeners.Add(EventLog);
-
-                // set File logging
-                if (writeFile && logPath != null)
-                {
-                    // This is inside the try block. If creating or deleting the event source
-                    // fails, for example without permission, the file listener and AutoFlush are
-                    // skipped as well.
-                    AddFileWriter(logPath, fileName);
-                }
-                Trace.AutoFlush = true;
             }
             catch (Exception ex)
             {
@@ -197,6 +187,25 @@ namespace EVTEVO.Logger
                     LogError(null, new LoggerErrorEventArgs(ex));
                 }
             }
+
+            // set File logging
+            // In a try block of its own, so a failure of the event log, for example without
+            // permission to create the event source, does not skip the file listener.
+            try
+            {
+                if (writeFile && logPath != null)
+                {
+                    AddFileWriter(logPath, fileName);
+                }
+            }
+            catch (Exception ex)
+            {
+                if (LogError != null)
+                {
+                    LogError(null, new LoggerErrorEventArgs(ex));
+                }
+            }
+            Trace.AutoFlush = true;
         }
 
         public static void RemoveEventLogListener()

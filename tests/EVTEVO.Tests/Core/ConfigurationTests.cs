@@ -12,6 +12,12 @@ using Xunit;
 
 namespace EVTEVO.Tests.Core
 {
+    // The logger's test reads what reaches the process-wide trace listeners, so no other test
+    // may trace meanwhile.
+    [CollectionDefinition("Trace", DisableParallelization = true)]
+    public class TraceCollection { }
+
+    [Collection("Trace")]
     public class ConfigurationTests : IDisposable
     {
         readonly string dir = Path.Combine(Path.GetTempPath(), "evtevo-" + Guid.NewGuid().ToString("N"));
@@ -166,10 +172,9 @@ namespace EVTEVO.Tests.Core
         public void LoggerWritesThroughItsListenersWithTheLevelFilter()
         {
             Logger.Logger.LogLevel = LogLevels.warning;
-            // Mono has no Windows event log, so InitLog reports it through LogError here and the
-            // file writer is added on its own.
-            Logger.Logger.InitLog("EVTEVOTests");
-            Logger.Logger.AddFileWriter(dir, "test");
+            // Mono has no Windows event log: InitLog reports it through LogError here and still
+            // adds the file writer.
+            Logger.Logger.InitLog("EVTEVOTests", dir, true, "test");
             Logger.Logger.AddConsoleWriter();
             LogBufferTraceListener buffer = Logger.Logger.BufferLog;
             Trace.Listeners.Add(buffer);
