@@ -286,12 +286,11 @@ namespace EVTEVO.Networking
                         }
                         catch
                         { }
-
-                        //IMPORTANT: this continues to call the AsyncMessageReceived event over and over.  
-                        //Thus it is really robust and can listen to ports for eternity.
-                        udpClient.BeginReceive(AsyncMessageReceived, udpClient);
                     }
 
+                    //IMPORTANT: this continues to call the AsyncMessageReceived event over and over.  
+                    //Thus it is really robust and can listen to ports for eternity.
+                    udpClient.BeginReceive(AsyncMessageReceived, udpClient);
                 }
                 catch (ObjectDisposedException)
                 { }

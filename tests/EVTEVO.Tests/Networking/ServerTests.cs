@@ -147,6 +147,7 @@ namespace EVTEVO.Tests.Networking
             udp.AddPortToListen(18201);
             try
             {
+                new UdpEasyButton().SendMessage(new byte[0], "127.0.0.1", 18201);
                 udp.BroadcastMessage("hello", 18201);
                 new UdpEasyButton().SendMessage("direct", "127.0.0.1", 18201);
                 Assert.True(Loopback.Until(() => heard.Count == 2));
