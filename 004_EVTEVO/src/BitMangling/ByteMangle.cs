@@ -222,8 +222,7 @@ namespace EVTEVO.BitMangling
 		public static string BytesToHexString(byte[] bytes, int start, int count)
 		{
 			StringBuilder builder = new StringBuilder();
-			// The loop stops at count, not start+count, so count acts as an end index.
-			for(int i=start; i < count; i++)
+			for(int i=start; i < start + count; i++)
 			{
 				builder.Append(bytes[i].ToString("x2"));
 				// The separator test uses the array length, so a range that ends early still gets

@@ -84,6 +84,7 @@ namespace EVTEVO.Tests.Core
             Assert.Equal(new byte[] { 0x41, 0x42, 0 }, ByteMangle.StringToBytesPadRight("ABCD", 2, ' '));
             Assert.Equal("AB", ByteMangle.UnicodeToString(ByteMangle.StringToUnicode("AB", 8, '\0')));
             Assert.Equal(new byte[] { 0x00, 0x1D, 0xFF }, ByteMangle.HexStringToBytes("001DFF"));
+            Assert.Equal("1d ff", ByteMangle.BytesToHexString(new byte[] { 0x00, 0x00, 0x1D, 0xFF }, 2, 2));
             Assert.Throws<ArgumentException>(() => ByteMangle.HexStringToBytes("1DF"));
             Assert.Equal(new[] { "A", "BC" }, ByteMangle.ParseStringList(new byte[] { 2, 1, 0x41, 2, 0x42, 0x43 }));
             Assert.Equal(new DateTime(2020, 2, 29), ByteMangle.ParseDate(ByteMangle.FormatByteDate(new DateTime(2020, 2, 29))));
