@@ -199,9 +199,13 @@ namespace EVTEVO.Configuration
                 }
                 // The output size comes from the right and bottom of the rctarget rectangle, so a
                 // rectangle that does not start at 0,0 is still read as width right and height
-                // bottom.
-                textReader.ReadToDescendant("rctarget");
-                tmpInfo.OutputSize = new Size(int.Parse(textReader.GetAttribute("right")), int.Parse(textReader.GetAttribute("bottom")));
+                // bottom. It is looked for in a reader of this stream alone, whose closing leaves
+                // the reader at the stream's end, so the next streamconfig is still found.
+                using (XmlReader streamReader = textReader.ReadSubtree())
+                {
+                    streamReader.ReadToDescendant("rctarget");
+                    tmpInfo.OutputSize = new Size(int.Parse(streamReader.GetAttribute("right")), int.Parse(streamReader.GetAttribute("bottom")));
+                }
             }
         }
 
