@@ -298,9 +298,12 @@ namespace EVTEVO.Audio {
         /// </summary>
         public void Start() {
             // Start does nothing unless Prepare has succeeded since the last device or channel
-            // change. The native result is ignored.
+            // change. A native failure throws, as in Prepare.
             if (prepared) {
                 int err = javsaudio_recorder_start(recorderHandle);
+                if (err != 0) {
+                    throw new Exception("Unable to start recording");
+                }
             }
         }
 

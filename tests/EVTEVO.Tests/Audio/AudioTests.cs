@@ -106,6 +106,8 @@ namespace EVTEVO.Tests.Audio
             Assert.Equal(0, reader.OpenFile(recorder.Filename));
             Assert.Equal(2, reader.Channels);
             Assert.InRange(reader.Duration, 0.5, 2.0);
+            recorder.Filename = Path.Combine(dir, "missing", "take.ogg");
+            Assert.Throws<Exception>(() => recorder.Start());
             recorder.Dispose();
         }
 
