@@ -86,10 +86,11 @@ namespace EVTEVO.Wpf.Controls
                 meter.RollingLevel = meter.Level;
                 meter.LevelRolloffTimer.Stop();
             }
-            else
+            else if (!meter.LevelRolloffTimer.IsEnabled)
             {
                 // The first step of a fall waits 50 ms. Later ticks shorten the interval, so it
-                // has to be reset here.
+                // has to be reset here, but only when no fall is running: setting Interval on a
+                // running timer restarts its wait, and updates faster than that stop the fall.
                 meter.LevelRolloffTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
                 meter.LevelRolloffTimer.Start();
             }
@@ -309,6 +310,8 @@ namespace EVTEVO.Wpf.Controls
                 // Set the peak level to the new level and restart the peak rolloff
                 PeakSize = levelSize;
                 PeakRolloffTimer.Stop();
+                // Start alone leaves a running hold as it is, so Stop first restarts it.
+                PeakTimer.Stop();
                 PeakTimer.Start();
             }
 
@@ -324,6 +327,11 @@ namespace EVTEVO.Wpf.Controls
         {
             AudioMeter _this = (AudioMeter)doj;
             _this.EnforceRolloff = (bool)dp.NewValue;
+            // Turned on after layout, the step that OnRenderSizeChanged sets would stay 0.
+            if (_this.EnforceRolloff)
+            {
+                _this.RollingOffset = 4.0/58.0;
+            }
         }
     }
 

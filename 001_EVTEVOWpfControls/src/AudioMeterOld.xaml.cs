@@ -74,9 +74,12 @@ namespace EVTEVO.Wpf.Controls
             set
             {
                 // Only a rise restarts the hold, so the falling steps from the rolloff timer leave
-                // it alone.
+                // it alone. Start alone leaves a running hold as it is, so Stop first restarts it.
                 if (value > PeakSize)
+                {
+                    peakTimer.Stop();
                     peakTimer.Start();
+                }
                 SetValue(PeakSizeProperty, value); PeakEllipseTop = _HeightCoefficient - PeakSize / 2; PeakEllipseLeft = _WidthCoeefficient - PeakSize / 2;
             }
         }
