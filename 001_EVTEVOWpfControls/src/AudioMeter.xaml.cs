@@ -19,6 +19,7 @@ namespace EVTEVO.Wpf.Controls
         DispatcherTimer LevelRolloffTimer = new DispatcherTimer();
         double _peakRolloffStep = 0;
         double _levelRolloffStep = 0;
+        const double LevelRolloffStep = 4.0/58.0;
         float _rollingLevel = 0;
 
         static AudioMeter()
@@ -228,7 +229,7 @@ namespace EVTEVO.Wpf.Controls
             {
                 // The rolling level drops by 4/58 (about 0.069) per step, so a fall from 1.0 to 0
                 // takes 15 steps.
-                RollingOffset = 4.0/58.0;
+                RollingOffset = LevelRolloffStep;
             }
             base.OnRenderSizeChanged(sizeInfo);
         }
@@ -330,7 +331,7 @@ namespace EVTEVO.Wpf.Controls
             // Turned on after layout, the step that OnRenderSizeChanged sets would stay 0.
             if (_this.EnforceRolloff)
             {
-                _this.RollingOffset = 4.0/58.0;
+                _this.RollingOffset = LevelRolloffStep;
             }
         }
     }
